@@ -1,0 +1,45 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Assets.Scripts.Model_Scripts;
+
+/// <summary>
+/// Shows a rewarded video ad and runs the ret callback. The last instance to run Awake is the one
+/// returned by Instance.
+/// </summary>
+public class UnityAdsExample : MonoBehaviour
+{
+    private static UnityAdsExample _instanc;
+
+    public static UnityAdsExample Instanc
+    {
+        get
+        {
+            return _instanc;
+        }
+    }
+
+    public GuanggaoRetrun ret;
+    void Awake()
+    {
+        _instanc = this;
+    }
+
+    // Implement a function for showing a rewarded video ad:
+    public void ShowRewardedAd()
+    { 
+        if (Advertisement.IsReady())
+        {
+            Advertisement.Show();
+            // ret runs right after Show is called, not when the ad ends. If no ad is ready, a
+            // localized notice shows instead.
+            if (ret != null)
+            {
+                ret();
+            }
+        }
+        else
+        {
+            UI_Manager.Instanc.GetTishixinxiui(YuYanChange.Instanc.Y_Other[40052]);
+        }
+    }
+}
