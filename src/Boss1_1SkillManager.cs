@@ -1,8 +1,8 @@
 using UnityEngine;
-using Assets.Scripts.Model_Scripts.GameEunm;
+using static Assets.Scripts.Model_Scripts.GameEunm;
 using Assets.Scripts.Model_Scripts;
 using Assets.Scripts;
-using Assets.Scripts.Model_Scripts.KillBossData;
+using static Assets.Scripts.Model_Scripts.KillBossData;
 
 public class Boss1_1SkillManager : MonoBehaviour {
 

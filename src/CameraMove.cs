@@ -29,7 +29,7 @@ public class CameraMove : MonoBehaviour
     {
         // Lerp by 0.3 each frame closes 30 percent of the gap per frame, so the smoothing depends
         // on frame rate.
-        if (HeroManager.Instance.sencetype == HeroManager.SenceType.Jingling || HeroManager.Instance.sencetype == HeroManager.SenceType.Kuangdong)
+        if (HeroManager.Instance.sencetype == HeroManager.SenceType.Xiao || HeroManager.Instance.sencetype == HeroManager.SenceType.Kuangdong)
         {
 
 

@@ -1,5 +1,5 @@
 using Assets.Scripts.Model_Scripts;
-using Assets.Scripts.Model_Scripts.GameEunm;
+using static Assets.Scripts.Model_Scripts.GameEunm;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using Assets.Scripts.Model_Scripts;
-using Assets.Scripts.Model_Scripts.GameEunm;
+using static Assets.Scripts.Model_Scripts.GameEunm;
 using UnityEngine.UI;
 using System.Collections.Generic;
 

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Assets.Scripts.Model_Scripts;
-using Assets.Scripts.Model_Scripts.GameEunm;
-using Assets.Scripts.Model_Scripts.Hero;
+using static Assets.Scripts.Model_Scripts.GameEunm;
+using static Assets.Scripts.Model_Scripts.Hero;
 
 /// <summary>
 /// Parses every tab-separated data table once at startup into the lookup collections below. Each
@@ -86,7 +86,7 @@ public class GameText : MonoBehaviour {
     {
         // Each row needs at least 25 tab-separated columns, and int.Parse throws on a blank or
         // non-numeric cell.
-        string[] texts = Tools.GetTextArray(itemText);
+        string[] texts = Tools.GetTextArray(this.itemText);
         ItemText itemText;
         for (int i = 0; i < texts.Length; i++)
         {

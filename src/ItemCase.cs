@@ -1,7 +1,7 @@
 using UnityEngine;
 using Assets.Scripts.Model_Scripts;
 using UnityEngine.UI;
-using Assets.Scripts.Model_Scripts.GameEunm;
+using static Assets.Scripts.Model_Scripts.GameEunm;
 
 /// <summary>
 /// One inventory slot showing an item's icon, its quality frame and its count; the count is hidden

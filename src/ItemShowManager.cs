@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using Assets.Scripts.Model_Scripts;
-using Assets.Scripts.Model_Scripts.GameEunm;
+using static Assets.Scripts.Model_Scripts.GameEunm;
 
 /// <summary>
 /// Item detail panel. A single scene instance is published through Inctanse in Awake, so callers

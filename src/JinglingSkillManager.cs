@@ -1,7 +1,7 @@
 using UnityEngine;
 using Assets.Scripts.Model_Scripts;
-using Assets.Scripts.Model_Scripts.Hero;
-using Assets.Scripts.Model_Scripts.GameEunm;
+using static Assets.Scripts.Model_Scripts.Hero;
+using static Assets.Scripts.Model_Scripts.GameEunm;
 
 /// <summary>
 /// Healer companion controller: picks a heal target among the party, spends energy (hero attribute
@@ -90,7 +90,7 @@ public class JinglingSkillManager : MonoBehaviour {
 
         // Manual control: the J/K/L/U keys fire the four skills. Switching out of auto-attack
         // stops the repeating basic heal so it cannot keep casting while the player steers.
-        if (pm.starttype == PlayerMove.StartType.Walk || pm.starttype == PlayerMove.StartType.Run)
+        if (pm.starttype == PlayerMove.StartType.Idle || pm.starttype == PlayerMove.StartType.Run)
         {
             if (isattack)
             {

@@ -23,6 +23,7 @@ public class KuangdongManager : MonoBehaviour
         Dian_Shu2,
         Dian_Heng2Shu2,
         Dian_X,
+        Shandian,
     }
 
 

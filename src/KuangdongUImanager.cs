@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Assets.Scripts.Model_Scripts.KuangdongSkill;
+using static Assets.Scripts.Model_Scripts.KuangdongSkill;
 using Assets.Scripts.GameManager;
 
 /// <summary>

@@ -29,7 +29,7 @@ public class KuangdongZhangAi : MonoBehaviour {
         if(co.gameObject.tag == "Player")
         {
             //碰到实球
-            if (zhangaiType == KuangdongManager.KuangDongZhangAiType.Shiqiu || zhangaiType== KuangdongManager.KuangDongZhangAiType.Shiqiu2)
+            if (zhangaiType == KuangdongManager.KuangDongZhangAiType.Shiqiu1 || zhangaiType== KuangdongManager.KuangDongZhangAiType.Shiqiu2)
             {
                 Zhuangdaoshiqiu();
             }

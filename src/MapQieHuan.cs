@@ -50,7 +50,7 @@ public class MapQieHuan : MonoBehaviour {
 
         if (HeroManager.Instance.hero1.mapmanager != null)
         {
-            if (stype == HeroManager.SenceType.Boss || stype == HeroManager.SenceType.Zhandou)
+            if (stype == HeroManager.SenceType.Boss || stype == HeroManager.SenceType.Xiao)
             {
                 HeroManager.Instance.hero1.mapmanager.InitMapMonster();
             }

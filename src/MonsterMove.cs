@@ -2,6 +2,8 @@ using UnityEngine;
 using Assets.Scripts.GameManager;
 using Assets.Scripts.Model_Scripts;
 
+public delegate void MonsterMoveRrBossSkill();
+
 /// <summary>
 /// Monster AI: Idle waits for a hero within range, Attack chases, and Attacking hits on a timer.
 /// Yun and Die stop attacking.

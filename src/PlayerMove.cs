@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Assets.Scripts.Model_Scripts;
-using Assets.Scripts.Model_Scripts.GameEunm;
+using static Assets.Scripts.Model_Scripts.GameEunm;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -218,7 +218,7 @@ public class PlayerMove : MonoBehaviour
          // is given.
          if (Mathf.Abs(v) > 0.05f || Mathf.Abs(h) > 0.05f)
                 {
-                  if (  HeroManager.Instance.sencetype == HeroManager.SenceType.SoloPvP 
+                  if (  HeroManager.Instance.sencetype == HeroManager.SenceType.Xiao 
                        || HeroManager.Instance.sencetype == HeroManager.SenceType.Zhucheng
                        || HeroManager.Instance.sencetype == HeroManager.SenceType.Kuangdong)
                      {

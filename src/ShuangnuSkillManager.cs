@@ -1,7 +1,7 @@
 using UnityEngine;
 using Assets.Scripts.Model_Scripts;
-using Assets.Scripts.Model_Scripts.Hero;
-using Assets.Scripts.Model_Scripts.GameEunm;
+using static Assets.Scripts.Model_Scripts.Hero;
+using static Assets.Scripts.Model_Scripts.GameEunm;
 
 /// <summary>
 /// Drives one hero's manual and automatic attacks and three skills. Energy is kept under key
@@ -46,7 +46,7 @@ public class ShuangnuSkillManager : MonoBehaviour {
         {
             return;
         }
-        if (pm.starttype == PlayerMove.StartType.NULL || pm.starttype == PlayerMove.StartType.Run)
+        if (pm.starttype == PlayerMove.StartType.Idle || pm.starttype == PlayerMove.StartType.Run)
         {
             
             // Returning to manual control stops the repeating auto attack started in AutoAttack.

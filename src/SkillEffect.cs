@@ -4,6 +4,10 @@ using System.Linq;
 using UnityEngine;
 using Assets.Scripts.Model_Scripts;
 
+public delegate void RtrunFangfaByHero(MonsterMove mo);
+public delegate void RtrunFangfaByMonster(PlayerMove pm);
+public delegate void RtSkillDestroyEvent(SkillEffect sk);
+
 /// <summary>
 /// Shared behaviour for skill visuals: timed self-destroy, homing or straight flight, and callbacks
 /// that fire on destroy.

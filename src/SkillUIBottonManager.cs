@@ -79,7 +79,7 @@ public class SkillUIBottonManager : MonoBehaviour {
         ptskill.fillAmount = skill1.fillAmount = skill2.fillAmount = skill3.fillAmount = 1f;
         switch (type)
         {
-            case Assets.Scripts.Model_Scripts.Hero.HeroType.Zhuli:
+            case Assets.Scripts.Model_Scripts.Hero.HeroType.Tanke:
                 zsButton.SetActive(true);
                 snButton.SetActive(false);
                 jlButton.SetActive(false);

@@ -2,6 +2,8 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Assets.Scripts.Model_Scripts;
 
+public delegate void GuanggaoRetrun();
+
 /// <summary>
 /// Shows a rewarded video ad and runs the ret callback. The last instance to run Awake is the one
 /// returned by Instance.

@@ -72,6 +72,10 @@ public class UserManager : MonoBehaviour {
 
     #region 顶级事件
 
+    public delegate void OnTankeShuxingChangeEvent(GameEunm.UpdataShuxing type);
+    public delegate void OnDpsShuxingChangeEvent(GameEunm.UpdataShuxing type);
+    public delegate void OnZhiliaoShuxingChangeEvent(GameEunm.UpdataShuxing type);
+
     public event OnTankeShuxingChangeEvent OnTankeShuxingChange;
 
     public event OnDpsShuxingChangeEvent OnDpsShuxingChange;
@@ -366,7 +370,7 @@ public class UserManager : MonoBehaviour {
         ItemCaseManager.Inctanse.ZhuangbeiCaseShow(it.Equiptype, true);  //onequit usericonupdate    
     }
     /// <summary>
-    /// True only if the current hero's class may wear this item type. Toukui is allowed for all
+    /// True only if the current hero's class may wear this item type. All is allowed for all
     /// three heroes.
     /// </summary>
     public bool PutOnEquipPanduan(GameEunm.ItemEquipTypeByHero type)
@@ -375,19 +379,19 @@ public class UserManager : MonoBehaviour {
         switch (Dhero.HeroNameEnumType)
         {
             case Hero.HeroNameEnum.Zhanshi:
-                if (type == GameEunm.ItemEquipTypeByHero.Toukui || type == GameEunm.ItemEquipTypeByHero.Banjia || type == GameEunm.ItemEquipTypeByHero.Jian || type == GameEunm.ItemEquipTypeByHero.Dun)
+                if (type == GameEunm.ItemEquipTypeByHero.All || type == GameEunm.ItemEquipTypeByHero.Banjia || type == GameEunm.ItemEquipTypeByHero.Jian || type == GameEunm.ItemEquipTypeByHero.Dun)
                 {
                     ret = true;
                 }
                 break;
             case Hero.HeroNameEnum.Shuangnu:
-                if (type == GameEunm.ItemEquipTypeByHero.Pijia || type == GameEunm.ItemEquipTypeByHero.Nu || type == GameEunm.ItemEquipTypeByHero.Toukui || type == GameEunm.ItemEquipTypeByHero.FushouNu)
+                if (type == GameEunm.ItemEquipTypeByHero.Pijia || type == GameEunm.ItemEquipTypeByHero.Nu || type == GameEunm.ItemEquipTypeByHero.All || type == GameEunm.ItemEquipTypeByHero.FushouNu)
                 {
                     ret = true;
                 }
                 break;
             case Hero.HeroNameEnum.Jingling:
-                if (type == GameEunm.ItemEquipTypeByHero.Bujia || type == GameEunm.ItemEquipTypeByHero.Toukui || type == GameEunm.ItemEquipTypeByHero.Zhang || type == GameEunm.ItemEquipTypeByHero.MofaFushou)
+                if (type == GameEunm.ItemEquipTypeByHero.Bujia || type == GameEunm.ItemEquipTypeByHero.All || type == GameEunm.ItemEquipTypeByHero.Zhang || type == GameEunm.ItemEquipTypeByHero.MofaFushou)
                 {
                     ret = true;
                 }

@@ -23,7 +23,7 @@ public class YuYanChange : MonoBehaviour
     public Dictionary<int, string> Y_Skill = new Dictionary<int, string>();
 
     /// <summary>
-    /// Chooses the text column for all five tables; it is read only while Awake loads them.
+    /// Chooses the text column for all five tables; Awake and ChangeYy load them with it.
     /// </summary>
     public int YYbianhao = 2;
 
@@ -139,6 +139,17 @@ public class YuYanChange : MonoBehaviour
     /// <param name="dict"></param>
     public void ChangeYy(Dictionary<int, string> dict)
     {
+        // 按选中的语言列重新读五张表
+        Y_shuxingDict.Clear();
+        Y_Monster.Clear();
+        Y_Item.Clear();
+        Y_Other.Clear();
+        Y_Skill.Clear();
+        InitShuxingText();
+        InitMonsterText();
+        InitItemText();
+        InitOtherText();
+        InitSkillText();
         Change(dict);
     }
 

@@ -1,0 +1,116 @@
+// The host: does what the Unity player would do for the scripts. It loads scene 0 of the build
+// settings, runs frames and takes the player's input from standard input, one command a line.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        // The folder that keeps the PlayerPrefs file (the save).
+        PlayerPrefs.folder = args.Length > 0 ? args[0] : "save";
+        BuildSettings.Start();
+        string line;
+        while (!Application.quit && (line = Console.ReadLine()) != null)
+        {
+            try
+            {
+                Command(line.Trim());
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("host: " + e.Message);
+            }
+        }
+    }
+
+    public static void Command(string line)
+    {
+        string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0) return;
+        string rest = line.Substring(line.IndexOf(w[0]) + w[0].Length).Trim();
+        switch (w[0])
+        {
+            case "call":
+                Call(w[1], w.Skip(2).ToArray());
+                Engine.Frame();
+                break;
+            case "key":
+                Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
+                Engine.Frame();
+                break;
+            case "stick":
+                ETCJoystick j = Engine.Live<ETCJoystick>().First();
+                j.axisX.axisValue = F(w[1]);
+                j.axisY.axisValue = F(w[2]);
+                break;
+            case "wait":
+                Engine.Run(F(w[1]));
+                break;
+            case "trigger":
+                Engine.Trigger(Object(w[1]), Object(w[2]));
+                Engine.Frame();
+                break;
+            case "type":
+                string target = w[1].Substring(0, w[1].LastIndexOf('.'));
+                object c = Component(target);
+                FieldInfo f = c.GetType().GetField(w[1].Substring(w[1].LastIndexOf('.') + 1));
+                ((InputField)f.GetValue(c)).text = rest.Substring(w[1].Length).Trim();
+                break;
+            case "screen":
+                foreach (GameObject g in Engine.Scene().Where(g => g.activeInHierarchy))
+                    foreach (Text t in g.GetComponents<Text>())
+                        if (t.enabled && t.text != "") Console.WriteLine(t.text);
+                break;
+            case "prefs":
+                Console.WriteLine(PlayerPrefs.GetString(w[1]));
+                break;
+            case "quit":
+                Application.Quit();
+                break;
+            default:
+                Console.WriteLine("host: unknown command " + w[0]);
+                break;
+        }
+    }
+
+    static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+    static GameObject Object(string name)
+    {
+        return Engine.Find(name) ?? throw new Exception("no object " + name);
+    }
+
+    /// <summary>Type[#n]: the n-th live component of that type, in creation order.</summary>
+    public static Component Component(string spec)
+    {
+        string[] p = spec.Split('#');
+        Type t = typeof(UserManager).Assembly.GetType(p[0]) ?? typeof(GameObject).Assembly.GetType("UnityEngine.UI." + p[0])
+            ?? throw new Exception("no type " + p[0]);
+        int n = p.Length > 1 ? int.Parse(p[1]) : 0;
+        return Engine.Live(t).ElementAtOrDefault(n) ?? throw new Exception("no live " + spec);
+    }
+
+    public static void Call(string spec, string[] args)
+    {
+        int dot = spec.LastIndexOf('.');
+        Component c = Component(spec.Substring(0, dot));
+        string name = spec.Substring(dot + 1);
+        MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+            .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length)
+            ?? throw new Exception("no method " + spec);
+        object[] values = m.GetParameters().Select((p, i) => Value(p.ParameterType, args[i])).ToArray();
+        Engine.Send(c, name, values);
+    }
+
+    static object Value(Type t, string s)
+    {
+        if (t.IsEnum) return Enum.Parse(t, s);
+        if (t == typeof(string)) return s;
+        return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+    }
+}
