@@ -22,7 +22,7 @@ public static class BuildSettings
     {
         "PlayerMove.target", "PlayerMove.mapmanager", "MonsterMove.target", "XuetiaoManager.monster",
         "SkillEffect.target", "SkillEffect.pm", "SkillEffect.targetHero", "JinglingSkillManager.target",
-        "BuffImae.mo", "BuffImae.pm", "UI_Manager.chucunUI", "HeroManager.kdui", "HeroManager.kuangdongui",
+        "BuffImae.mo", "BuffImae.pm", "UI_Manager.chucunUI", "HeroManager.kuangdongui",
         "Boss1_1SkillManager.target", "Boss1_1SkillManager.skilltarget", "Boss1_2Manager.skilltarget",
         "Boss1_3_XiaozhizhuHuixue.pm",
     };
@@ -39,6 +39,26 @@ public static class BuildSettings
             case 1:
             case 2:
                 Map("Zhucheng", index, HeroManager.SenceType.Zhucheng);
+                break;
+            case 3:
+                Mine();
+                break;
+            case 4:
+            case 5:
+            case 6:
+            case 7:
+            case 8:
+                LevelMap(index);
+                break;
+            case 9:
+            case 10:
+            case 11:
+            case 12:
+            case 13:
+                // The boss map: its boss, of the boss number index - 9.
+                MonsterMove boss = Make<MonsterMove>("Boss", null);
+                boss.ID = 30001 + 3 * (index - 9);
+                Map("Boss", index, HeroManager.SenceType.Boss).boss = boss;
                 break;
         }
     }
@@ -110,17 +130,40 @@ public static class BuildSettings
             Make<UnityEngine.UI.Image>("pingzhi", z.gameObject);
             icm.ZhuangbeiCaseList.Add(z);
         }
-        Make("ItemShow", ui, typeof(ItemShowManager));
+        // The bulk-salvage panel starts closed.
+        icm.fenjieUI = Panel("FenJie", bag);
+        icm.fenjieUI.AddComponent<FenJieUI>();
+        // The item card, its comparison card and its buttons start closed; so do the pause panel
+        // and the hint at the town's places.
+        ItemShowManager ism = Make<ItemShowManager>("ItemShow", ui);
+        Panels(ism, "jiemian", "tilianButton", "shiyongButton", "fumoButton", "xiexiaButton", "shanchuButton",
+            "xuanzeButton", "cunruButton", "tiquButton", "hechengButton", "fenjieButton");
+        ism.itDB = Make<ItemDuibiShow>("ItemDuibi", ui);
+        ism.itDB.gameObject.SetActive(false);
+        Panels(um, "zantingUI", "jiaohueffect");
+        TownPrefabs(um);
+        um.worldMapUIprefab = WorldMapPrefab(yy);
         Make("Buff", ui, typeof(BuffManager));
         Make("BuyBuff", ui, typeof(BuyBuffManager));
-        Make("DamegerNumber", ui, typeof(DamegerNumberManager));
+        DamageNumbers(Make<DamegerNumberManager>("DamegerNumber", ui));
         Make("Shengli", ui, typeof(ShengliUIMnager));
-        Make("Shop", ui, typeof(ShoppingManger));
+        // The shop: its panels start closed, each label on its panel, the bundle's button shown.
+        ShoppingManger shop = Make<ShoppingManger>("Shop", ui);
+        shop.buyTiliUI = Panel("BuyTili", shop.gameObject);
+        shop.buyTiliUI2 = Panel("BuyTili2", shop.gameObject);
+        shop.buyUI = Panel("BuyJinbi", shop.gameObject);
+        shop.libaoUI = Panel("Libao", shop.gameObject);
+        shop.libaoBut = Make("LibaoBut", shop.gameObject);
+        Labels(shop, shop.buyTiliUI, "tili1_gg", "tili1_zs", "tili1_shuom");
+        Labels(shop, shop.buyTiliUI2, "tili2_gg", "tili2_zs");
+        Labels(shop, shop.buyUI, "buy1", "buy2", "buy3", "buy4", "buy5", "buy6");
+        Labels(shop, shop.libaoUI, "buylibao");
+        yy.shop_text = shop;
         Make("SkillButtons", ui, typeof(SkillUIBottonManager));
         Make("HeroXuanze", ui, typeof(HeroXuanzeUi));
         Make("Xuetiao", ui, typeof(XuetiaoManager));
         Make("Gm", ui, typeof(GmManager));
-        Make("Help", ui, typeof(HelpUIManager));
+        Make<HelpUIManager>("Help", ui).helpUI = HelpPrefab(yy);
         Make("MapQieHuan", ui, typeof(MapQieHuan));
         ETCJoystick stick = Make<ETCJoystick>("Joystick", ui);
 
@@ -138,12 +181,16 @@ public static class BuildSettings
         hm.hero1.GetComponent<ZhanshiSkillModelEvent>().m = hm.zsskillmanager;
         hm.hero2.GetComponent<ShuangnuSkillEvent>().m = hm.snskillmanager;
         hm.hero3.GetComponent<JinglingSkillEvent>().m = hm.jlskillmanager;
+        Bolts(hm.snskillmanager);
         hm.cam_xiao = Make("Camera_Xiao", root, typeof(Camera), typeof(CameraMove)).GetComponent<CameraMove>();
         hm.cam_boss = Make("Camera_Boss", root, typeof(Camera), typeof(CameraMove)).GetComponent<CameraMove>();
         hm.cam_xiao.cam = hm.cam_xiao.GetComponent<Camera>();
         hm.cam_boss.cam = hm.cam_boss.GetComponent<Camera>();
         hm.dangqiancame = hm.cam_xiao;
         hm.xuanzehero = hm.hero1;
+        // The mine's HUD that InitKuangdong instantiates, and the mine menu of the town.
+        hm.kdui = KuangdongUI();
+        um.kupaoPrefabs = Kupao();
         root.AddComponent<UserManager>();
         // The stat panel shows UserManager's hero from its Start.
         um.shuxingshow = Make<ShuXingShowManager>("Shuxing", ui);
@@ -173,6 +220,62 @@ public static class BuildSettings
         s.denglu.qiehuanUI = Panel("QiehuanUI", g);
     }
 
+    /// <summary>The help panel prefab: the main page open, the four topics and the back button
+    /// closed, its texts on their pages and set by YuYanChange in the chosen language.</summary>
+    static GameObject HelpPrefab(YuYanChange yy)
+    {
+        HelpUI h = (HelpUI)Engine.Blank(typeof(HelpUI), "HelpUI", null);
+        foreach (GameObject p in new[] { h.tiejiangpu, h.kuangdong, h.jinengta, h.chuansongmen, h.fanhui }) p.SetActive(false);
+        HelpYuanYanChange t = h.gameObject.AddComponent<HelpYuanYanChange>();
+        Labels(t, h.gameObject, "guanbi");
+        Labels(t, h.zhuUI, "chakanbangzhu");
+        Labels(t, h.fanhui, "fanhui");
+        Labels(t, h.tiejiangpu, "duanzao", "duanzaosm", "tilian", "tiliansm", "fumo", "fumpsm", "zhuanyi", "zhuanyism");
+        Labels(t, h.kuangdong, "maoxian", "maoxiansm", "xunbao", "xunbaosm");
+        Labels(t, h.jinengta, "jineng", "jinengsm");
+        Labels(t, h.chuansongmen, "tiaozhan", "tiaozhansm", "saodang", "saodangsm");
+        yy.help_text = t;
+        return h.gameObject;
+    }
+
+    /// <summary>Text fields of a script, each a label on the given panel.</summary>
+    static void Labels(Component script, GameObject panel, params string[] fields)
+    {
+        foreach (string f in fields) script.GetType().GetField(f).SetValue(script, Make<UnityEngine.UI.Text>(f, panel));
+    }
+
+    /// <summary>GameObject fields of a script, each a panel under it that starts closed.</summary>
+    static void Panels(Component script, params string[] fields)
+    {
+        foreach (string f in fields) script.GetType().GetField(f).SetValue(script, Panel(f, script.gameObject));
+    }
+
+    /// <summary>The town's screens that UI_Manager instantiates, where a blank prefab lacks what
+    /// the scripts look up: the forge's recipe list four levels under the forge (a row's Cilke
+    /// climbs five parents to it) and the storage chest's 35 slots.</summary>
+    static void TownPrefabs(UI_Manager um)
+    {
+        ItemQainghuaManager qh = (ItemQainghuaManager)Engine.Blank(typeof(ItemQainghuaManager), "Tiejiangpu", null);
+        Transform t = qh.duanzaoUI.transform;
+        foreach (string n in new[] { "Liebiao", "Viewport", "Content" })
+        {
+            GameObject g = (GameObject)Engine.Blank(typeof(GameObject), n, null);
+            g.transform.SetParent(t, false);
+            t = g.transform;
+        }
+        qh.duanzaoUI.eqLiebiao.transform.SetParent(t, false);
+        um.itemqianghuaparfab = qh;
+
+        ChuCunXiangManager cc = (ChuCunXiangManager)Engine.Blank(typeof(ChuCunXiangManager), "Chucunxiang", null);
+        for (int i = 0; i < 35; i++)
+        {
+            ItemCase c = (ItemCase)Engine.Blank(typeof(ItemCase), "ItemCase" + i, null);
+            c.transform.SetParent(cc.transform, false);
+            cc.chucunxiangList.Add(c);
+        }
+        um.chucunUIprefab = cc;
+    }
+
     /// <summary>A panel that the scene holds closed.</summary>
     static GameObject Panel(string name, GameObject parent)
     {
@@ -181,10 +284,218 @@ public static class BuildSettings
         return p;
     }
 
-    static void Map(string name, int index, HeroManager.SenceType type)
+    static Map1_1Manager Map(string name, int index, HeroManager.SenceType type)
     {
         Map1_1Manager m = Make<Map1_1Manager>(name, null);
         m.MapID = index;
         m.type = type;
+        return m;
+    }
+
+    /// <summary>The level map of boss index - 4: the prefabs of its two monsters (the ids of the
+    /// normal difficulty), the zones at x 15 and 30 that spawn waves 1 and 2, and its boss map.</summary>
+    static void LevelMap(int index)
+    {
+        Map1_1Manager m = Map("Xiao", index, HeroManager.SenceType.Xiao);
+        m.mapid = index + 5;
+        int id = 20001 + 6 * (index - 4);
+        foreach (int i in new[] { id, id + 3 })
+        {
+            MonsterMove mo = (MonsterMove)Engine.Blank(typeof(MonsterMove), "Monster" + i, null);
+            mo.ID = i;
+            m.MonstPrafab.Add(mo);
+        }
+        for (int b = 1; b <= 2; b++)
+        {
+            OnColliderChufa c = Make<OnColliderChufa>("Chufa" + b, null);
+            c.Boshu = b;
+            c.map = m;
+            c.transform.position = new Vector3(15 * b, 0, 0);
+        }
+    }
+
+    /// <summary>The damage numbers' prefabs: each shows for a second.</summary>
+    static void DamageNumbers(DamegerNumberManager d)
+    {
+        foreach (string f in new[] { "textprfab", "baojitextperfab", "zhiliaoperfab", "beidamage" })
+        {
+            DmagerNumberText t = (DmagerNumberText)Engine.Blank(typeof(DmagerNumberText), f, null);
+            t.delettime = 1;
+            typeof(DamegerNumberManager).GetField(f).SetValue(d, t);
+        }
+    }
+
+    /// <summary>The crossbow hero's bolts, tagged as the monsters' contacts expect; the skill-2
+    /// bolt flies straight ahead.</summary>
+    static void Bolts(ShuangnuSkillManager sn)
+    {
+        foreach (string f in new[] { "texiao1", "skill2effect", "skill3effect", "skill4effect" })
+        {
+            SkillEffect e = (SkillEffect)Engine.Blank(typeof(SkillEffect), f, null);
+            e.tag = "playeffect";
+            typeof(ShuangnuSkillManager).GetField(f).SetValue(sn, e);
+        }
+        sn.skill3effect.skillType = SkillEffect.SkillEffectType.Zhengqianfang;
+    }
+
+    /// <summary>The world map that UI_Manager instantiates in the town: the map page open; the boss
+    /// page, its back button, the drop view and the sweep panels closed; the drop view's six
+    /// chests and three slots, the sweep's 14 reward slots; its labels on their pages, set by
+    /// YuYanChange.</summary>
+    static WordMapMnager WorldMapPrefab(YuYanChange yy)
+    {
+        WordMapMnager w = (WordMapMnager)Engine.Blank(typeof(WordMapMnager), "WordMap", null);
+        foreach (GameObject p in new[] { w.bossui, w.button, w.saodangcishuUI, w.saodangjlUI, w.saodangeffectShowUI, w.guanbiButton })
+            p.SetActive(false);
+        w.saodangButton.transform.SetParent(w.bossui.transform, false);
+        w.guanbiButton.transform.SetParent(w.saodangjlUI.transform, false);
+        Labels(w, w.bossui, "bossname", "bossnandu", "bossdamager", "bosshp");
+        Labels(w, w.saodangcishuUI, "saodangCishuText", "bossNameText");
+        Labels(w, w.saodangjlUI, "jinbi");
+        BossDiaoluoShow d = (BossDiaoluoShow)Engine.Blank(typeof(BossDiaoluoShow), "Diaoluo", null);
+        d.transform.SetParent(w.transform, false);
+        d.gameObject.SetActive(false);
+        for (int i = 1; i <= 6; i++) d.diaoluoList.Add((GameObject)Engine.Blank(typeof(GameObject), "Baoxiang" + i, null));
+        for (int i = 0; i < 3; i++) d.diaoluoParentList.Add(Make("DiaoluoCase" + i, d.gameObject));
+        w.diaoluoshow = d;
+        for (int i = 0; i < 14; i++)
+        {
+            CailiaoCase c = (CailiaoCase)Engine.Blank(typeof(CailiaoCase), "CailiaoCase" + i, null);
+            c.transform.SetParent(w.saodangjlUI.transform, false);
+            w.itemcaseList.Add(c);
+        }
+        WordMapChangeText t = w.gameObject.AddComponent<WordMapChangeText>();
+        Labels(t, w.minamap, "shijieditu", "mu1", "mu2", "mu3", "mu4", "mu5", "mu6", "mu7");
+        Labels(t, w.bossui, "boss", "nandu", "shanghai", "shengming", "xuanzenandu", "putong", "kunnan", "diyu",
+            "chakanbossjiangli", "kaishitiaozhan", "xuanzeboss", "saodang1");
+        Labels(t, w.button, "fanhui");
+        Labels(t, w.saodangcishuUI, "saodang5diantili", "zuida", "shaoyudiaoluo", "saodang2");
+        Labels(t, w.saodangeffectShowUI, "saodangzhong");
+        Labels(t, w.saodangjlUI, "saodangjiangli", "guanbi");
+        yy.wordmap_text = t;
+        return w;
+    }
+
+    /// <summary>The mine (scene 3). The map manager comes first: its Start picks the DPS and makes
+    /// the HUD before the run's Start reads them. The KuangdongManager, the spawn point 25 ahead of
+    /// the camera, holds the prefabs it spawns; the floor it starts on; the barrier shown at the end.</summary>
+    static void Mine()
+    {
+        Map("Kuangdong", 3, HeroManager.SenceType.Kuangdong);
+        KuangdongManager k = Make<KuangdongManager>("KuangdongManager", null);
+        k.transform.position = new Vector3(21.7f, 0, 3);
+        k.mapprent = Make("Ditu", null);
+        for (int i = 0; i < 3; i++)
+            Make("Ditu" + i, k.mapprent, typeof(KuangdongMap)).transform.localPosition = new Vector3(18.8f * i, 0, -0.3f);
+        k.map = KdPrefab("Ditu", typeof(KuangdongMap));
+        k.qianzudang = Panel("Qianzudang", null);
+        k.guangbo = KdPrefab("Zhadan");
+        k.guangbo.tag = "playeffect";
+        k.WenhaoPrefab = KdPrefab("Wenhao", typeof(Kuangdong_Wenhao));
+        k.baoxiangprefab = KdPrefab("Baoxiang", typeof(Kuangdong_Baoxiang)).GetComponent<Kuangdong_Baoxiang>();
+        // A row of five coins.
+        GameObject jinbi = KdPrefab("Jinbis", typeof(KuangdongJinbiList));
+        for (int i = 0; i < 5; i++) Make("Jinbi", jinbi, typeof(Kuangdong_Jinbi)).transform.localPosition = new Vector3(i, 0, 0);
+        k.jinbiprefab = jinbi.GetComponent<KuangdongJinbiList>();
+        // The water mine is hit by its body, the fire mine also burns around it ("Huoyan").
+        k.shiqiu1prefab = Zhangai("Shiqiu1", KuangdongManager.KuangDongZhangAiType.Shiqiu1);
+        k.shiqiu2prefab = Zhangai("Shiqiu2", KuangdongManager.KuangDongZhangAiType.Shiqiu2);
+        Tance(k.shiqiu2prefab, "Huoyan", KuangdongManager.KuangDongZhangAiType.ShiqiuHuo);
+        // The six lines of lightning, each with its shock probe ("Shandian") and its animation off.
+        KuangdongZhangAi[] dian = new KuangdongZhangAi[6];
+        for (int i = 0; i < 6; i++)
+        {
+            dian[i] = Zhangai("Dian" + (i + 1), KuangdongManager.KuangDongZhangAiType.Dian_Heng + i);
+            Tance(dian[i], "Shandian", KuangdongManager.KuangDongZhangAiType.Shandian);
+            dian[i].donghua = dian[i].gameObject.AddComponent<Animator>();
+            dian[i].donghua.enabled = false;
+        }
+        k.dian1prefab = dian[0];
+        k.dian2prefab = dian[1];
+        k.dian3prefab = dian[2];
+        k.dian4prefab = dian[3];
+        k.dian5prefab = dian[4];
+        k.dian6prefab = dian[5];
+    }
+
+    /// <summary>A prefab asset: outside every scene, inert until Instantiate makes a live copy.</summary>
+    static GameObject KdPrefab(string name, params Type[] scripts)
+    {
+        GameObject g = (GameObject)Engine.Blank(typeof(GameObject), name, null);
+        foreach (Type t in scripts) g.AddComponent(t);
+        return g;
+    }
+
+    static KuangdongZhangAi Zhangai(string name, KuangdongManager.KuangDongZhangAiType type)
+    {
+        KuangdongZhangAi z = KdPrefab(name, typeof(KuangdongZhangAi)).GetComponent<KuangdongZhangAi>();
+        z.zhangaiType = type;
+        return z;
+    }
+
+    /// <summary>A contact probe on an obstacle.</summary>
+    static void Tance(KuangdongZhangAi z, string name, KuangdongManager.KuangDongZhangAiType type)
+    {
+        ShandianPZjiance p = Make<ShandianPZjiance>(name, z.gameObject);
+        p.zhangai = z;
+        p.type = type;
+    }
+
+    /// <summary>The mine's HUD prefab: its pause and results panels closed, with their labels.</summary>
+    static KuangdongUImanager KuangdongUI()
+    {
+        KuangdongUImanager k = (KuangdongUImanager)Engine.Blank(typeof(KuangdongUImanager), "KuangdongUI", null);
+        k.zantingUI.SetActive(false);
+        k.jieshuUI.SetActive(false);
+        Labels(k, k.zantingUI, "zantingzhong", "jixu", "jieshu");
+        Labels(k, k.jieshuUI, "julibyjiesu", "jinbibyjieshu", "huicheng");
+        return k;
+    }
+
+    /// <summary>The mine menu prefab: the run tab with the records and the six mine-skill rows, the
+    /// treasure tab (closed) with the three routes and the speed-up buttons (closed).</summary>
+    static KupaoManager Kupao()
+    {
+        KupaoManager k = (KupaoManager)Engine.Blank(typeof(KupaoManager), "Kupao", null);
+        k.xunbaoUI.SetActive(false);
+        k.skill1_jinbi = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.Jinbi);
+        k.skill2_xuanyuntime = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.XuanyunTime);
+        k.skill3_bufftime = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.BuffTime);
+        k.skill4_speed = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.Speed);
+        k.skill5_fujiatili = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.Fujiatili);
+        k.skill6_meicitili = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.Meicitili);
+        XunbaoXianLuManager x = (XunbaoXianLuManager)Engine.Blank(typeof(XunbaoXianLuManager), "Xunbao", null);
+        x.transform.SetParent(k.xunbaoUI.transform, false);
+        x.buttonUI.SetActive(false);
+        k.xunbaomanager = x;
+        k.xianlu1 = x.xianlu1 = Xianlu(x, XunbaoXianLuManager.XianLu.Xianlu1);
+        k.xianlu2 = x.xianlu2 = Xianlu(x, XunbaoXianLuManager.XianLu.Xianlu2);
+        k.xianlu3 = x.xianlu3 = Xianlu(x, XunbaoXianLuManager.XianLu.Xianlu3);
+        return k;
+    }
+
+    /// <summary>A mine-skill row: its four stars unlit.</summary>
+    static KupaoSkillUiShow SkillRow(GameObject panel, KuangDongSkillDB.Kuangdong_SkillType type)
+    {
+        KupaoSkillUiShow r = (KupaoSkillUiShow)Engine.Blank(typeof(KupaoSkillUiShow), "Skill" + type, null);
+        r.transform.SetParent(panel.transform, false);
+        r.Type = type;
+        foreach (UnityEngine.UI.Image x in new[] { r.xingxing1, r.xingxing2, r.xingxing3, r.xingxing4 }) x.color = Color.black;
+        return r;
+    }
+
+    /// <summary>A treasure route beside the speed-up buttons: its tool list closed with the tools'
+    /// counts, the time left on its countdown bar, its five reward slots on it.</summary>
+    static KDXuanbaoXianlu Xianlu(XunbaoXianLuManager ma, XunbaoXianLuManager.XianLu type)
+    {
+        KDXuanbaoXianlu r = (KDXuanbaoXianlu)Engine.Blank(typeof(KDXuanbaoXianlu), type.ToString(), null);
+        r.transform.SetParent(ma.transform.parent, false);
+        r.xianlutype = type;
+        r.ma = ma;
+        r.cailiaoUI.SetActive(false);
+        Labels(r, r.cailiaoUI, "count1", "count2", "count3");
+        Labels(r, r.daojishitiaoUI, "daojishiText");
+        foreach (CailiaoCase c in new[] { r.case1, r.case2, r.case3, r.case4, r.case5 }) c.transform.SetParent(r.transform, false);
+        return r;
     }
 }

@@ -358,8 +358,7 @@ public class ItemShowManager : MonoBehaviour
                 // enchant, upgrade or salvage buttons.
                 if (item.Type == ItemType.Equip || item.ID==1010106)
                 {
-                    // ItemPos -1 marks a worn item, which only offers unequip; salvage also needs
-                    // ItemPos above 0, so slot 0 never shows it.
+                    // ItemPos -1 marks a worn item, which only offers unequip.
                     if (item.ItemPos==-1)
                     {
                         xiexiaButton.SetActive(true);
@@ -373,7 +372,7 @@ public class ItemShowManager : MonoBehaviour
                     {
                         fumoButton.SetActive(true);
                         tilianButton.SetActive(true);
-                        if (item.ItemPos>0)
+                        if (item.ItemPos>=0)
                             fenjieButton.SetActive(true);
                     }
                 }
@@ -531,8 +530,7 @@ public class ItemShowManager : MonoBehaviour
                 }
                 break;
             case ItemShowUItype.FumoUI:
-                // The test is on itemqianghuaUI while fm is used; fm is null until Fumo has run.
-                if(UI_Manager.Instanc.itemqianghuaUI!=null&&item.Type== ItemType.Equip)
+                if(fm!=null&&item.Type== ItemType.Equip)
                 {
                     fm.Getitem(item);
                 }

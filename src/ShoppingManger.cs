@@ -50,7 +50,11 @@ public class ShoppingManger : MonoBehaviour {
     }
     // Use this for initialization
     void Start () {
-		
+        // 礼包已买过就不再显示按钮
+        if (PlayerPrefs.GetInt("libao") == 1)
+        {
+            libaoBut.SetActive(false);
+        }
 	}
 
     public void ChangeText(Dictionary<int ,string> d)
@@ -206,12 +210,12 @@ public class ShoppingManger : MonoBehaviour {
     }
 
     /// <summary>
-    /// Requires at most 16 items owned, so there is room for the five bundle items. The "libao"
-    /// pref marks the bundle as bought.
+    /// Requires at most 15 items owned, so there is room for the five bundle items. The "libao"
+    /// pref marks the bundle as bought; Start hides its button then.
     /// </summary>
     public void GoumaiLibao()
     {
-        if (UserManager.Instance.U.UserItemList.Count <= 16)
+        if (UserManager.Instance.U.UserItemList.Count <= 15)
         {
             if (UserManager.Instance.U.Zuanshi >= 20)
             {
