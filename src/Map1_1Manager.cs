@@ -5,7 +5,7 @@ using Assets.Scripts.Model_Scripts;
 
 /// <summary>
 /// Per-map setup: clears the previous map's monsters, spawns this map's monsters, plays the scene's
-/// music and runs the portal check in main-city scenes.
+/// music and runs the portal check in level maps.
 /// </summary>
 public class Map1_1Manager : MonoBehaviour {
     public int MapID;
@@ -37,7 +37,7 @@ public class Map1_1Manager : MonoBehaviour {
         HeroManager.Instance.hero2.mapmanager = this;
         HeroManager.Instance.hero3.mapmanager = this;
         MapQieHuan.Instance.Shuaguai();
-        if (type == HeroManager.SenceType.Zhucheng)
+        if (type == HeroManager.SenceType.Xiao)
         {
             // Checks the portal once per second, starting 5 s after load.
             InvokeRepeating("Chuansong", 5, 1);
@@ -49,9 +49,9 @@ public class Map1_1Manager : MonoBehaviour {
             BuyBuffManager.Instance.Show();
         }
         HeroManager.Instance.atmapid = MapID;
-        if (type == HeroManager.SenceType.Zhucheng)
+        if (type == HeroManager.SenceType.Xiao)
         {
-            // Entering a main-city map costs 5 stamina.
+            // Entering a level map costs 5 stamina.
             UserManager.Instance.AddTili(-5);
         }
     }
@@ -62,7 +62,7 @@ public class Map1_1Manager : MonoBehaviour {
     
     public void InitMapMonster()
     {
-        if (HeroManager.Instance.sencetype == HeroManager.SenceType.Zhucheng)
+        if (HeroManager.Instance.sencetype == HeroManager.SenceType.Xiao)
         {
             Shuguai(0);
         }

@@ -646,7 +646,7 @@ public class PlayerMove : MonoBehaviour
                     {
                         case Hero.HeroType.Tanke:
                             HeroManager.Instance.zsskillmanager.TingzhiAllDongzuo();
-                            if (HeroManager.Instance.hero1.starttype != StartType.Die)
+                            if (HeroManager.Instance.hero2.starttype != StartType.Die)
                             {
                                 HeroManager.Instance.ChangeHero(Hero.HeroType.DPS);
                             }
