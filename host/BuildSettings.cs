@@ -169,6 +169,8 @@ public static class BuildSettings
 
         // The three heroes and their cameras
         HeroManager hm = Make<HeroManager>("HeroManager", root);
+        // One regeneration for the whole party.
+        hm.gameObject.AddComponent<HeroZidongHuifu>();
         hm.hero1 = Hero("Zhanshi", root, stick, typeof(ZhanshiSkillManager), typeof(ZhanshiSkillModelEvent));
         hm.hero2 = Hero("Shuangnu", root, stick, typeof(ShuangnuSkillManager), typeof(ShuangnuSkillEvent));
         hm.hero3 = Hero("Jingling", root, stick, typeof(JinglingSkillManager), typeof(JinglingSkillEvent));
@@ -188,9 +190,11 @@ public static class BuildSettings
         hm.cam_boss.cam = hm.cam_boss.GetComponent<Camera>();
         hm.dangqiancame = hm.cam_xiao;
         hm.xuanzehero = hm.hero1;
-        // The mine's HUD that InitKuangdong instantiates, and the mine menu of the town.
+        // The mine's HUD that InitKuangdong instantiates, and the mine menu of the town, their
+        // labels set by YuYanChange in the chosen language.
         hm.kdui = KuangdongUI();
-        um.kupaoPrefabs = Kupao();
+        yy.kdui_text = hm.kdui;
+        um.kupaoPrefabs = Kupao(yy);
         root.AddComponent<UserManager>();
         // The stat panel shows UserManager's hero from its Start.
         um.shuxingshow = Make<ShuXingShowManager>("Shuxing", ui);
@@ -198,7 +202,7 @@ public static class BuildSettings
 
     static PlayerMove Hero(string name, GameObject root, ETCJoystick stick, Type skills, Type events)
     {
-        GameObject g = Make(name, root, typeof(PlayerMove), skills, events, typeof(HeroZidongHuifu), typeof(Animator), typeof(Rigidbody));
+        GameObject g = Make(name, root, typeof(PlayerMove), skills, events, typeof(Animator), typeof(Rigidbody));
         PlayerMove pm = g.GetComponent<PlayerMove>();
         pm.moveInput = stick;
         pm.PlayerAim = g.GetComponent<Animator>();
@@ -452,11 +456,13 @@ public static class BuildSettings
         return k;
     }
 
-    /// <summary>The mine menu prefab: the run tab with the records and the six mine-skill rows, the
-    /// treasure tab (closed) with the three routes and the speed-up buttons (closed).</summary>
-    static KupaoManager Kupao()
+    /// <summary>The mine menu prefab: its labels, the run tab with the records and the six mine-skill
+    /// rows, the treasure tab (closed) with the three routes and the speed-up buttons (closed).</summary>
+    static KupaoManager Kupao(YuYanChange yy)
     {
         KupaoManager k = (KupaoManager)Engine.Blank(typeof(KupaoManager), "Kupao", null);
+        yy.kuangdongui_text = (KuangdongUITextChange)Engine.Blank(typeof(KuangdongUITextChange), "Wenzi", null);
+        yy.kuangdongui_text.transform.SetParent(k.transform, false);
         k.xunbaoUI.SetActive(false);
         k.skill1_jinbi = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.Jinbi);
         k.skill2_xuanyuntime = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.XuanyunTime);
