@@ -57,9 +57,9 @@ public class ShibaiUI : MonoBehaviour {
     public void Huicheng()
     {
         // Leaves the current scene by loading build index 2 after switching the hero state to
-        // town.
+        // town; MapQieHuan keeps the town's type for the map that loads.
         Destroy(this.gameObject);
         HeroManager.Instance.MapChange(HeroManager.SenceType.Zhucheng);
-        SceneManager.LoadSceneAsync(2);
+        MapQieHuan.Instance.QiehuanMap(2, HeroManager.SenceType.Zhucheng);
     }
 }
