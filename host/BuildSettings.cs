@@ -51,16 +51,52 @@ public static class BuildSettings
                 LevelMap(index);
                 break;
             case 9:
+                Boss1_1(BossMap(index, typeof(Boss1_1SkillManager)));
+                break;
             case 10:
+                Boss1_2(BossMap(index, typeof(Boss1_2Manager)));
+                break;
             case 11:
+                Boss1_3(BossMap(index, typeof(Boss1_3Manager)));
+                break;
             case 12:
+                Boss1_4(BossMap(index, typeof(Boss1_4Manager)));
+                break;
             case 13:
-                // The boss map: its boss, of the boss number index - 9.
-                MonsterMove boss = Make<MonsterMove>("Boss", null);
-                boss.ID = 30001 + 3 * (index - 9);
-                Map("Boss", index, HeroManager.SenceType.Boss).boss = boss;
+                Boss1_5(BossMap(index, typeof(Boss1_5Manager)));
                 break;
         }
+    }
+
+    /// <summary>The boss map of boss number index - 9: its boss with that boss's manager on the
+    /// same object.</summary>
+    static MonsterMove BossMap(int index, Type manager)
+    {
+        MonsterMove boss = Make("Boss", null, typeof(MonsterMove), manager).GetComponent<MonsterMove>();
+        boss.ID = 30001 + 3 * (index - 9);
+        Map("Boss", index, HeroManager.SenceType.Boss).boss = boss;
+        return boss;
+    }
+
+    // Each boss's scene content: the prefabs and inspector values its manager needs.
+    static void Boss1_1(MonsterMove boss)
+    {
+    }
+
+    static void Boss1_2(MonsterMove boss)
+    {
+    }
+
+    static void Boss1_3(MonsterMove boss)
+    {
+    }
+
+    static void Boss1_4(MonsterMove boss)
+    {
+    }
+
+    static void Boss1_5(MonsterMove boss)
+    {
     }
 
     static GameObject Make(string name, GameObject parent, params Type[] scripts)
