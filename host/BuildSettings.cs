@@ -72,31 +72,161 @@ public static class BuildSettings
     /// same object.</summary>
     static MonsterMove BossMap(int index, Type manager)
     {
+        // The map comes first: its Start sets up the boss (InitMapMonster) before the Start of the
+        // boss's manager, which reads the boss's row.
+        Map1_1Manager map = Map("BossMap", index, HeroManager.SenceType.Boss);
         MonsterMove boss = Make("Boss", null, typeof(MonsterMove), manager).GetComponent<MonsterMove>();
         boss.ID = 30001 + 3 * (index - 9);
-        Map("Boss", index, HeroManager.SenceType.Boss).boss = boss;
+        map.boss = boss;
         return boss;
     }
 
     // Each boss's scene content: the prefabs and inspector values its manager needs.
+    /// <summary>Boss 1_1 in the middle of the arena, under the map's root where its runes go; the
+    /// prefabs of its slam, sword stab, rolling stone, runes and spin. What reaches the heroes by
+    /// contact is tagged as their OnTriggerEnter expects; the rolling stone homes on its hero.</summary>
     static void Boss1_1(MonsterMove boss)
     {
+        boss.transform.SetParent(Make("Ditu", null).transform, false);
+        boss.transform.position = new Vector3(10, 0, 2.5f);
+        Boss1_1SkillManager m = boss.GetComponent<Boss1_1SkillManager>();
+        m.mo = boss;
+        m.skill1_zadiprefab = Boss12Effect("Zadi", 2, Boss12Dimian, false);
+        m.jiancishitou = Boss12Effect("Jiancishitou", 1, Boss12Dimian, true);
+        m.shiqiu = Boss12Effect("Shiqiu", 0, SkillEffect.SkillEffectType.Dandao, true);
+        m.kunshitou = Boss12Effect("Kunshitou", 0, Boss12Dimian, false);
+        m.shitoubaozha = Boss12Effect("Shitoubaozha", 0, Boss12Shoushang, false);
+        m.dimianfuwen = Boss12Effect("Fuwen", 0, Boss12Dimian, true);
+        m.quanping = Boss12Effect("Quanping", 12, Boss12Dimian, false);
     }
 
+    /// <summary>Boss 1_2 between its three circles (their animators on it); the prefabs of its fire
+    /// and ice balls, their landings and patches, the charges, the heal, the poison ring and the
+    /// blast.</summary>
     static void Boss1_2(MonsterMove boss)
     {
+        boss.transform.position = new Vector3(9.7f, 0, 2.5f);
+        Boss1_2Manager m = boss.GetComponent<Boss1_2Manager>();
+        m.mo = boss;
+        m.huoqiuperfab = Boss12Effect("Huoqiu", 0, SkillEffect.SkillEffectType.Dandao, false);
+        m.bingqiuperfab = Boss12Effect("Bingqiu", 0, SkillEffect.SkillEffectType.Dandao, false);
+        m.xuli = Boss12Effect("Xuli", 0, Boss12Shoushang, false);
+        m.xuli2 = Boss12Effect("Xuli2", 0, Boss12Shoushang, false);
+        m.xuli3 = Boss12Effect("Xuli3", 0, Boss12Shoushang, false);
+        m.huoqiuluodi = Boss12Effect("Huoqiuluodi", 1, Boss12Dimian, false);
+        m.bingqiuluodi = Boss12Effect("Bingqiuluodi", 1, Boss12Dimian, false);
+        m.baozha = Boss12Effect("Baozha", 1, Boss12Dimian, false);
+        m.huifu = Boss12Effect("Huifu", 2, Boss12Dimian, false);
+        m.duhuan = Boss12Effect("Duhuan", 2, Boss12Dimian, false);
+        m.huodm = (Boss1_2DimianEffect)Engine.Blank(typeof(Boss1_2DimianEffect), "Huodimian", null);
+        m.huodm.ishuo = true;
+        m.bingdm = (Boss1_2DimianEffect)Engine.Blank(typeof(Boss1_2DimianEffect), "Bingdimian", null);
+    }
+
+    // The bosses' effects that stay where they are put: on the floor, or on whom they hit.
+    const SkillEffect.SkillEffectType Boss12Dimian = SkillEffect.SkillEffectType.DimianXiaoguoByAll;
+    const SkillEffect.SkillEffectType Boss12Shoushang = SkillEffect.SkillEffectType.Mubiaoshenshang;
+
+    /// <summary>A boss's effect prefab of that type that lasts life seconds (0: its manager sets
+    /// it), tagged "monstereffect" when it hits the heroes by contact.</summary>
+    static SkillEffect Boss12Effect(string name, float life, SkillEffect.SkillEffectType type, bool hits)
+    {
+        SkillEffect e = (SkillEffect)Engine.Blank(typeof(SkillEffect), name, null);
+        e.deleteTime = life;
+        e.skillType = type;
+        if (hits) e.tag = "monstereffect";
+        return e;
     }
 
     static void Boss1_3(MonsterMove boss)
     {
+        Boss1_3Manager m = boss.GetComponent<Boss1_3Manager>();
+        m.mo = boss;
+        boss.tag = "boss";
+        boss.transform.position = new Vector3(9.5f, 0, 2.5f);
+        m.xuanzhuanpos2 = Make("Zhongjian", null);
+        m.xuanzhuanpos2.transform.position = boss.transform.position;
+        m.xiapos = Make("Dixia", null);
+        m.xiapos.transform.position = new Vector3(9.5f, -2, 2.5f);
+        m.pentupengzhuang = Panel("Pengzhuang", null);
+        m.pentupengzhuang.AddComponent<Boss1_3_Skill1_Pengzhuang>().boss = m;
+        m.xiaozhizhu = (MonsterMove)Engine.Blank(typeof(MonsterMove), "xiaozhizhu", null);
+        m.xiaozhizhu.ID = 20031;
+        m.zhaxiaozhizhu = (Boss1_3_XiaozhizhuHuixue)Engine.Blank(typeof(Boss1_3_XiaozhizhuHuixue), "zhaxiaozhizhu", null);
+        m.hpxiaozhizhu = (Boss1_3_XiaozhizhuHuixue)Engine.Blank(typeof(Boss1_3_XiaozhizhuHuixue), "hpxiaozhizhu", null);
+        m.hpxiaozhizhu.ismubiao = false;
+        m.hongsebaozha = Texiao("hongsebaozha", 1);
+        m.lvsebaozha = Texiao("lvsebaozha", 1);
+        m.xuli = Texiao("xuli", 0);
+        m.jinggao = Texiao("jinggao", 0);
     }
 
+    /// <summary>Boss 1_4 at the far end, where it stays: its chains, the beam with its ground
+    /// mark and its probe (closed), the two tornado walls' pivots, the two pickups (closed) and
+    /// its effects.</summary>
     static void Boss1_4(MonsterMove boss)
     {
+        Boss1_4Manager m = boss.GetComponent<Boss1_4Manager>();
+        m.mo = boss;
+        boss.transform.position = new Vector3(13, 0, 2.5f);
+        m.suolian1 = Make<LineRenderer>("suolian1", boss.gameObject);
+        m.suolian2 = Make<LineRenderer>("suolian2", boss.gameObject);
+        m.suolian1.gameObject.SetActive(false);
+        m.suolian2.gameObject.SetActive(false);
+        m.shexian = Make<LineRenderer>("Shexian", boss.gameObject);
+        m.shexian.gameObject.SetActive(false);
+        m.shexiandimian = Panel("Shexiandimian", null);
+        m.shejianpengzhuangjiance = Make("Shexianjiance", null, typeof(Boss1_4Shexianjiance));
+        m.shejianpengzhuangjiance.GetComponent<Boss1_4Shexianjiance>().m = m;
+        m.feng_zuo = Make<Animator>("feng_zuo", null);
+        m.feng_zuo.transform.position = new Vector3(9, 0, -8);
+        m.feng_you = Make<Animator>("feng_you", null);
+        m.feng_you.transform.position = new Vector3(9, 0, 13);
+        m.buff_zl = Panel("buff_zl", null);
+        m.buff_zl.transform.position = new Vector3(4, 0, 7);
+        m.buff_zs = Panel("buff_zs", null);
+        m.buff_zs.transform.position = new Vector3(4, 0, -2);
+        m.dianquantishi = Texiao("dianquantishi", 0);
+        m.dianquan = Texiao("dianquan", 0);
+        m.kbdianhuan = Texiao("kbdianhuan", 1);
+        // The walls stand where they are put, the orb falls onto its point, the bolts fly ahead.
+        m.longjuanfeng = Texiao("longjuanfeng", 0);
+        m.longjuanfeng.tag = "monstereffect";
+        m.dianqiu = Texiao("dianqiu", 0);
+        m.dianqiu.skillType = SkillEffect.SkillEffectType.Dandao;
+        m.diandao = Texiao("diandao", 0);
+        m.diandao.skillType = SkillEffect.SkillEffectType.Zhengqianfang;
+        m.diandao.tag = "monstereffect";
     }
 
+    /// <summary>Boss 1_5 off the arena's middle (the origin, where its light waves start): its
+    /// model's animation events, the ground curse, the light wave, its effects and its death
+    /// burst (closed).</summary>
     static void Boss1_5(MonsterMove boss)
     {
+        Boss1_5Manager m = boss.GetComponent<Boss1_5Manager>();
+        m.mo = boss;
+        boss.transform.position = new Vector3(8, 0, 3);
+        boss.gameObject.AddComponent<Boss1_5Event>().m = m;
+        m.dimianPrefab = (Boss1_5Dimian)Engine.Blank(typeof(Boss1_5Dimian), "dimian", null);
+        m.guangbo = (Boss1_5Gungbo)Engine.Blank(typeof(Boss1_5Gungbo), "guangbo", null);
+        m.guangboPos = Make("guangboPos", boss.gameObject);
+        m.xuanfengzhaneffect = Texiao("xuanfengzhaneffect", 0);
+        m.guangboeffect = Texiao("guangboeffect", 0);
+        m.guanghuan = Texiao("guanghuan", 1);
+        m.jingaokuang = Texiao("jingaokuang", 0);
+        m.pt = Make<ParticleSystem>("Baozha", boss.gameObject);
+        m.pt.gameObject.SetActive(false);
+    }
+
+    /// <summary>A boss's effect prefab that stays where it is put for deleteTime (0: the time
+    /// the manager gives it).</summary>
+    static SkillEffect Texiao(string name, float deleteTime)
+    {
+        SkillEffect e = (SkillEffect)Engine.Blank(typeof(SkillEffect), name, null);
+        e.skillType = SkillEffect.SkillEffectType.Mubiaoshenshang;
+        e.deleteTime = deleteTime;
+        return e;
     }
 
     static GameObject Make(string name, GameObject parent, params Type[] scripts)
@@ -180,9 +310,9 @@ public static class BuildSettings
         TownPrefabs(um);
         um.worldMapUIprefab = WorldMapPrefab(yy);
         Make("Buff", ui, typeof(BuffManager));
-        Make("BuyBuff", ui, typeof(BuyBuffManager));
+        yy.buybuff_text = BuyBuff(ui);
         DamageNumbers(Make<DamegerNumberManager>("DamegerNumber", ui));
-        Make("Shengli", ui, typeof(ShengliUIMnager));
+        Make<ShengliUIMnager>("Shengli", ui).slprefab = ShengliPrefab();
         // The shop: its panels start closed, each label on its panel, the bundle's button shown.
         ShoppingManger shop = Make<ShoppingManger>("Shop", ui);
         shop.buyTiliUI = Panel("BuyTili", shop.gameObject);
@@ -207,9 +337,9 @@ public static class BuildSettings
         HeroManager hm = Make<HeroManager>("HeroManager", root);
         // One regeneration for the whole party.
         hm.gameObject.AddComponent<HeroZidongHuifu>();
-        hm.hero1 = Hero("Zhanshi", root, stick, typeof(ZhanshiSkillManager), typeof(ZhanshiSkillModelEvent));
-        hm.hero2 = Hero("Shuangnu", root, stick, typeof(ShuangnuSkillManager), typeof(ShuangnuSkillEvent));
-        hm.hero3 = Hero("Jingling", root, stick, typeof(JinglingSkillManager), typeof(JinglingSkillEvent));
+        hm.hero1 = Hero("hero1", root, stick, typeof(ZhanshiSkillManager), typeof(ZhanshiSkillModelEvent));
+        hm.hero2 = Hero("hero2", root, stick, typeof(ShuangnuSkillManager), typeof(ShuangnuSkillEvent));
+        hm.hero3 = Hero("hero3", root, stick, typeof(JinglingSkillManager), typeof(JinglingSkillEvent));
         hm.hero1.heronameType = Assets.Scripts.Model_Scripts.Hero.HeroNameEnum.Zhanshi;
         hm.hero2.heronameType = Assets.Scripts.Model_Scripts.Hero.HeroNameEnum.Shuangnu;
         hm.hero3.heronameType = Assets.Scripts.Model_Scripts.Hero.HeroNameEnum.Jingling;
@@ -234,6 +364,34 @@ public static class BuildSettings
         root.AddComponent<UserManager>();
         // The stat panel shows UserManager's hero from its Start.
         um.shuxingshow = Make<ShuXingShowManager>("Shuxing", ui);
+    }
+
+    /// <summary>The buy-buff offer of the boss maps: the offer closed with its labels, the bonus
+    /// shown on the heroes closed with its three values.</summary>
+    static BuyBuffManager BuyBuff(GameObject ui)
+    {
+        BuyBuffManager b = Make<BuyBuffManager>("BuyBuff", ui);
+        b.UI = Panel("BuyBuffUI", b.gameObject);
+        b.buffshow = Panel("Buffshow", b.gameObject);
+        Labels(b, b.UI, "ggao", "buff1t", "buff2t", "buff3t", "goumai1", "goumai2", "shuoming");
+        Labels(b, b.buffshow, "show1", "show2", "show3");
+        return b;
+    }
+
+    /// <summary>The boss victory screen prefab: its labels, six reward slots, the return button
+    /// closed until the rewards are shown.</summary>
+    static BossShengLiUI ShengliPrefab()
+    {
+        BossShengLiUI s = (BossShengLiUI)Engine.Blank(typeof(BossShengLiUI), "BossShengli", null);
+        s.hcbutton.gameObject.SetActive(false);
+        s.huicheng.transform.SetParent(s.hcbutton.transform, false);
+        for (int i = 0; i < 6; i++)
+        {
+            CailiaoCase c = (CailiaoCase)Engine.Blank(typeof(CailiaoCase), "CailiaoCase" + i, null);
+            c.transform.SetParent(s.transform, false);
+            s.jlList.Add(c);
+        }
+        return s;
     }
 
     static PlayerMove Hero(string name, GameObject root, ETCJoystick stick, Type skills, Type events)

@@ -203,13 +203,10 @@ public class Boss1_1SkillManager : MonoBehaviour {
         }
 
         // kuangbaotime is never reset. After 300 ticks, which matches the 300 countdown started on
-        // engagement, damager is set to 10x. PTattackDamager overwrites damager from dbdamager,
-        // however.
+        // engagement, dbdamager, which every attack reads, is set to 10x.
         if(kuangbaotime>=300)
         {
-            // Area skills read dbdamager, not damager, so this value only lasts until the next
-            // assignment.
-            damager = mo.db.Damager * 10;
+            dbdamager = mo.db.Damager * 10;
         }
         
 

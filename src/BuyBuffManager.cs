@@ -129,8 +129,8 @@ public class BuyBuffManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Undoes the same 0.01 × zhi amounts applied in AddBuff; skipped when no boost was ever
-    /// bought.
+    /// Undoes the same 0.01 × zhi amounts applied in AddBuff once, then clears zhi; skipped when
+    /// no boost is on.
     /// </summary>
     public void ClearBuff()
     {
@@ -145,6 +145,7 @@ public class BuyBuffManager : MonoBehaviour {
             hero3.JianshaoDmager(zhi * 0.01f);
 
             buffshow.SetActive(false);
+            zhi = 0;
         }
     }
 

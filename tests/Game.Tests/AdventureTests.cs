@@ -177,12 +177,12 @@ public class AdventureTests : Play
         Assert.InRange(U.Gold, 20, 40);
         // The zone at x 15 spawns wave 1 once.
         Walk(15);
-        Do("trigger Chufa1 Zhanshi");
+        Do("trigger Chufa1 hero1");
         Assert.Equal(new[] { 20001, 20004, 20001 }, Monsters.Select(m => m.ID));
         Assert.Null(Engine.Find("Chufa1"));
         KillAll();
         Walk(15);
-        Do("trigger Chufa2 Zhanshi");
+        Do("trigger Chufa2 hero1");
         Assert.Equal(3, Monsters.Count);
         // Past x 45.5 with monsters alive the portal refuses.
         Walk(17);

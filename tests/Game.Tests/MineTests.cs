@@ -65,12 +65,12 @@ public class MineTests : Play
     void Touch(string name)
     {
         Next(name);
-        Do("trigger " + name + " Shuangnu");
+        Do("trigger " + name + " hero2");
     }
 
     /// <summary>The health lost when other touches the next object of that name, besides the
     /// second's tick of that frame.</summary>
-    int Hit(string name, string other = "Shuangnu")
+    int Hit(string name, string other = "hero2")
     {
         Next(name);
         int tili = K.tili + K.kdtime;
@@ -85,7 +85,7 @@ public class MineTests : Play
         int s = 0;
         while (new System.Random(s).Next(0, 5) != r) s++;
         UnityEngine.Random.rng = new System.Random(s);
-        Do("trigger Wenhao(Clone) Shuangnu");
+        Do("trigger Wenhao(Clone) hero2");
     }
 
     /// <summary>The name of a water or fire mine on the field.</summary>
