@@ -389,6 +389,34 @@ public class AdventureTests : Play
     }
 
     [Fact]
+    public void BossWipeRetriesForFiveStaminaOrOpensTheStaminaShop()
+    {
+        Town();
+        Do("call MapQieHuan.QiehuanMap 9 Boss");
+        Do("wait 2");
+        void Wipe()
+        {
+            // The boss's blows, as the engine reports them.
+            for (int i = 0; i < 3; i++) Do("call PlayerMove#" + i + ".BeiAttack 100000");
+            Do("wait 4");
+            Assert.Single(Engine.Live<ShibaiUI>());
+        }
+        Wipe();
+        Do("call ShibaiUI.Chonglai");
+        Do("wait 2");
+        Assert.Equal(9, Engine.active.index);
+        Assert.Equal(25, U.Tili);
+        Assert.True(Hp(U.Zhanshi) > 0 && Hp(U.Jingling) > 0);
+        Wipe();
+        U.Tili = 4;
+        Do("call ShibaiUI.Chonglai");
+        Assert.True(ShoppingManger.Instance.buyTiliUI.activeSelf);
+        Assert.Single(Engine.Live<ShibaiUI>());
+        Assert.Equal(4, U.Tili);
+        NoErrors();
+    }
+
+    [Fact]
     public void HealthAndEnergyComeBackByThemselves()
     {
         Town();

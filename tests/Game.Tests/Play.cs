@@ -16,6 +16,7 @@ public abstract class Play : IDisposable
     {
         PlayerPrefs.folder = save;
         UnityEngine.Advertisements.Advertisement.ready = true;
+        UnityEngine.Random.rng = new System.Random();
     }
 
     /// <summary>Starts (or restarts) the player at scene 0 and lets it settle.</summary>
