@@ -167,10 +167,16 @@ public class AdventureTests : Play
         Assert.Equal(150, Monsters[0].Hp);
         // The goblin 8 units away runs at the warrior and hits him (8 less his armour).
         U.Zhanshi.Fangyu = 0;
-        Do("wait 5");
+        // The healer heals him back, so the lowest health is what shows the blow.
+        int lowest = Hp(U.Zhanshi);
+        for (int n = 0; n < 100 && lowest == U.Zhanshi.Hp; n++)
+        {
+            Do("wait 0.1");
+            lowest = Math.Min(lowest, Hp(U.Zhanshi));
+        }
         Assert.Equal(Heroes.hero1, Monsters[0].target);
         Assert.Equal(MonsterMove.MonsterStat.Attacking, Monsters[0].statType);
-        Assert.True(U.Zhanshi.Shuxing["10224"] < U.Zhanshi.Hp);
+        Assert.True(lowest < U.Zhanshi.Hp);
         // A kill pays the goblin's reward list 1: 10-20 gold.
         U.Zhanshi.Damger = 1000;
         KillAll();
