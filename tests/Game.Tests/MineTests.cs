@@ -135,6 +135,12 @@ public class MineTests : Play
         Assert.Equal(-30, Hit("Baoxiang(Clone)"));
         Assert.Equal(620, K.huodeJinbi);
         Assert.True(U.UserItemList.Sum(i => i.Count) > items);
+        // From the sixth chest on, diamonds too.
+        Next("Baoxiang(Clone)");
+        Engine.Find("Baoxiang(Clone)").GetComponent<Kuangdong_Baoxiang>().jiangliID = 5;
+        int zuanshi = U.Zuanshi;
+        Do("trigger Baoxiang(Clone) hero2");
+        Assert.Equal(zuanshi + 3, U.Zuanshi);
 
         Assert.Equal(3, Hit(Shiqiu()));
         Assert.True(Dps.PlayerAim.GetBool("yun"));

@@ -514,6 +514,12 @@ public class TownTests : Play
         Assert.NotNull(Of(1010010));
         Assert.Single(U.UserChuCunXiang);
         Assert.Null(chest.chucunxiangList[0].item);
+        // A chest of 35 entries takes no other.
+        while (U.UserChuCunXiang.Count < 35) U.UserChuCunXiang.Add(Bag.GetItem(1010083, 1));
+        Click(1010010);
+        Do("call ItemShowManager.CunruItem");
+        Assert.True(Notice(40001));
+        Assert.NotNull(Of(1010010));
         NoErrors();
     }
 
