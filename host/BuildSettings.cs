@@ -91,13 +91,13 @@ public static class BuildSettings
         boss.transform.position = new Vector3(10, 0, 2.5f);
         Boss1_1SkillManager m = boss.GetComponent<Boss1_1SkillManager>();
         m.mo = boss;
-        m.skill1_zadiprefab = Boss12Effect("Zadi", 2, Boss12Dimian, false);
-        m.jiancishitou = Boss12Effect("Jiancishitou", 1, Boss12Dimian, true);
-        m.shiqiu = Boss12Effect("Shiqiu", 0, SkillEffect.SkillEffectType.Dandao, true);
-        m.kunshitou = Boss12Effect("Kunshitou", 0, Boss12Dimian, false);
-        m.shitoubaozha = Boss12Effect("Shitoubaozha", 0, Boss12Shoushang, false);
-        m.dimianfuwen = Boss12Effect("Fuwen", 0, Boss12Dimian, true);
-        m.quanping = Boss12Effect("Quanping", 12, Boss12Dimian, false);
+        m.skill1_zadiprefab = BossEffect("Zadi", 2, BossDimian, false);
+        m.jiancishitou = BossEffect("Jiancishitou", 1, BossDimian, true);
+        m.shiqiu = BossEffect("Shiqiu", 0, SkillEffect.SkillEffectType.Dandao, true);
+        m.kunshitou = BossEffect("Kunshitou", 0, BossDimian, false);
+        m.shitoubaozha = BossEffect("Shitoubaozha", 0, BossShoushang, false);
+        m.dimianfuwen = BossEffect("Fuwen", 0, BossDimian, true);
+        m.quanping = BossEffect("Quanping", 12, BossDimian, false);
     }
 
     /// <summary>Boss 1_2 between its three circles (their animators on it); the prefabs of its fire
@@ -108,28 +108,28 @@ public static class BuildSettings
         boss.transform.position = new Vector3(9.7f, 0, 2.5f);
         Boss1_2Manager m = boss.GetComponent<Boss1_2Manager>();
         m.mo = boss;
-        m.huoqiuperfab = Boss12Effect("Huoqiu", 0, SkillEffect.SkillEffectType.Dandao, false);
-        m.bingqiuperfab = Boss12Effect("Bingqiu", 0, SkillEffect.SkillEffectType.Dandao, false);
-        m.xuli = Boss12Effect("Xuli", 0, Boss12Shoushang, false);
-        m.xuli2 = Boss12Effect("Xuli2", 0, Boss12Shoushang, false);
-        m.xuli3 = Boss12Effect("Xuli3", 0, Boss12Shoushang, false);
-        m.huoqiuluodi = Boss12Effect("Huoqiuluodi", 1, Boss12Dimian, false);
-        m.bingqiuluodi = Boss12Effect("Bingqiuluodi", 1, Boss12Dimian, false);
-        m.baozha = Boss12Effect("Baozha", 1, Boss12Dimian, false);
-        m.huifu = Boss12Effect("Huifu", 2, Boss12Dimian, false);
-        m.duhuan = Boss12Effect("Duhuan", 2, Boss12Dimian, false);
+        m.huoqiuperfab = BossEffect("Huoqiu", 0, SkillEffect.SkillEffectType.Dandao, false);
+        m.bingqiuperfab = BossEffect("Bingqiu", 0, SkillEffect.SkillEffectType.Dandao, false);
+        m.xuli = BossEffect("Xuli", 0, BossShoushang, false);
+        m.xuli2 = BossEffect("Xuli2", 0, BossShoushang, false);
+        m.xuli3 = BossEffect("Xuli3", 0, BossShoushang, false);
+        m.huoqiuluodi = BossEffect("Huoqiuluodi", 1, BossDimian, false);
+        m.bingqiuluodi = BossEffect("Bingqiuluodi", 1, BossDimian, false);
+        m.baozha = BossEffect("Baozha", 1, BossDimian, false);
+        m.huifu = BossEffect("Huifu", 2, BossDimian, false);
+        m.duhuan = BossEffect("Duhuan", 2, BossDimian, false);
         m.huodm = (Boss1_2DimianEffect)Engine.Blank(typeof(Boss1_2DimianEffect), "Huodimian", null);
         m.huodm.ishuo = true;
         m.bingdm = (Boss1_2DimianEffect)Engine.Blank(typeof(Boss1_2DimianEffect), "Bingdimian", null);
     }
 
     // The bosses' effects that stay where they are put: on the floor, or on whom they hit.
-    const SkillEffect.SkillEffectType Boss12Dimian = SkillEffect.SkillEffectType.DimianXiaoguoByAll;
-    const SkillEffect.SkillEffectType Boss12Shoushang = SkillEffect.SkillEffectType.Mubiaoshenshang;
+    const SkillEffect.SkillEffectType BossDimian = SkillEffect.SkillEffectType.DimianXiaoguoByAll;
+    const SkillEffect.SkillEffectType BossShoushang = SkillEffect.SkillEffectType.Mubiaoshenshang;
 
     /// <summary>A boss's effect prefab of that type that lasts life seconds (0: its manager sets
     /// it), tagged "monstereffect" when it hits the heroes by contact.</summary>
-    static SkillEffect Boss12Effect(string name, float life, SkillEffect.SkillEffectType type, bool hits)
+    static SkillEffect BossEffect(string name, float life, SkillEffect.SkillEffectType type, bool hits)
     {
         SkillEffect e = (SkillEffect)Engine.Blank(typeof(SkillEffect), name, null);
         e.deleteTime = life;
@@ -155,10 +155,10 @@ public static class BuildSettings
         m.zhaxiaozhizhu = (Boss1_3_XiaozhizhuHuixue)Engine.Blank(typeof(Boss1_3_XiaozhizhuHuixue), "zhaxiaozhizhu", null);
         m.hpxiaozhizhu = (Boss1_3_XiaozhizhuHuixue)Engine.Blank(typeof(Boss1_3_XiaozhizhuHuixue), "hpxiaozhizhu", null);
         m.hpxiaozhizhu.ismubiao = false;
-        m.hongsebaozha = Texiao("hongsebaozha", 1);
-        m.lvsebaozha = Texiao("lvsebaozha", 1);
-        m.xuli = Texiao("xuli", 0);
-        m.jinggao = Texiao("jinggao", 0);
+        m.hongsebaozha = BossEffect("hongsebaozha", 1, BossShoushang, false);
+        m.lvsebaozha = BossEffect("lvsebaozha", 1, BossShoushang, false);
+        m.xuli = BossEffect("xuli", 0, BossShoushang, false);
+        m.jinggao = BossEffect("jinggao", 0, BossShoushang, false);
     }
 
     /// <summary>Boss 1_4 at the far end, where it stays: its chains, the beam with its ground
@@ -186,15 +186,15 @@ public static class BuildSettings
         m.buff_zl.transform.position = new Vector3(4, 0, 7);
         m.buff_zs = Panel("buff_zs", null);
         m.buff_zs.transform.position = new Vector3(4, 0, -2);
-        m.dianquantishi = Texiao("dianquantishi", 0);
-        m.dianquan = Texiao("dianquan", 0);
-        m.kbdianhuan = Texiao("kbdianhuan", 1);
+        m.dianquantishi = BossEffect("dianquantishi", 0, BossShoushang, false);
+        m.dianquan = BossEffect("dianquan", 0, BossShoushang, false);
+        m.kbdianhuan = BossEffect("kbdianhuan", 1, BossShoushang, false);
         // The walls stand where they are put, the orb falls onto its point, the bolts fly ahead.
-        m.longjuanfeng = Texiao("longjuanfeng", 0);
+        m.longjuanfeng = BossEffect("longjuanfeng", 0, BossShoushang, false);
         m.longjuanfeng.tag = "monstereffect";
-        m.dianqiu = Texiao("dianqiu", 0);
+        m.dianqiu = BossEffect("dianqiu", 0, BossShoushang, false);
         m.dianqiu.skillType = SkillEffect.SkillEffectType.Dandao;
-        m.diandao = Texiao("diandao", 0);
+        m.diandao = BossEffect("diandao", 0, BossShoushang, false);
         m.diandao.skillType = SkillEffect.SkillEffectType.Zhengqianfang;
         m.diandao.tag = "monstereffect";
     }
@@ -211,22 +211,12 @@ public static class BuildSettings
         m.dimianPrefab = (Boss1_5Dimian)Engine.Blank(typeof(Boss1_5Dimian), "dimian", null);
         m.guangbo = (Boss1_5Gungbo)Engine.Blank(typeof(Boss1_5Gungbo), "guangbo", null);
         m.guangboPos = Make("guangboPos", boss.gameObject);
-        m.xuanfengzhaneffect = Texiao("xuanfengzhaneffect", 0);
-        m.guangboeffect = Texiao("guangboeffect", 0);
-        m.guanghuan = Texiao("guanghuan", 1);
-        m.jingaokuang = Texiao("jingaokuang", 0);
+        m.xuanfengzhaneffect = BossEffect("xuanfengzhaneffect", 0, BossShoushang, false);
+        m.guangboeffect = BossEffect("guangboeffect", 0, BossShoushang, false);
+        m.guanghuan = BossEffect("guanghuan", 1, BossShoushang, false);
+        m.jingaokuang = BossEffect("jingaokuang", 0, BossShoushang, false);
         m.pt = Make<ParticleSystem>("Baozha", boss.gameObject);
         m.pt.gameObject.SetActive(false);
-    }
-
-    /// <summary>A boss's effect prefab that stays where it is put for deleteTime (0: the time
-    /// the manager gives it).</summary>
-    static SkillEffect Texiao(string name, float deleteTime)
-    {
-        SkillEffect e = (SkillEffect)Engine.Blank(typeof(SkillEffect), name, null);
-        e.skillType = SkillEffect.SkillEffectType.Mubiaoshenshang;
-        e.deleteTime = deleteTime;
-        return e;
     }
 
     static GameObject Make(string name, GameObject parent, params Type[] scripts)
