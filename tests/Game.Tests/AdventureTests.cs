@@ -9,17 +9,8 @@ using Xunit;
 /// back to town.</summary>
 public class AdventureTests : Play
 {
-    User U { get { return UserManager.Instance.U; } }
     HeroManager Heroes { get { return HeroManager.Instance; } }
     System.Collections.Generic.List<MonsterMove> Monsters { get { return MonsterListBySence.Instance.monsterListBysence; } }
-
-    /// <summary>Starts the game and walks into the town.</summary>
-    void Town()
-    {
-        Launch();
-        Do("call StarGmaeUiManager.KaishiGame");
-        Do("wait 2");
-    }
 
     /// <summary>Holds the stick until the selected hero has walked dx along x.</summary>
     void Walk(float dx)

@@ -7,7 +7,6 @@ using Xunit;
 /// <summary>Bosses 1_1 and 1_2: their fights through the host's build settings.</summary>
 public class Boss12Tests : Play
 {
-    User U { get { return UserManager.Instance.U; } }
     HeroManager Heroes { get { return HeroManager.Instance; } }
     MonsterMove Boss { get { return Heroes.hero1.mapmanager.boss; } }
 

@@ -7,7 +7,6 @@ using Xunit;
 /// <summary>Bosses 1_3, 1_4 and 1_5: their fights through the host's build settings.</summary>
 public class Boss345Tests : Play
 {
-    User U { get { return UserManager.Instance.U; } }
     HeroManager Heroes { get { return HeroManager.Instance; } }
     MonsterMove Boss { get { return Heroes.hero1.mapmanager.boss; } }
 

@@ -8,7 +8,6 @@ using Xunit;
 /// the victory and its rewards, the boss record.</summary>
 public class BossTests : Play
 {
-    User U { get { return UserManager.Instance.U; } }
     HeroManager Heroes { get { return HeroManager.Instance; } }
     BuyBuffManager Offer { get { return BuyBuffManager.Instance; } }
     PlayerMove[] Party { get { return new[] { Heroes.hero1, Heroes.hero2, Heroes.hero3 }; } }

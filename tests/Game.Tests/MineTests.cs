@@ -11,7 +11,6 @@ public class MineTests : Play
     // What a "?" rolls (KuangdongManager.GetDaoju).
     const int Jiansu = 0, Jiasu = 1, Wudi = 2, Xijinbi = 3, Zhadan = 4;
 
-    User U { get { return UserManager.Instance.U; } }
     KuangdongManager K { get { return KuangdongManager.Instance; } }
     KuangdongUImanager Hud { get { return HeroManager.Instance.kuangdongui; } }
     PlayerMove Dps { get { return HeroManager.Instance.hero2; } }

@@ -26,6 +26,16 @@ public abstract class Play : IDisposable
         Engine.Run(1);
     }
 
+    /// <summary>Starts the game and goes into the town.</summary>
+    protected void Town()
+    {
+        Launch();
+        Do("call StarGmaeUiManager.KaishiGame");
+        Do("wait 2");
+    }
+
+    protected User U { get { return UserManager.Instance.U; } }
+
     protected void Do(string command) { Program.Command(command); }
 
     protected T Live<T>(int n = 0) { return Engine.Live<T>().ElementAt(n); }

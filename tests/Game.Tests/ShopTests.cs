@@ -7,16 +7,8 @@ using Xunit;
 /// <summary>The shop (stamina, gold, the bundle) and the help pages, played in the town.</summary>
 public class ShopTests : Play
 {
-    User U { get { return UserManager.Instance.U; } }
     ShoppingManger Shop { get { return ShoppingManger.Instance; } }
     string Other(int id) { return YuYanChange.Instanc.Y_Other[id]; }
-
-    void Town()
-    {
-        Launch();
-        Do("call StarGmaeUiManager.KaishiGame");
-        Do("wait 1");
-    }
 
     /// <summary>Fills the bag with pieces of equipment (which never stack) up to n entries.</summary>
     void Bag(int n)

@@ -9,17 +9,8 @@ using Xunit;
 /// <summary>The town: bag, equipment, blacksmith, storage, hero skills and the profile.</summary>
 public class TownTests : Play
 {
-    User U { get { return UserManager.Instance.U; } }
     ItemCaseManager Bag { get { return ItemCaseManager.Inctanse; } }
     ItemShowManager Show { get { return ItemShowManager.Inctanse; } }
-
-    /// <summary>Starts the game and walks into the town.</summary>
-    void Town()
-    {
-        Launch();
-        Do("call StarGmaeUiManager.KaishiGame");
-        Do("wait 2");
-    }
 
     /// <summary>Types a code into the developer console and sends it.</summary>
     void Gm(string code)
