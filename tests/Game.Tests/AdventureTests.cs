@@ -9,7 +9,6 @@ using Xunit;
 /// back to town.</summary>
 public class AdventureTests : Play
 {
-    HeroManager Heroes { get { return HeroManager.Instance; } }
     System.Collections.Generic.List<MonsterMove> Monsters { get { return MonsterListBySence.Instance.monsterListBysence; } }
 
     /// <summary>Holds the stick until the selected hero has walked dx along x.</summary>
@@ -29,7 +28,6 @@ public class AdventureTests : Play
     }
 
     WordMapMnager Map { get { return Live<WordMapMnager>(); } }
-    string Other(int id) { return YuYanChange.Instanc.Y_Other[id]; }
 
     [Fact]
     public void WorldMapShowsBossesAndEntersByTheRecord()

@@ -7,16 +7,13 @@ using Xunit;
 /// <summary>Bosses 1_1 and 1_2: their fights through the host's build settings.</summary>
 public class Boss12Tests : Play
 {
-    HeroManager Heroes { get { return HeroManager.Instance; } }
     MonsterMove Boss { get { return Heroes.hero1.mapmanager.boss; } }
 
     /// <summary>Walks into the town, then into boss map 9 + n at the given difficulty, the heroes
     /// made hardy enough to last the fight.</summary>
     void Enter(int n, KillBossData.KillBossType nandu)
     {
-        Launch();
-        Do("call StarGmaeUiManager.KaishiGame");
-        Do("wait 2");
+        Town();
         Heroes.bossNandu = nandu;
         Do("call MapQieHuan.QiehuanMap " + (9 + n) + " Boss");
         Do("wait 1");
@@ -27,13 +24,6 @@ public class Boss12Tests : Play
     int Count(string clone) { return Engine.Scene().Count(g => g.name == clone + "(Clone)"); }
     string Cast(int id) { return YuYanChange.Instanc.Y_Monster[id]; }
     bool Burns(PlayerMove pm, int buff) { return pm.buffList.Any(b => b.buff.ID == buff); }
-
-    /// <summary>Runs game time until the condition holds (at most max seconds).</summary>
-    void Until(Func<bool> c, float max = 30)
-    {
-        for (float t = 0; t < max && !c(); t += 0.1f) Do("wait 0.1");
-        Assert.True(c());
-    }
 
     /// <summary>Steers the selected hero with the stick to (x, z): in a boss fight the stick is
     /// relative to the way the hero faces, turned toward the boss.</summary>

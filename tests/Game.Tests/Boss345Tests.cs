@@ -7,29 +7,19 @@ using Xunit;
 /// <summary>Bosses 1_3, 1_4 and 1_5: their fights through the host's build settings.</summary>
 public class Boss345Tests : Play
 {
-    HeroManager Heroes { get { return HeroManager.Instance; } }
     MonsterMove Boss { get { return Heroes.hero1.mapmanager.boss; } }
 
     /// <summary>Walks into the town, then into boss map 11 + n at the given difficulty.</summary>
     void Enter(int n, KillBossData.KillBossType nandu)
     {
         UnityEngine.Random.rng = new System.Random(5);
-        Launch();
-        Do("call StarGmaeUiManager.KaishiGame");
-        Do("wait 2");
+        Town();
         Heroes.bossNandu = nandu;
         Do("call MapQieHuan.QiehuanMap " + (11 + n) + " Boss");
         Do("wait 1");
     }
 
     int Hp(PlayerMove pm) { return pm.hero.Shuxing["10224"]; }
-
-    /// <summary>Runs game time until the condition holds (at most max seconds).</summary>
-    void Until(Func<bool> c, float max = 30)
-    {
-        for (float t = 0; t < max && !c(); t += 0.1f) Do("wait 0.1");
-        Assert.True(c());
-    }
 
     /// <summary>The warrior strikes the boss once for about damage (no crit).</summary>
     void Strike(int damage)

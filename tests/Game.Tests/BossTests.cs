@@ -8,10 +8,8 @@ using Xunit;
 /// the victory and its rewards, the boss record.</summary>
 public class BossTests : Play
 {
-    HeroManager Heroes { get { return HeroManager.Instance; } }
     BuyBuffManager Offer { get { return BuyBuffManager.Instance; } }
     PlayerMove[] Party { get { return new[] { Heroes.hero1, Heroes.hero2, Heroes.hero3 }; } }
-    string Other(int id) { return YuYanChange.Instanc.Y_Other[id]; }
 
     /// <summary>Starts the game, walks to the world map in the town and picks boss 0 at the
     /// difficulty n (0 normal, 1 hard, 2 hell).</summary>
@@ -24,9 +22,7 @@ public class BossTests : Play
 
     void WorldMap()
     {
-        Launch();
-        Do("call StarGmaeUiManager.KaishiGame");
-        Do("wait 2");
+        Town();
         Do("stick 1 0");
         Do("wait " + (23.8f / (Heroes.xuanzehero.moveSpeed * 0.01f)).ToString(System.Globalization.CultureInfo.InvariantCulture));
         Do("stick 0 0");

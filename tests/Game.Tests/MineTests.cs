@@ -14,14 +14,11 @@ public class MineTests : Play
     KuangdongManager K { get { return KuangdongManager.Instance; } }
     KuangdongUImanager Hud { get { return HeroManager.Instance.kuangdongui; } }
     PlayerMove Dps { get { return HeroManager.Instance.hero2; } }
-    string Other(int id) { return YuYanChange.Instanc.Y_Other[id]; }
 
     /// <summary>Starts the game in the town and opens the mine menu.</summary>
     void Menu()
     {
-        Launch();
-        Do("call StarGmaeUiManager.KaishiGame");
-        Do("wait 2");
+        Town();
         Walk();
     }
 
@@ -44,12 +41,6 @@ public class MineTests : Play
         Do("call KupaoManager.StartKupaoButton");
         Do("wait 1");
         Do("stick 1 0");
-    }
-
-    void Until(Func<bool> ok)
-    {
-        for (int i = 0; i < 900 && !ok(); i++) Do("wait 0.1");
-        Assert.True(ok());
     }
 
     /// <summary>Runs on until an object of that name is on the field and its Start has run.</summary>

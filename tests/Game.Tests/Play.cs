@@ -35,6 +35,15 @@ public abstract class Play : IDisposable
     }
 
     protected User U { get { return UserManager.Instance.U; } }
+    protected HeroManager Heroes { get { return HeroManager.Instance; } }
+    protected string Other(int id) { return YuYanChange.Instanc.Y_Other[id]; }
+
+    /// <summary>Runs game time until the condition holds (at most max seconds).</summary>
+    protected void Until(Func<bool> c, float max = 90)
+    {
+        for (float t = 0; t < max && !c(); t += 0.1f) Do("wait 0.1");
+        Assert.True(c());
+    }
 
     protected void Do(string command) { Program.Command(command); }
 

@@ -8,7 +8,6 @@ using Xunit;
 public class ShopTests : Play
 {
     ShoppingManger Shop { get { return ShoppingManger.Instance; } }
-    string Other(int id) { return YuYanChange.Instanc.Y_Other[id]; }
 
     /// <summary>Fills the bag with pieces of equipment (which never stack) up to n entries.</summary>
     void Bag(int n)

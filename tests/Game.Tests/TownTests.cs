@@ -45,7 +45,7 @@ public class TownTests : Play
         Do("stick 0 0");
     }
 
-    bool Notice(int id) { return Screen().Contains(YuYanChange.Instanc.Y_Other[id]); }
+    bool Notice(int id) { return Screen().Contains(Other(id)); }
 
     /// <summary>Opens the stat panel and wears the bag item id on the shown hero.</summary>
     void Wear(int id)
