@@ -48,7 +48,6 @@ namespace UnityEngine
             pendingLoad = -1;
             Time.time = 0;
             Time.timeScale = 1;
-            Time.frameCount = 0;
             Input.Clear();
             Load(index);
         }
@@ -75,7 +74,6 @@ namespace UnityEngine
         public static void Frame()
         {
             Input.NextFrame();
-            Time.frameCount++;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
             for (int i = 0; i < scripts.Count; i++)
@@ -433,12 +431,6 @@ namespace UnityEngine
             Collider col = other.GetComponent<Collider>() ?? other.AddComponent<Collider>();
             foreach (MonoBehaviour m in obj.components.OfType<MonoBehaviour>().ToList())
                 if (m.isActiveAndEnabled) Send(m, "OnTriggerEnter", col);
-        }
-
-        public static void ParticleHit(GameObject obj, GameObject other)
-        {
-            foreach (MonoBehaviour m in obj.components.OfType<MonoBehaviour>().ToList())
-                if (m.isActiveAndEnabled) Send(m, "OnParticleCollision", other);
         }
     }
 

@@ -12,8 +12,6 @@ namespace UnityEngine
         public static float time;
         public static float deltaTime;
         public static float timeScale = 1;
-        public static int frameCount;
-        public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
     }
 
     public enum KeyCode { None, Space, Alpha1, Alpha2, Alpha3, J, K, L, P, Q, U }
@@ -84,9 +82,7 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) { return int.TryParse(Get(key), out int v) ? v : defaultValue; }
         public static void SetString(string key, string value) { Set(key, value); }
         public static string GetString(string key, string defaultValue = "") { return Get(key) ?? defaultValue; }
-        public static bool HasKey(string key) { return Get(key) != null; }
         public static void DeleteAll() { if (System.IO.File.Exists(File)) System.IO.File.Delete(File); }
-        public static void Save() { }
     }
 
     public static class Resources
@@ -115,11 +111,8 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1;
-        public bool loop, isPlaying;
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class Animator : Behaviour
@@ -140,17 +133,15 @@ namespace UnityEngine
     {
         public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
         public DepthTextureMode depthTextureMode;
-        public float fieldOfView = 60;
         public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
         public Vector3 WorldToScreenPoint(Vector3 p) { return p; }
     }
 
-    public class Collider : Component { public bool enabled = true; public bool isTrigger = true; }
-    public class Rigidbody : Component { public Vector3 velocity; public bool isKinematic; }
+    public class Collider : Component { public bool enabled = true; }
+    public class Rigidbody : Component { public Vector3 velocity; }
     public class ParticleSystem : Component { public void Play() { } public void Stop() { } }
     public class LineRenderer : Component
     {
         public void SetPosition(int index, Vector3 position) { }
-        public int positionCount;
     }
 }

@@ -10,15 +10,7 @@ namespace UnityEngine.Events
     {
         readonly List<Action> calls = new List<Action>();
         public void AddListener(Action call) { calls.Add(call); }
-        public void RemoveAllListeners() { calls.Clear(); }
         public void Invoke() { foreach (Action a in calls.ToArray()) a(); }
-    }
-    public class UnityEvent<T>
-    {
-        readonly List<Action<T>> calls = new List<Action<T>>();
-        public void AddListener(Action<T> call) { calls.Add(call); }
-        public void RemoveAllListeners() { calls.Clear(); }
-        public void Invoke(T arg) { foreach (Action<T> a in calls.ToArray()) a(arg); }
     }
 }
 
@@ -34,7 +26,6 @@ namespace UnityEngine.UI
     {
         public string text = "";
         public Font font;
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
@@ -43,7 +34,7 @@ namespace UnityEngine.UI
         public float fillAmount = 1;
     }
 
-    public class Selectable : Behaviour { public bool interactable = true; }
+    public class Selectable : Behaviour { }
 
     public class Button : Selectable
     {
@@ -51,19 +42,11 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
-    public class ToggleGroup : Behaviour { public bool allowSwitchOff; }
+    public class ToggleGroup : Behaviour { }
 
     public class Toggle : Selectable
     {
-        public class ToggleEvent : Events.UnityEvent<bool> { }
-        public ToggleGroup group;
-        public ToggleEvent onValueChanged = new ToggleEvent();
-        bool on;
-        public bool isOn
-        {
-            get { return on; }
-            set { if (on != value) { on = value; onValueChanged.Invoke(value); } }
-        }
+        public bool isOn;
     }
 
     public class InputField : Selectable
