@@ -118,9 +118,9 @@ public static class BuildSettings
         m.baozha = BossEffect("Baozha", 1, BossDimian, false);
         m.huifu = BossEffect("Huifu", 2, BossDimian, false);
         m.duhuan = BossEffect("Duhuan", 2, BossDimian, false);
-        m.huodm = (Boss1_2DimianEffect)Engine.Blank(typeof(Boss1_2DimianEffect), "Huodimian", null);
+        m.huodm = Prefab<Boss1_2DimianEffect>("Huodimian");
         m.huodm.ishuo = true;
-        m.bingdm = (Boss1_2DimianEffect)Engine.Blank(typeof(Boss1_2DimianEffect), "Bingdimian", null);
+        m.bingdm = Prefab<Boss1_2DimianEffect>("Bingdimian");
     }
 
     // The bosses' effects that stay where they are put: on the floor, or on whom they hit.
@@ -131,7 +131,7 @@ public static class BuildSettings
     /// it), tagged "monstereffect" when it hits the heroes by contact.</summary>
     static SkillEffect BossEffect(string name, float life, SkillEffect.SkillEffectType type, bool hits)
     {
-        SkillEffect e = (SkillEffect)Engine.Blank(typeof(SkillEffect), name, null);
+        SkillEffect e = Prefab<SkillEffect>(name);
         e.deleteTime = life;
         e.skillType = type;
         if (hits) e.tag = "monstereffect";
@@ -150,10 +150,10 @@ public static class BuildSettings
         m.xiapos.transform.position = new Vector3(9.5f, -2, 2.5f);
         m.pentupengzhuang = Panel("Pengzhuang", null);
         m.pentupengzhuang.AddComponent<Boss1_3_Skill1_Pengzhuang>().boss = m;
-        m.xiaozhizhu = (MonsterMove)Engine.Blank(typeof(MonsterMove), "xiaozhizhu", null);
+        m.xiaozhizhu = Prefab<MonsterMove>("xiaozhizhu");
         m.xiaozhizhu.ID = 20031;
-        m.zhaxiaozhizhu = (Boss1_3_XiaozhizhuHuixue)Engine.Blank(typeof(Boss1_3_XiaozhizhuHuixue), "zhaxiaozhizhu", null);
-        m.hpxiaozhizhu = (Boss1_3_XiaozhizhuHuixue)Engine.Blank(typeof(Boss1_3_XiaozhizhuHuixue), "hpxiaozhizhu", null);
+        m.zhaxiaozhizhu = Prefab<Boss1_3_XiaozhizhuHuixue>("zhaxiaozhizhu");
+        m.hpxiaozhizhu = Prefab<Boss1_3_XiaozhizhuHuixue>("hpxiaozhizhu");
         m.hpxiaozhizhu.ismubiao = false;
         m.hongsebaozha = BossEffect("hongsebaozha", 1, BossShoushang, false);
         m.lvsebaozha = BossEffect("lvsebaozha", 1, BossShoushang, false);
@@ -208,8 +208,8 @@ public static class BuildSettings
         m.mo = boss;
         boss.transform.position = new Vector3(8, 0, 3);
         boss.gameObject.AddComponent<Boss1_5Event>().m = m;
-        m.dimianPrefab = (Boss1_5Dimian)Engine.Blank(typeof(Boss1_5Dimian), "dimian", null);
-        m.guangbo = (Boss1_5Gungbo)Engine.Blank(typeof(Boss1_5Gungbo), "guangbo", null);
+        m.dimianPrefab = Prefab<Boss1_5Dimian>("dimian");
+        m.guangbo = Prefab<Boss1_5Gungbo>("guangbo");
         m.guangboPos = Make("guangboPos", boss.gameObject);
         m.xuanfengzhaneffect = BossEffect("xuanfengzhaneffect", 0, BossShoushang, false);
         m.guangboeffect = BossEffect("guangboeffect", 0, BossShoushang, false);
@@ -372,13 +372,12 @@ public static class BuildSettings
     /// closed until the rewards are shown.</summary>
     static BossShengLiUI ShengliPrefab()
     {
-        BossShengLiUI s = (BossShengLiUI)Engine.Blank(typeof(BossShengLiUI), "BossShengli", null);
+        BossShengLiUI s = Prefab<BossShengLiUI>("BossShengli");
         s.hcbutton.gameObject.SetActive(false);
         s.huicheng.transform.SetParent(s.hcbutton.transform, false);
         for (int i = 0; i < 6; i++)
         {
-            CailiaoCase c = (CailiaoCase)Engine.Blank(typeof(CailiaoCase), "CailiaoCase" + i, null);
-            c.transform.SetParent(s.transform, false);
+            CailiaoCase c = Prefab<CailiaoCase>("CailiaoCase" + i, s.transform);
             s.jlList.Add(c);
         }
         return s;
@@ -412,7 +411,7 @@ public static class BuildSettings
     /// closed, its texts on their pages and set by YuYanChange in the chosen language.</summary>
     static GameObject HelpPrefab(YuYanChange yy)
     {
-        HelpUI h = (HelpUI)Engine.Blank(typeof(HelpUI), "HelpUI", null);
+        HelpUI h = Prefab<HelpUI>("HelpUI");
         foreach (GameObject p in new[] { h.tiejiangpu, h.kuangdong, h.jinengta, h.chuansongmen, h.fanhui }) p.SetActive(false);
         HelpYuanYanChange t = h.gameObject.AddComponent<HelpYuanYanChange>();
         Labels(t, h.gameObject, "guanbi");
@@ -443,25 +442,28 @@ public static class BuildSettings
     /// climbs five parents to it) and the storage chest's 35 slots.</summary>
     static void TownPrefabs(UI_Manager um)
     {
-        ItemQainghuaManager qh = (ItemQainghuaManager)Engine.Blank(typeof(ItemQainghuaManager), "Tiejiangpu", null);
+        ItemQainghuaManager qh = Prefab<ItemQainghuaManager>("Tiejiangpu");
         Transform t = qh.duanzaoUI.transform;
-        foreach (string n in new[] { "Liebiao", "Viewport", "Content" })
-        {
-            GameObject g = (GameObject)Engine.Blank(typeof(GameObject), n, null);
-            g.transform.SetParent(t, false);
-            t = g.transform;
-        }
+        foreach (string n in new[] { "Liebiao", "Viewport", "Content" }) t = Prefab<GameObject>(n, t).transform;
         qh.duanzaoUI.eqLiebiao.transform.SetParent(t, false);
         um.itemqianghuaparfab = qh;
 
-        ChuCunXiangManager cc = (ChuCunXiangManager)Engine.Blank(typeof(ChuCunXiangManager), "Chucunxiang", null);
+        ChuCunXiangManager cc = Prefab<ChuCunXiangManager>("Chucunxiang");
         for (int i = 0; i < 35; i++)
         {
-            ItemCase c = (ItemCase)Engine.Blank(typeof(ItemCase), "ItemCase" + i, null);
-            c.transform.SetParent(cc.transform, false);
+            ItemCase c = Prefab<ItemCase>("ItemCase" + i, cc.transform);
             cc.chucunxiangList.Add(c);
         }
         um.chucunUIprefab = cc;
+    }
+
+    /// <summary>A prefab asset of type T: outside every scene, inert until Instantiate makes a
+    /// live copy; under parent when given.</summary>
+    static T Prefab<T>(string name, Transform parent = null) where T : UnityEngine.Object
+    {
+        T p = (T)Engine.Blank(typeof(T), name, null);
+        if (parent != null) (p as GameObject ?? ((Component)(UnityEngine.Object)p).gameObject).transform.SetParent(parent, false);
+        return p;
     }
 
     /// <summary>A panel that the scene holds closed.</summary>
@@ -489,7 +491,7 @@ public static class BuildSettings
         int id = 20001 + 6 * (index - 4);
         foreach (int i in new[] { id, id + 3 })
         {
-            MonsterMove mo = (MonsterMove)Engine.Blank(typeof(MonsterMove), "Monster" + i, null);
+            MonsterMove mo = Prefab<MonsterMove>("Monster" + i);
             mo.ID = i;
             m.MonstPrafab.Add(mo);
         }
@@ -507,7 +509,7 @@ public static class BuildSettings
     {
         foreach (string f in new[] { "textprfab", "baojitextperfab", "zhiliaoperfab", "beidamage" })
         {
-            DmagerNumberText t = (DmagerNumberText)Engine.Blank(typeof(DmagerNumberText), f, null);
+            DmagerNumberText t = Prefab<DmagerNumberText>(f);
             t.delettime = 1;
             typeof(DamegerNumberManager).GetField(f).SetValue(d, t);
         }
@@ -519,7 +521,7 @@ public static class BuildSettings
     {
         foreach (string f in new[] { "texiao1", "skill2effect", "skill3effect", "skill4effect" })
         {
-            SkillEffect e = (SkillEffect)Engine.Blank(typeof(SkillEffect), f, null);
+            SkillEffect e = Prefab<SkillEffect>(f);
             e.tag = "playeffect";
             typeof(ShuangnuSkillManager).GetField(f).SetValue(sn, e);
         }
@@ -532,7 +534,7 @@ public static class BuildSettings
     /// YuYanChange.</summary>
     static WordMapMnager WorldMapPrefab(YuYanChange yy)
     {
-        WordMapMnager w = (WordMapMnager)Engine.Blank(typeof(WordMapMnager), "WordMap", null);
+        WordMapMnager w = Prefab<WordMapMnager>("WordMap");
         foreach (GameObject p in new[] { w.bossui, w.button, w.saodangcishuUI, w.saodangjlUI, w.saodangeffectShowUI, w.guanbiButton })
             p.SetActive(false);
         w.saodangButton.transform.SetParent(w.bossui.transform, false);
@@ -540,16 +542,14 @@ public static class BuildSettings
         Labels(w, w.bossui, "bossname", "bossnandu", "bossdamager", "bosshp");
         Labels(w, w.saodangcishuUI, "saodangCishuText", "bossNameText");
         Labels(w, w.saodangjlUI, "jinbi");
-        BossDiaoluoShow d = (BossDiaoluoShow)Engine.Blank(typeof(BossDiaoluoShow), "Diaoluo", null);
-        d.transform.SetParent(w.transform, false);
+        BossDiaoluoShow d = Prefab<BossDiaoluoShow>("Diaoluo", w.transform);
         d.gameObject.SetActive(false);
-        for (int i = 1; i <= 6; i++) d.diaoluoList.Add((GameObject)Engine.Blank(typeof(GameObject), "Baoxiang" + i, null));
+        for (int i = 1; i <= 6; i++) d.diaoluoList.Add(Prefab<GameObject>("Baoxiang" + i));
         for (int i = 0; i < 3; i++) d.diaoluoParentList.Add(Make("DiaoluoCase" + i, d.gameObject));
         w.diaoluoshow = d;
         for (int i = 0; i < 14; i++)
         {
-            CailiaoCase c = (CailiaoCase)Engine.Blank(typeof(CailiaoCase), "CailiaoCase" + i, null);
-            c.transform.SetParent(w.saodangjlUI.transform, false);
+            CailiaoCase c = Prefab<CailiaoCase>("CailiaoCase" + i, w.saodangjlUI.transform);
             w.itemcaseList.Add(c);
         }
         WordMapChangeText t = w.gameObject.AddComponent<WordMapChangeText>();
@@ -606,10 +606,10 @@ public static class BuildSettings
         k.dian6prefab = dian[5];
     }
 
-    /// <summary>A prefab asset: outside every scene, inert until Instantiate makes a live copy.</summary>
+    /// <summary>A prefab asset with these scripts.</summary>
     static GameObject KdPrefab(string name, params Type[] scripts)
     {
-        GameObject g = (GameObject)Engine.Blank(typeof(GameObject), name, null);
+        GameObject g = Prefab<GameObject>(name);
         foreach (Type t in scripts) g.AddComponent(t);
         return g;
     }
@@ -632,7 +632,7 @@ public static class BuildSettings
     /// <summary>The mine's HUD prefab: its pause and results panels closed, with their labels.</summary>
     static KuangdongUImanager KuangdongUI()
     {
-        KuangdongUImanager k = (KuangdongUImanager)Engine.Blank(typeof(KuangdongUImanager), "KuangdongUI", null);
+        KuangdongUImanager k = Prefab<KuangdongUImanager>("KuangdongUI");
         k.zantingUI.SetActive(false);
         k.jieshuUI.SetActive(false);
         Labels(k, k.zantingUI, "zantingzhong", "jixu", "jieshu");
@@ -644,9 +644,8 @@ public static class BuildSettings
     /// rows, the treasure tab (closed) with the three routes and the speed-up buttons (closed).</summary>
     static KupaoManager Kupao(YuYanChange yy)
     {
-        KupaoManager k = (KupaoManager)Engine.Blank(typeof(KupaoManager), "Kupao", null);
-        yy.kuangdongui_text = (KuangdongUITextChange)Engine.Blank(typeof(KuangdongUITextChange), "Wenzi", null);
-        yy.kuangdongui_text.transform.SetParent(k.transform, false);
+        KupaoManager k = Prefab<KupaoManager>("Kupao");
+        yy.kuangdongui_text = Prefab<KuangdongUITextChange>("Wenzi", k.transform);
         k.xunbaoUI.SetActive(false);
         k.skill1_jinbi = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.Jinbi);
         k.skill2_xuanyuntime = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.XuanyunTime);
@@ -654,8 +653,7 @@ public static class BuildSettings
         k.skill4_speed = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.Speed);
         k.skill5_fujiatili = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.Fujiatili);
         k.skill6_meicitili = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.Meicitili);
-        XunbaoXianLuManager x = (XunbaoXianLuManager)Engine.Blank(typeof(XunbaoXianLuManager), "Xunbao", null);
-        x.transform.SetParent(k.xunbaoUI.transform, false);
+        XunbaoXianLuManager x = Prefab<XunbaoXianLuManager>("Xunbao", k.xunbaoUI.transform);
         x.buttonUI.SetActive(false);
         k.xunbaomanager = x;
         k.xianlu1 = x.xianlu1 = Xianlu(x, XunbaoXianLuManager.XianLu.Xianlu1);
@@ -667,8 +665,7 @@ public static class BuildSettings
     /// <summary>A mine-skill row: its four stars unlit.</summary>
     static KupaoSkillUiShow SkillRow(GameObject panel, KuangDongSkillDB.Kuangdong_SkillType type)
     {
-        KupaoSkillUiShow r = (KupaoSkillUiShow)Engine.Blank(typeof(KupaoSkillUiShow), "Skill" + type, null);
-        r.transform.SetParent(panel.transform, false);
+        KupaoSkillUiShow r = Prefab<KupaoSkillUiShow>("Skill" + type, panel.transform);
         r.Type = type;
         foreach (UnityEngine.UI.Image x in new[] { r.xingxing1, r.xingxing2, r.xingxing3, r.xingxing4 }) x.color = Color.black;
         return r;
@@ -678,8 +675,7 @@ public static class BuildSettings
     /// counts, the time left on its countdown bar, its five reward slots on it.</summary>
     static KDXuanbaoXianlu Xianlu(XunbaoXianLuManager ma, XunbaoXianLuManager.XianLu type)
     {
-        KDXuanbaoXianlu r = (KDXuanbaoXianlu)Engine.Blank(typeof(KDXuanbaoXianlu), type.ToString(), null);
-        r.transform.SetParent(ma.transform.parent, false);
+        KDXuanbaoXianlu r = Prefab<KDXuanbaoXianlu>(type.ToString(), ma.transform.parent);
         r.xianlutype = type;
         r.ma = ma;
         r.cailiaoUI.SetActive(false);
