@@ -275,8 +275,15 @@ public static class BuildSettings
         GameObject ui = Make("UI", root);
         UI_Manager um = Make<UI_Manager>("UI_Manager", ui);
         um.jbzstlshow = Make<JinbiZuanshiTiliShow>("JinbiZuanshiTili", ui);
-        GameObject bag = Make("Beibao", ui, typeof(ItemCaseManager));
+        // The panel that UI_Show opens holds the bag, the stat panel (closed until OpenShuxingUI)
+        // and the place of the town's screens.
+        GameObject jiemian = Make("Jiemian", um.gameObject);
+        um.jieMian = (RectTransform)jiemian.transform;
+        GameObject bag = Make("Beibao", jiemian, typeof(ItemCaseManager));
+        um.beibao = (RectTransform)bag.transform;
+        um.uiparant = Make("uiparant", jiemian);
         ItemCaseManager icm = bag.GetComponent<ItemCaseManager>();
+        Labels(yy, bag, "beibao_zhengli", "yijianfenjie");
         for (int i = 0; i < 20; i++) icm.ItemCaseList.Add(Make<ItemCase>("ItemCase" + i, bag));
         foreach (GameEunm.EquipType t in Enum.GetValues(typeof(GameEunm.EquipType)))
         {
@@ -289,15 +296,30 @@ public static class BuildSettings
         // The bulk-salvage panel starts closed.
         icm.fenjieUI = Panel("FenJie", bag);
         icm.fenjieUI.AddComponent<FenJieUI>();
-        // The item card, its comparison card and its buttons start closed; so do the pause panel
-        // and the hint at the town's places.
+        Labels(yy, icm.fenjieUI, "biaoti", "pz1text", "pz2text", "pz3text", "pz4text", "fenjie");
+        // The item card, its comparison card and its buttons start closed, each label on its
+        // button; so do the pause panel and the hint at the town's places.
         ItemShowManager ism = Make<ItemShowManager>("ItemShow", ui);
         Panels(ism, "jiemian", "tilianButton", "shiyongButton", "fumoButton", "xiexiaButton", "shanchuButton",
             "xuanzeButton", "cunruButton", "tiquButton", "hechengButton", "fenjieButton");
+        Labels(ism, ism.jiemian, "itemName", "leixing");
+        ism.shuxingUI = (RectTransform)Make("shuxingUI", ism.jiemian).transform;
+        foreach (string b in new[] { "shiyong", "fumo", "xiexia", "shanchu", "xuanze", "tiqu", "hecheng", "fenjie" })
+            Labels(yy, (GameObject)typeof(ItemShowManager).GetField(b + "Button").GetValue(ism), "itemshow_" + b);
+        Labels(yy, ism.tilianButton, "itemshow_dazao");
+        Labels(yy, ism.cunruButton, "itemshow_chucun");
         ism.itDB = Make<ItemDuibiShow>("ItemDuibi", ui);
         ism.itDB.gameObject.SetActive(false);
+        Labels(yy, ism.itDB.gameObject, "itemshow_sszhuangbei");
         Panels(um, "zantingUI", "jiaohueffect");
-        TownPrefabs(um);
+        Labels(yy, um.zantingUI, "zanting_youxizanting", "zanting_jixuyouxi", "zanting_huicheng", "zanting_tuichuyouxi");
+        // The dialog: each button's label on its button.
+        um.tishiUI = Prefab<TishiKuangUI>("TishiKuang");
+        Labels(um.tishiUI, um.tishiUI.queding1.gameObject, "queding1t");
+        Labels(um.tishiUI, um.tishiUI.queding2.gameObject, "queding2t");
+        Labels(um.tishiUI, um.tishiUI.quxiao.gameObject, "quxiaot");
+        Labels(um.tishiUI, um.tishiUI.maitili.gameObject, "tilihuiman");
+        TownPrefabs(um, ism, yy);
         um.worldMapUIprefab = WorldMapPrefab(yy);
         Make("Buff", ui, typeof(BuffManager));
         yy.buybuff_text = BuyBuff(ui);
@@ -317,7 +339,12 @@ public static class BuildSettings
         yy.shop_text = shop;
         Make("SkillButtons", ui, typeof(SkillUIBottonManager));
         Make("HeroXuanze", ui, typeof(HeroXuanzeUi));
-        Make("Xuetiao", ui, typeof(XuetiaoManager));
+        // The target's bar and cast bar, their texts on them.
+        XuetiaoManager xt = Make<XuetiaoManager>("Xuetiao", ui);
+        xt.targetxuetiao = Make<UnityEngine.UI.Image>("targetxuetiao", xt.gameObject);
+        Labels(xt, xt.targetxuetiao.gameObject, "xuetiaoText");
+        xt.jinengtiao = Make<UnityEngine.UI.Image>("jinengtiao", xt.gameObject);
+        Labels(xt, xt.jinengtiao.gameObject, "jinengName", "jinengText");
         Make("Gm", ui, typeof(GmManager));
         Make<HelpUIManager>("Help", ui).helpUI = HelpPrefab(yy);
         Make("MapQieHuan", ui, typeof(MapQieHuan));
@@ -352,8 +379,12 @@ public static class BuildSettings
         yy.kdui_text = hm.kdui;
         um.kupaoPrefabs = Kupao(yy);
         root.AddComponent<UserManager>();
-        // The stat panel shows UserManager's hero from its Start.
-        um.shuxingshow = Make<ShuXingShowManager>("Shuxing", ui);
+        // The stat panel shows UserManager's hero from its Start, its texts on it.
+        um.shuxingshow = Make<ShuXingShowManager>("Shuxing", jiemian);
+        um.shuxing = (RectTransform)um.shuxingshow.transform;
+        um.shuxing.gameObject.SetActive(false);
+        Labels(um.shuxingshow, um.shuxing.gameObject, "power", "zhili", "minjie", "damager", "Hp", "fangyu", "baoji",
+            "baoshang", "speed", "nlhuifu", "hphuifu");
     }
 
     /// <summary>The buy-buff offer of the boss maps: the offer closed with its labels, the bonus
@@ -404,6 +435,8 @@ public static class BuildSettings
         s.xuanzeyuyanUI = Panel("XuanzeYuyan", g);
         s.shanchuUI = Panel("ShanchuShuju", g);
         s.shezhiUI = Panel("Shezhi", g);
+        Labels(s, s.shezhiUI, "xuanzeyuyan", "shanchushuju");
+        Labels(s, s.shanchuUI, "queding", "quxiao");
         s.denglu.qiehuanUI = Panel("QiehuanUI", g);
     }
 
@@ -437,16 +470,36 @@ public static class BuildSettings
         foreach (string f in fields) script.GetType().GetField(f).SetValue(script, Panel(f, script.gameObject));
     }
 
-    /// <summary>The town's screens that UI_Manager instantiates, where a blank prefab lacks what
-    /// the scripts look up: the forge's recipe list four levels under the forge (a row's Cilke
-    /// climbs five parents to it) and the storage chest's 35 slots.</summary>
-    static void TownPrefabs(UI_Manager um)
+    /// <summary>The town's screens that UI_Manager and the item card instantiate, where a blank
+    /// prefab lacks what the scripts look up: the forge's recipe list four levels under the forge
+    /// (a row's Cilke climbs five parents to it) and the storage chest's 35 slots. The labels that
+    /// YuYanChange sets sit on these prefabs: the blacksmith's on its menu, the forge's on the
+    /// recipe's panel, the filter list and the progress bar (closed). The enchant screen's
+    /// material list starts closed.</summary>
+    static void TownPrefabs(UI_Manager um, ItemShowManager ism, YuYanChange yy)
     {
         ItemQainghuaManager qh = Prefab<ItemQainghuaManager>("Tiejiangpu");
-        Transform t = qh.duanzaoUI.transform;
+        Labels(yy.tiejiangpu_text = qh.gameObject.AddComponent<Tiejiangpu_YuanChange>(), qh.xuanzeUI,
+            "xuanzezhuangbei", "duanzao", "tilian", "zhuanyi", "fumo");
+        DuanzaoShowManager d = qh.duanzaoUI;
+        Transform t = d.transform;
         foreach (string n in new[] { "Liebiao", "Viewport", "Content" }) t = Prefab<GameObject>(n, t).transform;
-        qh.duanzaoUI.eqLiebiao.transform.SetParent(t, false);
+        d.eqLiebiao.transform.SetParent(t, false);
+        d.jinduUI.SetActive(false);
+        Labels(d, d.duanZaojiemian, "eqname", "level", "cailiao1shu", "cailiao2shu", "cailiao3shu", "cailiao4shu", "gold", "zuanshi");
+        Duanzao_YuyanChange dt = yy.duanzao_text = d.gameObject.AddComponent<Duanzao_YuyanChange>();
+        Labels(dt, d.duanZaojiemian, "pt", "jl", "xiyou", "shishi", "chakanshuxing", "dazao", "xuyaocailiao");
+        Labels(dt, d.xialacaidan, "quanbu", "wuqi", "fushou", "yifu", "xianglian", "jiezhi", "toukui");
+        Labels(dt, d.jinduUI, "dazaozhong");
+        yy.shengjizy_text = Prefab<ShengjiZY_YuanChange>("Wenzi", qh.zhuanyiUI.transform);
         um.itemqianghuaparfab = qh;
+        ism.sjmanager = Prefab<ItemShengjiManager>("Tilian");
+        yy.shengji_text = Prefab<Shengji_YuanChange>("Wenzi", ism.sjmanager.transform);
+        ism.fmmanager = Prefab<ItemFumoManager>("Fumo");
+        yy.fumo_text = Prefab<Fumo_YuyanChange>("Wenzi", ism.fmmanager.transform);
+        ism.fmmanager.cailiaoUI.SetActive(false);
+        Labels(ism.fmmanager, ism.fmmanager.cailiaoUI, "cailiaoCount1", "cailiaoCount2", "cailiaoCount3");
+        yy.cailiaohecheng_text = um.cailiaohechengui = Prefab<CailiaoHechengManager>("Cailiaohecheng");
 
         ChuCunXiangManager cc = Prefab<ChuCunXiangManager>("Chucunxiang");
         for (int i = 0; i < 35; i++)
@@ -555,11 +608,13 @@ public static class BuildSettings
         WordMapChangeText t = w.gameObject.AddComponent<WordMapChangeText>();
         Labels(t, w.minamap, "shijieditu", "mu1", "mu2", "mu3", "mu4", "mu5", "mu6", "mu7");
         Labels(t, w.bossui, "boss", "nandu", "shanghai", "shengming", "xuanzenandu", "putong", "kunnan", "diyu",
-            "chakanbossjiangli", "kaishitiaozhan", "xuanzeboss", "saodang1");
+            "chakanbossjiangli", "kaishitiaozhan", "xuanzeboss");
+        Labels(t, w.saodangButton, "saodang1");
         Labels(t, w.button, "fanhui");
         Labels(t, w.saodangcishuUI, "saodang5diantili", "zuida", "shaoyudiaoluo", "saodang2");
         Labels(t, w.saodangeffectShowUI, "saodangzhong");
-        Labels(t, w.saodangjlUI, "saodangjiangli", "guanbi");
+        Labels(t, w.saodangjlUI, "saodangjiangli");
+        Labels(t, w.guanbiButton, "guanbi");
         yy.wordmap_text = t;
         return w;
     }
@@ -640,44 +695,57 @@ public static class BuildSettings
         return k;
     }
 
-    /// <summary>The mine menu prefab: its labels, the run tab with the records and the six mine-skill
-    /// rows, the treasure tab (closed) with the three routes and the speed-up buttons (closed).</summary>
+    /// <summary>The mine menu prefab: its tabs' labels, the run tab with the records and the six
+    /// mine-skill rows, the treasure tab (closed) with the three routes and the speed-up buttons
+    /// (closed), each label on what it labels.</summary>
     static KupaoManager Kupao(YuYanChange yy)
     {
         KupaoManager k = Prefab<KupaoManager>("Kupao");
-        yy.kuangdongui_text = Prefab<KuangdongUITextChange>("Wenzi", k.transform);
+        KuangdongUITextChange t = yy.kuangdongui_text = Prefab<KuangdongUITextChange>("Wenzi", k.transform);
         k.xunbaoUI.SetActive(false);
-        k.skill1_jinbi = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.Jinbi);
-        k.skill2_xuanyuntime = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.XuanyunTime);
-        k.skill3_bufftime = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.BuffTime);
-        k.skill4_speed = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.Speed);
-        k.skill5_fujiatili = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.Fujiatili);
-        k.skill6_meicitili = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.Meicitili);
+        Labels(k, k.kupaoUI, "maxjuli_danci", "maxbaoxiang_danci", "maxjinbi_danci", "maxbaoxiang_quanbu", "maxjinbi_quanbu");
+        Labels(t, k.kupaoUI, "gerenjilu", "dancijuli", "dancibaoxiang", "dancijinbi", "zonghuodebaoxiang", "zonghuodejinbi",
+            "kuangdongjineng", "kaishimaoxian");
+        k.skill1_jinbi = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.Jinbi, t, 1);
+        k.skill2_xuanyuntime = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.XuanyunTime, t, 2);
+        k.skill3_bufftime = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.BuffTime, t, 3);
+        k.skill4_speed = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.Speed, t, 4);
+        k.skill5_fujiatili = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.Fujiatili, t, 5);
+        k.skill6_meicitili = SkillRow(k.kupaoUI, KuangDongSkillDB.Kuangdong_SkillType.Meicitili, t, 6);
         XunbaoXianLuManager x = Prefab<XunbaoXianLuManager>("Xunbao", k.xunbaoUI.transform);
         x.buttonUI.SetActive(false);
+        Labels(t, x.buttonUI, "xunbaojiasu", "guankanshiping", "zhijiewancheng");
         k.xunbaomanager = x;
-        k.xianlu1 = x.xianlu1 = Xianlu(x, XunbaoXianLuManager.XianLu.Xianlu1);
-        k.xianlu2 = x.xianlu2 = Xianlu(x, XunbaoXianLuManager.XianLu.Xianlu2);
-        k.xianlu3 = x.xianlu3 = Xianlu(x, XunbaoXianLuManager.XianLu.Xianlu3);
+        k.xianlu1 = x.xianlu1 = Xianlu(x, XunbaoXianLuManager.XianLu.Xianlu1, t, 1);
+        k.xianlu2 = x.xianlu2 = Xianlu(x, XunbaoXianLuManager.XianLu.Xianlu2, t, 2);
+        k.xianlu3 = x.xianlu3 = Xianlu(x, XunbaoXianLuManager.XianLu.Xianlu3, t, 3);
         return k;
     }
 
-    /// <summary>A mine-skill row: its four stars unlit.</summary>
-    static KupaoSkillUiShow SkillRow(GameObject panel, KuangDongSkillDB.Kuangdong_SkillType type)
+    /// <summary>The n-th mine-skill row: its four stars unlit, its name on it, "Upgrade" on its
+    /// button.</summary>
+    static KupaoSkillUiShow SkillRow(GameObject panel, KuangDongSkillDB.Kuangdong_SkillType type, KuangdongUITextChange t, int n)
     {
         KupaoSkillUiShow r = Prefab<KupaoSkillUiShow>("Skill" + type, panel.transform);
         r.Type = type;
         foreach (UnityEngine.UI.Image x in new[] { r.xingxing1, r.xingxing2, r.xingxing3, r.xingxing4 }) x.color = Color.black;
+        Labels(t, r.gameObject, "skill" + n + "name");
+        Labels(t, r.upBotton, "shengji" + n);
         return r;
     }
 
-    /// <summary>A treasure route beside the speed-up buttons: its tool list closed with the tools'
-    /// counts, the time left on its countdown bar, its five reward slots on it.</summary>
-    static KDXuanbaoXianlu Xianlu(XunbaoXianLuManager ma, XunbaoXianLuManager.XianLu type)
+    /// <summary>The n-th treasure route beside the speed-up buttons: its tool list closed with the
+    /// tools' counts, the time left on its countdown bar, its five reward slots on it.</summary>
+    static KDXuanbaoXianlu Xianlu(XunbaoXianLuManager ma, XunbaoXianLuManager.XianLu type, KuangdongUITextChange t, int n)
     {
         KDXuanbaoXianlu r = Prefab<KDXuanbaoXianlu>(type.ToString(), ma.transform.parent);
         r.xianlutype = type;
         r.ma = ma;
+        // Its name and preview on it, "Place pickaxe" on the open route, "Unlock" on the lock of
+        // routes 2 and 3.
+        Labels(t, r.gameObject, "xianlu" + n, "yulan" + n);
+        Labels(t, r.xianluUI, "fangchutou" + n);
+        if (n > 1) Labels(t, r.suodingUI, "jiesuo" + (n - 1));
         r.cailiaoUI.SetActive(false);
         Labels(r, r.cailiaoUI, "count1", "count2", "count3");
         Labels(r, r.daojishitiaoUI, "daojishiText");

@@ -219,6 +219,7 @@ public class TownTests : Play
         Gm("1010010");
         Gm("1010014");
         Gm("1010012");
+        Do("call UI_Manager.OpenShuxingUI");
         Do("call ItemCaseManager.YiJianFenjie");
         FenJieUI f = Live<FenJieUI>();
         Assert.True(f.gameObject.activeSelf);
