@@ -56,10 +56,10 @@ public static class Program
                 Engine.Frame();
                 break;
             case "type":
-                string target = w[1].Substring(0, w[1].LastIndexOf('.'));
-                object c = Component(target);
-                FieldInfo f = c.GetType().GetField(w[1].Substring(w[1].LastIndexOf('.') + 1));
-                ((InputField)f.GetValue(c)).text = rest.Substring(w[1].Length).Trim();
+                ((InputField)Field(w[1])).text = rest.Substring(w[1].Length).Trim();
+                break;
+            case "toggle":
+                ((Toggle)Field(w[1])).isOn = bool.Parse(w[2]);
                 break;
             case "screen":
                 foreach (GameObject g in Engine.Scene().Where(g => g.activeInHierarchy))
@@ -93,6 +93,14 @@ public static class Program
             ?? throw new Exception("no type " + p[0]);
         int n = p.Length > 1 ? int.Parse(p[1]) : 0;
         return Engine.Live(t).ElementAtOrDefault(n) ?? throw new Exception("no live " + spec);
+    }
+
+    /// <summary>Type[#n].field: that field of the n-th live component of that type.</summary>
+    static object Field(string spec)
+    {
+        int dot = spec.LastIndexOf('.');
+        Component c = Component(spec.Substring(0, dot));
+        return c.GetType().GetField(spec.Substring(dot + 1)).GetValue(c);
     }
 
     public static void Call(string spec, string[] args)

@@ -222,7 +222,7 @@ public class TownTests : Play
         Do("call ItemCaseManager.YiJianFenjie");
         FenJieUI f = Live<FenJieUI>();
         Assert.True(f.gameObject.activeSelf);
-        f.pz1.isOn = true;
+        Do("toggle FenJieUI.pz1 true");
         Do("call FenJieUI.Fenjie");
         Assert.False(f.gameObject.activeSelf);
         Assert.Null(Of(1010010));
