@@ -61,6 +61,10 @@ public static class Program
             case "toggle":
                 ((Toggle)Field(w[1])).isOn = bool.Parse(w[2]);
                 break;
+            case "press":
+                ((Button)Field(w[1])).onClick.Invoke();
+                Engine.Frame();
+                break;
             case "screen":
                 foreach (GameObject g in Engine.Scene().Where(g => g.activeInHierarchy))
                     foreach (Text t in g.GetComponents<Text>())

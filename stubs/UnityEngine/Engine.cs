@@ -344,8 +344,9 @@ namespace UnityEngine
 
         static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
+            // Listeners added while playing are not serialized: a copy's button starts without them.
             IEnumerable<FieldInfo> fields = from.GetType().Assembly == typeof(Engine).Assembly
-                ? AllFields(from.GetType())
+                ? AllFields(from.GetType()).Where(f => !typeof(Events.UnityEvent).IsAssignableFrom(f.FieldType))
                 : Serialized(from.GetType()).Where(f => Copyable(f.FieldType));
             foreach (FieldInfo f in fields)
                 f.SetValue(to, Remap(f.GetValue(from), map));

@@ -136,7 +136,7 @@ public class BossTests : Play
         Assert.InRange(got.Length, 2, 3);
         Assert.All(got, it => Assert.Contains(it, U.UserItemList));
         Assert.True(sl.hcbutton.gameObject.activeSelf);
-        Do("call ShengliUIMnager.Huicheng");
+        Do("press BossShengLiUI.hcbutton");
         Do("wait 2");
         Assert.Equal(2, Engine.active.index);
         // The saved record opens boss 1 on the world map.

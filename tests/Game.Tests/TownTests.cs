@@ -213,7 +213,7 @@ public class TownTests : Play
         Click(1010011);
         Do("call ItemShowManager.FenJie");
         Assert.True(Notice(30007));
-        Do("call ItemShowManager.QuedingFenjie");
+        Do("press TishiKuangUI.queding1");
         Assert.Null(Of(1010011));
         Assert.InRange(Count(1010079), 1, 3);
         Gm("1010010");
@@ -379,7 +379,7 @@ public class TownTests : Play
         int last = helm.Shengjishuxing[9].Sum(s => s.ShuxingZhi);
         Do("call ItemShengjiManager.ClikeDeleteItemShengjiShuxing");
         Assert.Contains(YuYanChange.Instanc.Y_Other[40032] + "10", Screen());
-        Do("call ItemShengjiManager.DeleteItemShengjiShuxing");
+        Do("press TishiKuangUI.queding1");
         Assert.Equal(9, helm.Level);
         Assert.Equal(fujia - last, helm.JichuShuxing.Sum(s => s.FujiaShuxingzhi));
         NoErrors();
@@ -528,7 +528,7 @@ public class TownTests : Play
         Gold(1000);
         Do("call HeroSkillUImanager.UpSkillLevelButton");
         Assert.Contains(YuYanChange.Instanc.Y_Other[30001] + "1000", Screen());
-        Do("call HeroSkillUImanager.UpSkillLevel");
+        Do("press TishiKuangUI.queding1");
         Assert.Equal(40122, U.Shuangnu.Skill3);
         Assert.Equal(0, U.Gold);
         Skill s = (Skill)typeof(ShuangnuSkillManager).GetField("skill3", BindingFlags.NonPublic | BindingFlags.Instance)
