@@ -26,6 +26,8 @@ public static class Program
                 Console.WriteLine("host: " + e.Message);
             }
         }
+        // End of input leaves as quit does.
+        if (!Application.quit) Command("quit");
     }
 
     public static void Command(string line)
@@ -74,6 +76,8 @@ public static class Program
                 Console.WriteLine(PlayerPrefs.GetString(w[1]));
                 break;
             case "quit":
+                // The player leaves the app: the engine tells the scripts it pauses.
+                Engine.Pause();
                 Application.Quit();
                 break;
             default:

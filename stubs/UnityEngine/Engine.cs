@@ -433,6 +433,17 @@ namespace UnityEngine
             foreach (MonoBehaviour m in obj.components.OfType<MonoBehaviour>().ToList())
                 if (m.isActiveAndEnabled) Send(m, "OnTriggerEnter", col);
         }
+
+        /// <summary>The player leaves the app: OnApplicationPause(true) on the live scripts, which
+        /// may declare it without the parameter, as Unity allows.</summary>
+        public static void Pause()
+        {
+            foreach (MonoBehaviour m in Live<MonoBehaviour>().Where(m => m.isActiveAndEnabled).ToList())
+            {
+                Send(m, "OnApplicationPause", true);
+                Send(m, "OnApplicationPause");
+            }
+        }
     }
 
     public class AsyncOperation

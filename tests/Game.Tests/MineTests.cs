@@ -287,6 +287,10 @@ public class MineTests : Play
         Do("call KupaoManager.Xianlu3Jiesuo");
         Assert.True(U.Xunbaoxianlu3.IsJiesuo);
         Assert.Equal(99, U.Zuanshi);
+        // Leaving saves the unlock, made after the diamonds were saved.
+        Do("quit");
+        Launch();
+        Assert.True(U.Xunbaoxianlu3.IsJiesuo);
         NoErrors();
     }
 
