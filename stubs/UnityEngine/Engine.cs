@@ -344,8 +344,9 @@ namespace UnityEngine
 
         static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
+            // Listeners added while playing are not serialized: a copy's button starts without them.
             IEnumerable<FieldInfo> fields = from.GetType().Assembly == typeof(Engine).Assembly
-                ? AllFields(from.GetType())
+                ? AllFields(from.GetType()).Where(f => !typeof(Events.UnityEvent).IsAssignableFrom(f.FieldType))
                 : Serialized(from.GetType()).Where(f => Copyable(f.FieldType));
             foreach (FieldInfo f in fields)
                 f.SetValue(to, Remap(f.GetValue(from), map));
@@ -431,6 +432,17 @@ namespace UnityEngine
             Collider col = other.GetComponent<Collider>() ?? other.AddComponent<Collider>();
             foreach (MonoBehaviour m in obj.components.OfType<MonoBehaviour>().ToList())
                 if (m.isActiveAndEnabled) Send(m, "OnTriggerEnter", col);
+        }
+
+        /// <summary>The player leaves the app: OnApplicationPause(true) on the live scripts, which
+        /// may declare it without the parameter, as Unity allows.</summary>
+        public static void Pause()
+        {
+            foreach (MonoBehaviour m in Live<MonoBehaviour>().Where(m => m.isActiveAndEnabled).ToList())
+            {
+                Send(m, "OnApplicationPause", true);
+                Send(m, "OnApplicationPause");
+            }
         }
     }
 
