@@ -59,6 +59,7 @@ public class TownTests : Play
     public void HeroSwitchShowsStatsAndEquipment()
     {
         Town();
+        Assert.DoesNotContain("Strength:", Screen());
         Gm("1010010");
         Wear(1010010);
         Do("call UserManager.ChangeHeroByUI 1");
@@ -445,9 +446,11 @@ public class TownTests : Play
         Do("call UI_Manager.OpenGongnengUI");
         Do("call ItemQainghuaManager.OpenDuanzaoUI");
         Do("wait 0.1");
+        Assert.DoesNotContain("Materials:", Screen());
         DuanzaoEquipLiebiao row = Engine.Live<DuanzaoEquipLiebiao>().First(r => r.dzid == 1010010);
         Do("call DuanzaoEquipLiebiao#" + Engine.Live<DuanzaoEquipLiebiao>().ToList().IndexOf(row) + ".Cilke");
         Do("call DuanzaoShowManager.XuanzePingzhi 1");
+        Assert.Contains("Materials:", Screen());
         Assert.Equal(YuYanChange.Instanc.Y_Item[1010011], Live<DuanzaoShowManager>().eqname.text);
         Do("call DuanzaoShowManager.DuanzaoButton");
         Assert.True(Notice(40017));
@@ -628,6 +631,7 @@ public class TownTests : Play
         Do("call UI_Manager.JixuGame");
         Assert.Equal(1, Time.timeScale);
         Assert.False(ui.zantingUI.activeSelf);
+        Assert.DoesNotContain("Paused", Screen());
         Gold(50);
         Do("call UI_Manager.TuichuGame");
         Assert.Contains("\"Gold\":150", PlayerPrefs.GetString("User"));
