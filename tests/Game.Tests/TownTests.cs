@@ -237,18 +237,17 @@ public class TownTests : Play
     {
         Town();
         Gold(1000);
-        Gm("1010105 3");
+        Gm("1010105 2");
         Gm("1010010");
         Do("call UI_Manager.OpenShuxingUI");
         Click(1010010);
         Do("call ItemShowManager.Tilian");
         Do("call ItemShengjiManager.ShengjiButton");
-        Do("call ItemShengjiManager.ShengjiButton");
-        Assert.Equal(2, Of(1010010).Level);
+        Assert.Equal(1, Of(1010010).Level);
         Assert.Equal(-1, Slot(1010105));
         Click(1010010);
         Do("call ItemShowManager.QuedingFenjie");
-        // Levels 0 and 1 took 1 + 2 stones; half comes back.
+        // Level 0 took 2 stones; half comes back.
         Assert.Equal(1, Count(1010105));
         NoErrors();
     }
@@ -372,7 +371,7 @@ public class TownTests : Play
         Item helm = Of(1010010);
         Assert.Equal(10, helm.Level);
         Assert.Equal(0, U.Gold);
-        Assert.Equal(100 - 66, Count(1010105));
+        Assert.Equal(100 - 67, Count(1010105));
         Do("call ItemShengjiManager.ShengjiButton");
         Assert.True(Notice(40006));
         int fujia = helm.JichuShuxing.Sum(s => s.FujiaShuxingzhi);
@@ -432,7 +431,7 @@ public class TownTests : Play
         Assert.Equal(2, bei.Shengjishuxing.Count);
         Assert.Null(Of(1010010));
         Assert.Equal(10000 - 100 - 400 - 3000, U.Gold);
-        Assert.Equal(7, Count(1010105));
+        Assert.Equal(6, Count(1010105));
         NoErrors();
     }
 
