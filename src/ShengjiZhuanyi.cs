@@ -195,6 +195,7 @@ public class ShengjiZhuanyi : MonoBehaviour
                                 ItemCaseManager.Inctanse.ItemCaseList[i].Clear();
                                 UserManager.Instance.U.UserItemList.Remove(cailiaoItem);
                                 cailiaoItem = null;
+                                break;
                             }
                             else
                             {

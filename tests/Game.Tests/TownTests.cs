@@ -404,7 +404,7 @@ public class TownTests : Play
         Do("call ItemQainghuaManager.OpenZhuanyiUI");
         Do("call ShengjiZhuanyi.ClikeZhuanyiButton");
         Assert.True(Notice(30003));
-        Gm("1010105 10");
+        Gm("1010105 4");
         Do("call ShengjiZhuanyi.ClikeZhuanyiButton");
         Assert.True(Notice(40028));
         Do("call ShengjiZhuanyi.OpenBeiShengjiItemCase");
@@ -431,7 +431,8 @@ public class TownTests : Play
         Assert.Equal(2, bei.Shengjishuxing.Count);
         Assert.Null(Of(1010010));
         Assert.Equal(10000 - 100 - 400 - 3000, U.Gold);
-        Assert.Equal(6, Count(1010105));
+        // The upgrades took 2 + 2 stones; the transfer the other 10.
+        Assert.Equal(-1, Slot(1010105));
         NoErrors();
     }
 
