@@ -129,8 +129,8 @@ public class GmManager : MonoBehaviour {
         // scene sees the boss map type.
         HeroManager.Instance.MapChange(HeroManager.SenceType.Boss);
         // Loads the scene by build index 11, so this depends on the scene order in the build
-        // settings.
-        UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(11);
+        // settings; MapQieHuan keeps the boss type for the map that loads.
+        MapQieHuan.Instance.QiehuanMap(11, HeroManager.SenceType.Boss);
     }
 
     public void AddZuanshi()

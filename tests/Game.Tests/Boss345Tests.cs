@@ -32,6 +32,19 @@ public class Boss345Tests : Play
     }
 
     [Fact]
+    public void ConsoleTeleportOpensMap11WithItsBoss()
+    {
+        Town();
+        Do("call GmManager.Chuansong");
+        Do("wait 1");
+        Assert.Equal(11, Engine.active.index);
+        Assert.Equal(30007, Boss.db.ID);
+        Assert.Contains(YuYanChange.Instanc.Y_Monster[62005] + "  6000 / 6000", Screen());
+        Until(() => Boss.statType == MonsterMove.MonsterStat.Attacking, 10);
+        NoErrors();
+    }
+
+    [Fact]
     public void Boss1_3BurrowsWithMinionsSpraysAndSendsRedAndGreenCrawlers()
     {
         Enter(0, KillBossData.KillBossType.Kuannan);
