@@ -121,6 +121,18 @@ public class AdventureTests : Play
         NoErrors();
     }
 
+    [Fact]
+    public void EveryBossSecondDropGivesAnItemTheSweepKeeps()
+    {
+        Launch();
+        // The sweep keeps a drop of the second table when 70 % of its count is at least 1.
+        foreach (MonsterDB mo in GameText.Instance.MonsterDict.Values.Where(m => m.Isboss))
+            for (int i = 0; i < 100; i++)
+                Assert.Contains(Assets.Scripts.GameManager.JiangliManager.GetJiangli_ButongByCount(mo.JiangliID + 1).Values,
+                    n => (int)(n * 0.7f) > 0);
+        NoErrors();
+    }
+
     /// <summary>Enters level map 4 (boss 0, normal) from the world map.</summary>
     void LevelMap()
     {

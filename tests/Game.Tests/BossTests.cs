@@ -204,8 +204,8 @@ public class BossTests : Play
         Assert.InRange(U.Zuanshi, 5, 9);
         Do("wait 4");
         BossShengLiUI sl = Engine.Live<BossShengLiUI>().Single();
-        // One item of 280007; 280008's one or two draws may fall on its gold row.
-        Assert.InRange(sl.jlList.Count(c => c.item != null), 1, 3);
+        // One item of 280007 and two of 280008.
+        Assert.Equal(3, sl.jlList.Count(c => c.item != null));
         Assert.True(sl.hcbutton.gameObject.activeSelf);
         NoErrors();
     }
