@@ -146,8 +146,9 @@ public static class BuildSettings
         boss.transform.position = new Vector3(9.5f, 0, 2.5f);
         m.xuanzhuanpos2 = Make("Zhongjian", null);
         m.xuanzhuanpos2.transform.position = boss.transform.position;
+        // The underground point, below the heroes' 20-unit target search: the buried boss is out of it.
         m.xiapos = Make("Dixia", null);
-        m.xiapos.transform.position = new Vector3(9.5f, -2, 2.5f);
+        m.xiapos.transform.position = new Vector3(9.5f, -21, 2.5f);
         m.pentupengzhuang = Panel("Pengzhuang", null);
         m.pentupengzhuang.AddComponent<Boss1_3_Skill1_Pengzhuang>().boss = m;
         m.xiaozhizhu = Prefab<MonsterMove>("xiaozhizhu");

@@ -62,13 +62,21 @@ public class Boss345Tests : Play
         Until(() => Boss.statType == MonsterMove.MonsterStat.Attacking);
         Strike(Boss.Hp - 7500);
         Assert.InRange(Boss.Hp, 6001, 8999);
-        Until(() => Boss.statType == MonsterMove.MonsterStat.Skill2, 6);
+        Until(() => Boss.statType == MonsterMove.MonsterStat.Skill2, 12);
         Assert.False(Boss.isKebeiAttack);
+        // Where it went down, J targets the first spiderling: the buried boss is out of the search.
+        Do("stick 0 1");
+        Until(() => Heroes.hero1.transform.position.x > 8.5f, 5);
+        Do("stick 0 0");
+        Until(() => Engine.Live<MonsterMove>().Any(m => m.ID == 20031), 2);
+        Do("key J");
+        Do("wait 0.1");
+        Assert.Equal(20031, Heroes.hero1.target.ID);
         Do("wait 6");
         MonsterMove[] xiao = Engine.Live<MonsterMove>().Where(m => m.ID == 20031).ToArray();
         Assert.Equal(5, xiao.Length);
         Assert.All(xiao, m => Assert.Equal(20032, m.db.ID));
-        Until(() => Boss.statType == MonsterMove.MonsterStat.Attack, 20);
+        Until(() => Boss.statType == MonsterMove.MonsterStat.Attack, 30);
         Assert.True(Boss.isKebeiAttack);
         NoErrors();
     }
