@@ -510,6 +510,9 @@ public class Boss1_4Manager : MonoBehaviour {
     #region  技能5强化技能
     //创建一个电环
     private void KuangbaoDianhuan() {
+        if (mo.statType == MonsterMove.MonsterStat.Die) {
+            return;
+        }
         sk = Instantiate(kbdianhuan);
         sk.transform.position = transform.position;
         hero_dps.BeiAttack(damager);

@@ -124,10 +124,26 @@ public class Boss345Tests : Play
         hp = Hp(Heroes.hero2);
         Do("trigger Shexianjiance hero2");
         Assert.True(Hp(Heroes.hero2) < hp);
-        // At 180 s the enrage: an electric ring every 2 s.
+        // At 180 s the enrage: an electric ring every 2 s. The DPS holds out off the renewing pickup.
         Assert.Null(Engine.Find("kbdianhuan(Clone)"));
-        Do("wait 150");
+        Do("stick 1 0");
+        Do("wait 1.5");
+        Do("stick 0 0");
+        U.Shuangnu.Shuxing["10224"] = 100000;
+        Do("wait 148.5");
         Assert.NotNull(Engine.Find("kbdianhuan(Clone)"));
+        // The kill ends the ring: stepped off the circles, the DPS takes no blow after it.
+        Boss.Hp = 1;
+        Do("key J");
+        Do("call ShuangnuSkillEvent.Skill1 0");
+        Do("trigger Boss texiao1(Clone)");
+        Assert.Equal(MonsterMove.MonsterStat.Die, Boss.statType);
+        Do("stick 1 0");
+        Do("wait 1");
+        Do("stick 0 0");
+        hp = Hp(Heroes.hero2);
+        Do("wait 6");
+        Assert.Equal(hp, Hp(Heroes.hero2));
         NoErrors();
     }
 
