@@ -341,6 +341,9 @@ public static class BuildSettings
         hm.hero2.GetComponent<ShuangnuSkillEvent>().m = hm.snskillmanager;
         hm.hero3.GetComponent<JinglingSkillEvent>().m = hm.jlskillmanager;
         Bolts(hm.snskillmanager);
+        // The healer's field heals the heroes on the ground around it.
+        hm.jlskillmanager.zhiliaozhihuaneffect = Prefab<SkillEffect>("zhiliaozhihuan");
+        hm.jlskillmanager.zhiliaozhihuaneffect.skillType = SkillEffect.SkillEffectType.DimianXiaoguoByPlay;
         hm.cam_xiao = Make("Camera_Xiao", root, typeof(Camera), typeof(CameraMove)).GetComponent<CameraMove>();
         hm.cam_boss = Make("Camera_Boss", root, typeof(Camera), typeof(CameraMove)).GetComponent<CameraMove>();
         hm.cam_xiao.cam = hm.cam_xiao.GetComponent<Camera>();

@@ -310,6 +310,15 @@ public class AdventureTests : Play
         Do("call SkillUIBottonManager.JLskill2");
         Assert.Equal(1, Mp(U.Jingling));
         Assert.Contains(Other(40007), Screen());
+        // With 2 energy the field heals the hurt on it (here the healer, with no regeneration).
+        U.Jingling.Shuxing["10226"] = 2;
+        U.Jingling.Shuxing["10224"] = 100;
+        U.Jingling.Shuxing["10011"] = 0;
+        Do("call SkillUIBottonManager.JLskill2");
+        Do("call JinglingSkillEvent.Skill");
+        Assert.Equal(0, Mp(U.Jingling));
+        Do("wait 1.5");
+        Assert.True(Hp(U.Jingling) > 100);
         NoErrors();
     }
 
