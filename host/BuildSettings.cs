@@ -146,8 +146,9 @@ public static class BuildSettings
         boss.transform.position = new Vector3(9.5f, 0, 2.5f);
         m.xuanzhuanpos2 = Make("Zhongjian", null);
         m.xuanzhuanpos2.transform.position = boss.transform.position;
+        // The underground point, below the heroes' 20-unit target search: the buried boss is out of it.
         m.xiapos = Make("Dixia", null);
-        m.xiapos.transform.position = new Vector3(9.5f, -2, 2.5f);
+        m.xiapos.transform.position = new Vector3(9.5f, -21, 2.5f);
         m.pentupengzhuang = Panel("Pengzhuang", null);
         m.pentupengzhuang.AddComponent<Boss1_3_Skill1_Pengzhuang>().boss = m;
         m.xiaozhizhu = Prefab<MonsterMove>("xiaozhizhu");
@@ -367,6 +368,9 @@ public static class BuildSettings
         hm.hero2.GetComponent<ShuangnuSkillEvent>().m = hm.snskillmanager;
         hm.hero3.GetComponent<JinglingSkillEvent>().m = hm.jlskillmanager;
         Bolts(hm.snskillmanager);
+        // The healer's field heals the heroes on the ground around it.
+        hm.jlskillmanager.zhiliaozhihuaneffect = Prefab<SkillEffect>("zhiliaozhihuan");
+        hm.jlskillmanager.zhiliaozhihuaneffect.skillType = SkillEffect.SkillEffectType.DimianXiaoguoByPlay;
         hm.cam_xiao = Make("Camera_Xiao", root, typeof(Camera), typeof(CameraMove)).GetComponent<CameraMove>();
         hm.cam_boss = Make("Camera_Boss", root, typeof(Camera), typeof(CameraMove)).GetComponent<CameraMove>();
         hm.cam_xiao.cam = hm.cam_xiao.GetComponent<Camera>();

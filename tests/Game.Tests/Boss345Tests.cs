@@ -75,13 +75,21 @@ public class Boss345Tests : Play
         Until(() => Boss.statType == MonsterMove.MonsterStat.Attacking);
         Strike(Boss.Hp - 7500);
         Assert.InRange(Boss.Hp, 6001, 8999);
-        Until(() => Boss.statType == MonsterMove.MonsterStat.Skill2, 6);
+        Until(() => Boss.statType == MonsterMove.MonsterStat.Skill2, 12);
         Assert.False(Boss.isKebeiAttack);
+        // Where it went down, J targets the first spiderling: the buried boss is out of the search.
+        Do("stick 0 1");
+        Until(() => Heroes.hero1.transform.position.x > 8.5f, 5);
+        Do("stick 0 0");
+        Until(() => Engine.Live<MonsterMove>().Any(m => m.ID == 20031), 2);
+        Do("key J");
+        Do("wait 0.1");
+        Assert.Equal(20031, Heroes.hero1.target.ID);
         Do("wait 6");
         MonsterMove[] xiao = Engine.Live<MonsterMove>().Where(m => m.ID == 20031).ToArray();
         Assert.Equal(5, xiao.Length);
         Assert.All(xiao, m => Assert.Equal(20032, m.db.ID));
-        Until(() => Boss.statType == MonsterMove.MonsterStat.Attack, 20);
+        Until(() => Boss.statType == MonsterMove.MonsterStat.Attack, 30);
         Assert.True(Boss.isKebeiAttack);
         NoErrors();
     }
@@ -129,10 +137,26 @@ public class Boss345Tests : Play
         hp = Hp(Heroes.hero2);
         Do("trigger Shexianjiance hero2");
         Assert.True(Hp(Heroes.hero2) < hp);
-        // At 180 s the enrage: an electric ring every 2 s.
+        // At 180 s the enrage: an electric ring every 2 s. The DPS holds out off the renewing pickup.
         Assert.Null(Engine.Find("kbdianhuan(Clone)"));
-        Do("wait 150");
+        Do("stick 1 0");
+        Do("wait 1.5");
+        Do("stick 0 0");
+        U.Shuangnu.Shuxing["10224"] = 100000;
+        Do("wait 148.5");
         Assert.NotNull(Engine.Find("kbdianhuan(Clone)"));
+        // The kill ends the ring: stepped off the circles, the DPS takes no blow after it.
+        Boss.Hp = 1;
+        Do("key J");
+        Do("call ShuangnuSkillEvent.Skill1 0");
+        Do("trigger Boss texiao1(Clone)");
+        Assert.Equal(MonsterMove.MonsterStat.Die, Boss.statType);
+        Do("stick 1 0");
+        Do("wait 1");
+        Do("stick 0 0");
+        hp = Hp(Heroes.hero2);
+        Do("wait 6");
+        Assert.Equal(hp, Hp(Heroes.hero2));
         NoErrors();
     }
 
