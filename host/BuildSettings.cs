@@ -33,8 +33,11 @@ public static class BuildSettings
         switch (index)
         {
             case 0:
+                // The start screen starts first: its Start puts the saved language in the tables
+                // before the root's scripts read them.
+                StarGmaeUiManager s = StartScreen();
                 Root();
-                StartScreen();
+                s.yuyanUI = Engine.Live<YuYanChange>().First();
                 break;
             case 1:
             case 2:
@@ -429,12 +432,11 @@ public static class BuildSettings
         return pm;
     }
 
-    static void StartScreen()
+    static StarGmaeUiManager StartScreen()
     {
         GameObject g = Make("StartScreen", null, typeof(StarGmaeUiManager), typeof(MapQieHuanByDenglu));
         StarGmaeUiManager s = g.GetComponent<StarGmaeUiManager>();
         s.yuyanText = Text("Yuyan/yuyanText.txt");
-        s.yuyanUI = Engine.Live<YuYanChange>().First();
         s.denglu = g.GetComponent<MapQieHuanByDenglu>();
         s.xuanzeyuyanUI = Panel("XuanzeYuyan", g);
         s.shanchuUI = Panel("ShanchuShuju", g);
@@ -442,6 +444,7 @@ public static class BuildSettings
         Labels(s, s.shezhiUI, "xuanzeyuyan", "shanchushuju");
         Labels(s, s.shanchuUI, "queding", "quxiao");
         s.denglu.qiehuanUI = Panel("QiehuanUI", g);
+        return s;
     }
 
     /// <summary>The help panel prefab: the main page open, the four topics and the back button

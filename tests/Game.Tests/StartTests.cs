@@ -32,6 +32,7 @@ public class StartTests : Play
         Assert.False(Start.xuanzeyuyanUI.activeSelf);
         Assert.Equal(Cell("yuyanText.txt", 10233, 1), Start.kaishi.text);
         Assert.Equal(Cell("shuxingText.txt", 10002, 1), YuYanChange.Instanc.Y_shuxingDict[10002]);
+        Assert.Equal(Cell("otherText.txt", 40048, 1), Live<XuetiaoManager>().mubiaotext.text);
         NoErrors();
     }
 
