@@ -451,7 +451,11 @@ public class MonsterMove : MonoBehaviour
                 if (target == null || target != HeroManager.Instance.hero1)
                 {
                     target = HeroManager.Instance.hero1;
-                    statType = MonsterStat.Attack;
+                    // 死亡和眩晕中不改状态
+                    if (statType != MonsterStat.Die && statType != MonsterStat.Yun)
+                    {
+                        statType = MonsterStat.Attack;
+                    }
                 }
                 beigongjieffcet = (SkillEffect)Instantiate(HeroManager.Instance.zsskillmanager.beiZSattack);//被公击效果
                 beigongjieffcet.transform.SetParent(effectpos.transform);//设置对象到父对象上

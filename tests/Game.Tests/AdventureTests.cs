@@ -357,6 +357,22 @@ public class AdventureTests : Play
     }
 
     [Fact]
+    public void AWarriorBlowOnAKilledMonsterPaysNothingMore()
+    {
+        LevelMap();
+        MonsterMove wolf = Monsters[1];
+        // A crossbow poison tick kills the wolf: it turns on the DPS and pays its gold.
+        wolf.BeigongjiDamager(1000, Hero.HeroNameEnum.Shuangnu);
+        int gold = U.Gold;
+        Assert.True(gold > 0);
+        // A warrior blow landing on it afterwards neither wakes it nor pays again.
+        wolf.BeigongjiDamager(10, Hero.HeroNameEnum.Zhanshi);
+        Assert.Equal(MonsterMove.MonsterStat.Die, wolf.statType);
+        Assert.Equal(gold, U.Gold);
+        NoErrors();
+    }
+
+    [Fact]
     public void SwitchingHeroesMovesControlAndTheBars()
     {
         LevelMap();
