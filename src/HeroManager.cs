@@ -632,6 +632,8 @@ public class HeroManager : MonoBehaviour {
         ChangeHero(Hero.HeroType.Tanke);
 
         // Called by name, so renaming ZaiFuhuo silently breaks this call.
+        // 只留一个检查，再次回城替换前一个
+        CancelInvoke("ZaiFuhuo");
         Invoke("ZaiFuhuo", 2);
 
   }

@@ -484,4 +484,22 @@ public class AdventureTests : Play
         Assert.Contains(Other(40029), Screen());
         NoErrors();
     }
+
+    [Fact]
+    public void TheTownRecheckRunsOnceEveryTwoSeconds()
+    {
+        Town();
+        int resets = 0;
+        Application.LogCallback count = (s, st, t) => { if (s == "Zhucheng") resets++; };
+        Application.logMessageReceived += count;
+        // A hero still at 0 health in town (and no regeneration): every 2 s the check resets the
+        // town, once.
+        U.Jingling.Shuxing["10224"] = 0;
+        U.Jingling.Shuxing["10011"] = 0;
+        Do("call HeroManager.Huicheng");
+        Do("wait 6.1");
+        Application.logMessageReceived -= count;
+        Assert.Equal(3, resets);
+        NoErrors();
+    }
 }
