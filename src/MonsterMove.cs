@@ -367,9 +367,17 @@ public class MonsterMove : MonoBehaviour
 
     void UnYun()
     {
-        // Waking from a stun always returns to Attack, which needs a target; a monster stunned
-        // with no target would break in Update.
-        statType = MonsterStat.Attack;
+        // Waking from a stun returns to Attack when there is a target; with none it stands idle
+        // and the target search that Yun cancelled starts again.
+        if (null != target)
+        {
+            statType = MonsterStat.Attack;
+        }
+        else
+        {
+            statType = MonsterStat.Idle;
+            InvokeRepeating("SmallUpdata", 0, 0.3f);
+        }
     }
     public void AddHp(int i)
     {

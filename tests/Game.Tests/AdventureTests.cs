@@ -357,6 +357,21 @@ public class AdventureTests : Play
     }
 
     [Fact]
+    public void AMonsterStunnedBeforeItHasATargetWakesIdleAndKeepsLooking()
+    {
+        LevelMap();
+        MonsterMove wolf = Monsters[1];
+        Assert.Null(wolf.target);
+        wolf.Yun(1);
+        Do("wait 1.5");
+        Assert.Equal(MonsterMove.MonsterStat.Idle, wolf.statType);
+        // The warrior comes within its 10 units: it spots him.
+        Walk(3);
+        Assert.Equal(Heroes.hero1, wolf.target);
+        NoErrors();
+    }
+
+    [Fact]
     public void AWarriorBlowOnAKilledMonsterPaysNothingMore()
     {
         LevelMap();
