@@ -366,9 +366,8 @@ public class JinglingSkillManager : MonoBehaviour {
     {
         if (pm.starttype == PlayerMove.StartType.AutoAttack || pm.starttype == PlayerMove.StartType.AutoRun)
         {
-            // This dereferences target, so callers must have set target first. The Skill3 path
-            // never assigns it.
-            if (target.target != null)
+            // The Skill3 path never assigns target, so it may still be unset here.
+            if (target != null && target.target != null)
             {
                 transform.LookAt(target.target.transform);
             }
