@@ -770,9 +770,9 @@ public class PlayerMove : MonoBehaviour
         {
             PlayerAim.SetBool("IdleToRun", false);
         }
-        // Cancels every pending Invoke on this component, including stun recovery and the jump
-        // landing arm.
-        CancelInvoke();
+        // Only the boost is stopped; the stun and electric recoveries and the jump landing arm
+        // still run when due.
+        CancelInvoke("UnJiasu");
         UnJiasu();
     }
 

@@ -501,6 +501,18 @@ public class AdventureTests : Play
     }
 
     [Fact]
+    public void AStunEndsInTownForTheHeroWhoLeftWithIt()
+    {
+        LevelMap();
+        // A stun on the healer (3 s, as a boss's blow gives it) as the party goes back to town.
+        Heroes.hero3.Xuanyun(3);
+        Do("call UI_Manager.HuiCheng");
+        Do("wait 3.5");
+        Assert.False(Heroes.hero3.PlayerAim.GetBool("yun"));
+        NoErrors();
+    }
+
+    [Fact]
     public void TheTownRecheckRunsOnceEveryTwoSeconds()
     {
         Town();
