@@ -878,12 +878,12 @@ public class PlayerMove : MonoBehaviour
     /// </summary>
     public void Die()
     {
-        // For DPS, the stun and electric visuals are reset directly, because the CancelInvoke
-        // below removes their scheduled recovery.
+        // The stun visual (and for DPS the electric one) is reset directly, because the
+        // CancelInvoke below removes their scheduled recovery.
         UnJiasu();
+        RtrunZhengchangByShitou();
         if (hero.Type == Hero.HeroType.DPS)
         {
-            RtrunZhengchangByShitou();
             RtrunZhangchangByDianji();
         }
         isjiaobusheng = false;

@@ -501,13 +501,17 @@ public class AdventureTests : Play
     }
 
     [Fact]
-    public void AStunEndsInTownForTheHeroWhoLeftWithIt()
+    public void AStunEndsInTownForTheHeroesWhoFellOrLeftWithIt()
     {
         LevelMap();
-        // A stun on the healer (3 s, as a boss's blow gives it) as the party goes back to town.
+        // Stuns (3 s, as a boss's blow gives them): the warrior falls stunned, the healer is
+        // still stunned as the party goes back to town.
+        Heroes.hero1.Xuanyun(3);
         Heroes.hero3.Xuanyun(3);
+        Heroes.hero1.BeiAttack(100000);
         Do("call UI_Manager.HuiCheng");
         Do("wait 3.5");
+        Assert.False(Heroes.hero1.PlayerAim.GetBool("yun"));
         Assert.False(Heroes.hero3.PlayerAim.GetBool("yun"));
         NoErrors();
     }
