@@ -396,9 +396,9 @@ public class HeroManager : MonoBehaviour {
 
     if(MonsterListBySence.Instance.monsterListBysence.Count > 0)
     {
-      // The search starts from the first monster's distance. A closer or equal one replaces it, so
-      // the first monster can win only when it is itself attackable and in range.
-      juli1 = Vector3.Distance(MonsterListBySence.Instance.monsterListBysence[0].transform.position, xuanzehero.transform.position);
+      // The search starts from the 20-unit range. A closer or equal one replaces it, so the
+      // nearest attackable monster in range wins.
+      juli1 = 20;
 
       foreach (MonsterMove m in MonsterListBySence.Instance.monsterListBysence)
       {

@@ -254,6 +254,17 @@ public class AdventureTests : Play
     }
 
     [Fact]
+    public void TheWarriorTakesTheNearestMonsterThatCanBeHit()
+    {
+        LevelMap();
+        // The nearest, the goblin, can't be hit (as a burrowing boss); the wolf farther off is taken.
+        Monsters[0].isKebeiAttack = false;
+        Do("key J");
+        Assert.Equal(Monsters[1], Heroes.hero1.target);
+        NoErrors();
+    }
+
+    [Fact]
     public void CrossbowShootsBoltsFromTheButtons()
     {
         LevelMap();
