@@ -61,8 +61,7 @@ public class MonsterMove : MonoBehaviour
     public bool isKebeiAttack = true;
 
     /// <summary>
-    /// Reused as a scratch value; it only holds a valid amount after a matching case in
-    /// BeigongjiDamager.
+    /// Reused as a scratch value; each case in BeigongjiDamager sets it before it is used.
     /// </summary>
     int beidamager;//被打中的伤害数字  这是一个变量   在重复使用
 
@@ -475,8 +474,9 @@ public class MonsterMove : MonoBehaviour
                 DamegerNumberManager.Instance.GetDamagerNumber(transform.position + mindPos, beidamager, DamegerNumberManager.DamegerNumberType.ZSdamager, isbeibaoji);//伤害数字
 
                 break;
-            // Other hero types deal no new damage, so the previous beidamager is subtracted again.
+            // Other hero types deal the amount given, as it is.
             default:
+                beidamager = damager;
                 break;
         }
 

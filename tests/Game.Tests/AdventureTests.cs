@@ -364,6 +364,10 @@ public class AdventureTests : Play
         Do("wait 1.5");
         Do("call ZhanshiSkillModelEvent.Attack");
         Assert.InRange(hp - goblin.Hp, 15, 26);
+        // A hit of another hero's kind takes off its own amount.
+        hp = goblin.Hp;
+        goblin.BeigongjiDamager(10, Hero.HeroNameEnum.Jingling);
+        Assert.Equal(hp - 10, goblin.Hp);
         NoErrors();
     }
 
