@@ -448,7 +448,11 @@ public class MonsterMove : MonoBehaviour
                 if (target == null)//没有目标
                 {
                     target = HeroManager.Instance.hero2;
-                    statType = MonsterStat.Attack;
+                    // 死亡和眩晕中不改状态
+                    if (statType != MonsterStat.Die && statType != MonsterStat.Yun)
+                    {
+                        statType = MonsterStat.Attack;
+                    }
                 }
                 // Only the Shuangnu result is scaled by beiDamagerBeishu.
                 beidamager = (int)(Tools.GetDamager(0, damager, u.Shuangnu.Shuxing["10007"], u.Shuangnu.Shuxing["10008"], out isbeibaoji) * beiDamagerBeishu);
