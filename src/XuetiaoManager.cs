@@ -262,10 +262,13 @@ public class XuetiaoManager : MonoBehaviour
         {
             case Hero.HeroNameEnum.Zhanshi:
                 targetzsimag.gameObject.SetActive(true);
+                targetsnimag.gameObject.SetActive(false);
+                targetjlimag.gameObject.SetActive(false);
                 break;
             case Hero.HeroNameEnum.Shuangnu:
                 targetzsimag.gameObject.SetActive(false);
                 targetsnimag.gameObject.SetActive(true);
+                targetjlimag.gameObject.SetActive(false);
                 break;
             case Hero.HeroNameEnum.Jingling:
                 targetjlimag.gameObject.SetActive(true);
