@@ -270,6 +270,12 @@ public class ZhanshiSkillManager : MonoBehaviour
         else
         {
             pm.starttype = PlayerMove.StartType.Idle;
+            // 目标丢失，冲锋也结束
+            ischongfeng = false;
+            if (chongfengeffect != null)
+            {
+                Destroy(chongfengeffect);
+            }
         }
     }
 
