@@ -314,20 +314,22 @@ public class ZhanshiSkillManager : MonoBehaviour
         texiao1.transform.localScale = Vector3.one;
         texiao1.transform.localPosition = new Vector3(0, 0.1f, 0);
         pm.PlayAudio("zs_jianta");
-        for (int i = 0; i < MonsterListBySence.Instance.monsterListBysence.Count; i++)
+        // 用列表的副本，打死的怪物会从列表里移除
+        MonsterMove[] list = MonsterListBySence.Instance.monsterListBysence.ToArray();
+        for (int i = 0; i < list.Length; i++)
         {
-            if (Vector3.Distance(MonsterListBySence.Instance.monsterListBysence[i].transform.position, transform.position) < 3)
+            if (Vector3.Distance(list[i].transform.position, transform.position) < 3)
             {
                 // The skill's Damager is a percent of hero damage; for example, a Damager of 150
                 // with a hero damage of 100 and a ratio of 1 deals 150.
                 damager = (int)(pm.hero.Damger * pm.damagerBili * (skill2.Damager * 0.01f));
-                MonsterListBySence.Instance.monsterListBysence[i].BeigongjiDamager(damager, Hero.HeroNameEnum.Zhanshi);
+                list[i].BeigongjiDamager(damager, Hero.HeroNameEnum.Zhanshi);
 
 
                 // Bosses and dead monsters are not stunned, though they still take the damage.
-                if (!MonsterListBySence.Instance.monsterListBysence[i].db.Isboss && MonsterListBySence.Instance.monsterListBysence[i].statType != MonsterMove.MonsterStat.Die)
+                if (!list[i].db.Isboss && list[i].statType != MonsterMove.MonsterStat.Die)
                 {
-                    MonsterListBySence.Instance.monsterListBysence[i].Yun(skill2.EffackTime);
+                    list[i].Yun(skill2.EffackTime);
                 }
 
             }
@@ -363,13 +365,15 @@ public class ZhanshiSkillManager : MonoBehaviour
     }
     public void XuanfengzhanDamger()
     {
-        for (int i = 0; i < MonsterListBySence.Instance.monsterListBysence.Count; i++)
+        // 用列表的副本，打死的怪物会从列表里移除
+        MonsterMove[] list = MonsterListBySence.Instance.monsterListBysence.ToArray();
+        for (int i = 0; i < list.Length; i++)
         {
             // Unlike the ground slam's flat 3, the hit range grows with each monster's posjuli.
-            if (Vector3.Distance(MonsterListBySence.Instance.monsterListBysence[i].transform.position, transform.position) < 3 + MonsterListBySence.Instance.monsterListBysence[i].posjuli)
+            if (Vector3.Distance(list[i].transform.position, transform.position) < 3 + list[i].posjuli)
             {
                 damager = (int)(pm.hero.Damger * pm.damagerBili * (skill1.Damager * 0.01f));
-                MonsterListBySence.Instance.monsterListBysence[i].BeigongjiDamager(damager, Hero.HeroNameEnum.Zhanshi);
+                list[i].BeigongjiDamager(damager, Hero.HeroNameEnum.Zhanshi);
             }
         }
     }

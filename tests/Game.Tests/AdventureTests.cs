@@ -254,6 +254,20 @@ public class AdventureTests : Play
     }
 
     [Fact]
+    public void ASlamThatKillsStunsNoMonsterOutOfItsReach()
+    {
+        LevelMap();
+        // The goblin comes to the warrior; the wolf waits 11 units off.
+        Until(() => Monsters[0].statType == MonsterMove.MonsterStat.Attacking);
+        U.Zhanshi.Damger = 1000;
+        Do("key K");
+        Do("call ZhanshiSkillModelEvent.Jianta");
+        Assert.Equal(new[] { 20004 }, Monsters.Select(m => m.ID));
+        Assert.Equal(MonsterMove.MonsterStat.Idle, Monsters[0].statType);
+        NoErrors();
+    }
+
+    [Fact]
     public void TheWarriorTakesTheNearestMonsterThatCanBeHit()
     {
         LevelMap();
