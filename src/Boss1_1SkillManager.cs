@@ -448,6 +448,7 @@ public class Boss1_1SkillManager : MonoBehaviour {
     {
         if (mo.target == null || mo.target.starttype == PlayerMove.StartType.Die||mo.statType==MonsterMove.MonsterStat.Die)
         {
+            Invoke("HuidaoAttackZhuangtai", 0.5f);//目标死了也回到攻击，好换目标
             return;
         }
         HeroManager.Instance.dangqiancame.Zhengpeng();

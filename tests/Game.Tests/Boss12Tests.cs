@@ -106,6 +106,19 @@ public class Boss12Tests : Play
     }
 
     [Fact]
+    public void Boss1_1TurnsOnTheDpsWhenTheWarriorFallsDuringTheSlam()
+    {
+        Enter(0, KillBossData.KillBossType.Putong);
+        Until(() => Boss.statType == MonsterMove.MonsterStat.Skill && Screen().Contains(Cast(60001)));
+        Heroes.hero1.BeiAttack(1000000);
+        Do("wait 1.2");
+        Do("call Boss1_1SkillManager.ShifaByModel");
+        // The slam is lost with its target; the boss goes back to fighting, now the DPS.
+        Until(() => Boss.target == Heroes.hero2, 10);
+        NoErrors();
+    }
+
+    [Fact]
     public void Boss1_1EnragesAt300SecondsAndItsBlowsHitTenfold()
     {
         Enter(0, KillBossData.KillBossType.Putong);
