@@ -760,8 +760,9 @@ public class Boss1_1SkillManager : MonoBehaviour {
     void Die()
     {
         // The callback is cleared first so death is handled only once. Then every repeating timer
-        // is stopped.
+        // is stopped, and a spin still charging never starts.
         mo.rt = null;
+        CancelInvoke("Skill4EffectChuxian");
         CancelInvoke("SkillTime");
         CancelInvoke("PTattack");
         CancelInvoke("SkillTimeGuiling");
