@@ -128,8 +128,12 @@ public class Boss1_2Manager : MonoBehaviour
         {
             return;
         }
-        // Counts only while the boss is alive, since the Die check above returns first.
-        kuangbaoteime += 0.5f;
+        // Counts only once the fight has started (isskill) and while the boss is alive, since the
+        // Die check above returns first.
+        if (isskill)
+        {
+            kuangbaoteime += 0.5f;
+        }
         // From 300 s on this reassigns dbdamager on every tick; e.g. Damager 100 gives 1000, so a
         // fireball then hits for 3500 to 4500.
         if (kuangbaoteime>=300)
