@@ -265,11 +265,11 @@ public class Boss1_2Manager : MonoBehaviour
         }
 
         #region 回复术
-        // The area blast starts only while no circle is engaged. On Putong g is ignored because it
-        // may be asleep and never reach Skill.
+        // The area blast starts only while no circle is engaged. On Putong g is ignored while it
+        // sleeps, because then it never reaches Skill.
         if (nanduType==Assets.Scripts.Model_Scripts.KillBossData.KillBossType.Putong)
         {
-            if (rstart == MonsterMove.MonsterStat.Skill && bstart == MonsterMove.MonsterStat.Skill)
+            if (rstart == MonsterMove.MonsterStat.Skill && bstart == MonsterMove.MonsterStat.Skill && (!isgjihuo || gstart == MonsterMove.MonsterStat.Skill))
             {
                 // isAOE guards against restarting the 2 s blast loop on every tick; leaving the
                 // all-Skill condition cancels it.
