@@ -765,7 +765,7 @@ public class Boss1_2Manager : MonoBehaviour
 
     /// <summary>
     /// Unlike the fire landing, this loop has no break and removes every fire patch within 3 units;
-    /// removing while counting up can skip the element that shifts into the freed index.
+    /// the index steps back after a removal so the element shifted into its place is checked too.
     /// </summary>
     private void BskillLuodi()
     {
@@ -784,6 +784,7 @@ public class Boss1_2Manager : MonoBehaviour
                 ishuodimian = true;
                 GameObject.Destroy(huodimianList[i].gameObject);
                 huodimianList.Remove(huodimianList[i]);
+                i--;
             }
         }
 
