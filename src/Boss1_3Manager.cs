@@ -168,16 +168,16 @@ public class Boss1_3Manager : MonoBehaviour {
 		// many minions each quake spawns, 1 to 3.
 		if (zuandicishu == 0 && mo.Hp < mo.db.HP * 0.75f)
 		{
-			// A burrow that would interrupt the marked strike is deferred to a later tick, not
-			// skipped.
-			if(mo.statType != MonsterMove.MonsterStat.Skill && mo.statType != MonsterMove.MonsterStat.Skilling){
+			// A burrow that would interrupt the marked strike or a burrow still under way is deferred
+			// to a later tick, not skipped.
+			if(mo.statType != MonsterMove.MonsterStat.Skill && mo.statType != MonsterMove.MonsterStat.Skilling && mo.statType != MonsterMove.MonsterStat.Skill1 && mo.statType != MonsterMove.MonsterStat.Skill2){
 				zuandicishu++;
 				Zuandi();
 			}
 		}
 		else if (zuandicishu == 1 && mo.Hp < mo.db.HP * 0.5f)
 		{
-			if (mo.statType != MonsterMove.MonsterStat.Skill && mo.statType != MonsterMove.MonsterStat.Skilling)
+			if (mo.statType != MonsterMove.MonsterStat.Skill && mo.statType != MonsterMove.MonsterStat.Skilling && mo.statType != MonsterMove.MonsterStat.Skill1 && mo.statType != MonsterMove.MonsterStat.Skill2)
 			{
 				zuandicishu++;
 				Zuandi();
@@ -185,7 +185,7 @@ public class Boss1_3Manager : MonoBehaviour {
 		}
 		else if (zuandicishu == 2 && mo.Hp < mo.db.HP * 0.25f)
 		{
-			if (mo.statType != MonsterMove.MonsterStat.Skill && mo.statType != MonsterMove.MonsterStat.Skilling)
+			if (mo.statType != MonsterMove.MonsterStat.Skill && mo.statType != MonsterMove.MonsterStat.Skilling && mo.statType != MonsterMove.MonsterStat.Skill1 && mo.statType != MonsterMove.MonsterStat.Skill2)
 			{
 				zuandicishu++;
 				Zuandi();
