@@ -50,6 +50,7 @@ public class Boss1_3_XiaozhizhuHuixue : MonoBehaviour {
 	            else
 	            {
 	                Die();
+	                return;//同一帧不再把线拉回目标
 	            }
 	            transform.Translate(Vector3.forward * Time.deltaTime * 1f);
 				line.SetPosition (0, transform.position+midpos);
