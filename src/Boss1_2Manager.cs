@@ -128,8 +128,12 @@ public class Boss1_2Manager : MonoBehaviour
         {
             return;
         }
-        // Counts only while the boss is alive, since the Die check above returns first.
-        kuangbaoteime += 0.5f;
+        // Counts only once the fight has started (isskill) and while the boss is alive, since the
+        // Die check above returns first.
+        if (isskill)
+        {
+            kuangbaoteime += 0.5f;
+        }
         // From 300 s on this reassigns dbdamager on every tick; e.g. Damager 100 gives 1000, so a
         // fireball then hits for 3500 to 4500.
         if (kuangbaoteime>=300)
@@ -261,11 +265,11 @@ public class Boss1_2Manager : MonoBehaviour
         }
 
         #region 回复术
-        // The area blast starts only while no circle is engaged. On Putong g is ignored because it
-        // may be asleep and never reach Skill.
+        // The area blast starts only while no circle is engaged. On Putong g is ignored while it
+        // sleeps, because then it never reaches Skill.
         if (nanduType==Assets.Scripts.Model_Scripts.KillBossData.KillBossType.Putong)
         {
-            if (rstart == MonsterMove.MonsterStat.Skill && bstart == MonsterMove.MonsterStat.Skill)
+            if (rstart == MonsterMove.MonsterStat.Skill && bstart == MonsterMove.MonsterStat.Skill && (!isgjihuo || gstart == MonsterMove.MonsterStat.Skill))
             {
                 // isAOE guards against restarting the 2 s blast loop on every tick; leaving the
                 // all-Skill condition cancels it.
@@ -761,7 +765,7 @@ public class Boss1_2Manager : MonoBehaviour
 
     /// <summary>
     /// Unlike the fire landing, this loop has no break and removes every fire patch within 3 units;
-    /// removing while counting up can skip the element that shifts into the freed index.
+    /// the index steps back after a removal so the element shifted into its place is checked too.
     /// </summary>
     private void BskillLuodi()
     {
@@ -780,6 +784,7 @@ public class Boss1_2Manager : MonoBehaviour
                 ishuodimian = true;
                 GameObject.Destroy(huodimianList[i].gameObject);
                 huodimianList.Remove(huodimianList[i]);
+                i--;
             }
         }
 
