@@ -145,10 +145,13 @@ public class Boss1_5Manager : MonoBehaviour
                 isattack = false;
             }
         }
+#if UNITY_EDITOR
+        //调试用：P键直接放光波，只在编辑器里
         if (Input.GetKeyDown(KeyCode.P))
         {
             StartAoe();
         }
+#endif
     }
     /// <summary>
     /// 技能计时

@@ -171,6 +171,10 @@ public class Boss345Tests : Play
         int hp = Hp(Heroes.hero1);
         Do("call Boss1_5Event.Attack");
         Assert.True(Hp(Heroes.hero1) < hp);
+        // P is no key of the player's: the light waves wait for phase 3.
+        Do("key P");
+        Do("wait 0.1");
+        Assert.NotEqual(MonsterMove.MonsterStat.Skill, Boss.statType);
         // Phase 1: every 12 s the ground curse under its target hurts within 4.7 after 3 s.
         Until(() => Engine.Find("dimian(Clone)") != null, 15);
         hp = Hp(Heroes.hero1);
