@@ -348,6 +348,9 @@ public class Boss1_4Manager : MonoBehaviour {
     }
     //地面雷球循环伤害
     private void DimianGuangquanDamage() {
+        if (mo.statType == MonsterMove.MonsterStat.Die) {
+            return;
+        }
         // Damage is taken at most once per 1.5-second tick, however many circles overlap the hero.
         for (int i = 0; i < dianquanList.Count; i++) {
             if (Vector3.Distance(dianquanList[i].transform.position, hero_dps.transform.position) < 1.5f) {
