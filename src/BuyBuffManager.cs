@@ -68,6 +68,11 @@ public class BuyBuffManager : MonoBehaviour {
     /// </summary>
     public void BuyBuff(int i)
     {
+        //加成已在身上就不再买，ClearBuff只去掉一份
+        if (zhi > 0)
+        {
+            return;
+        }
         switch (i)
         {
             case 0:

@@ -64,6 +64,10 @@ public class BossTests : Play
         Assert.Equal("10%", Offer.show1.text);
         Assert.All(Party, h => Assert.Equal(1.1f, h.damagerBili, 3));
         Assert.All(Party, h => Assert.Equal(0.1f, h.shanghaijianmian, 3));
+        // A second press while it is on buys nothing more.
+        U.Zuanshi = 10;
+        Do("call BuyBuffManager.BuyBuff 2");
+        Assert.Equal(10, U.Zuanshi);
         // Off with the map change, once: the next boss map sells it again by an ad.
         Do("call MapQieHuan.QiehuanMap 2 Zhucheng");
         Do("wait 2");
