@@ -51,10 +51,11 @@ public class DaoJiShiManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides and resets the value but does not cancel the repeating Jishi.
+    /// Hides and resets the value and cancels the repeating Jishi, so a restart runs one timer.
     /// </summary>
     public void ClerJishi()
     {
+        CancelInvoke("Jishi");
         isjishi = false;
         daojishi.gameObject.SetActive(false);
         jishi = 0;

@@ -196,6 +196,22 @@ public class BossTests : Play
     }
 
     [Fact]
+    public void FightCountdownClearedAndStartedAgainCountsOneSecondAtATime()
+    {
+        Town();
+        EnterBoss();
+        Do("call BuyBuffManager.Closed");
+        DaoJiShiManager dj = DaoJiShiManager.Instance;
+        Until(() => dj.daojishi.gameObject.activeSelf, 5);
+        // A map change clears it and the next fight starts it within the same second.
+        Do("call DaoJiShiManager.ClerJishi");
+        Do("call DaoJiShiManager.Jishikaishi 300");
+        Do("wait 2.5");
+        Assert.Equal("297", dj.daojishi.text);
+        NoErrors();
+    }
+
+    [Fact]
     public void TestVictoryPaysDrop280007AndDiamondsByTheDifficulty()
     {
         Pick(2);
