@@ -170,13 +170,13 @@ public class Boss1_5Manager : MonoBehaviour
         {
             damager = mo.db.Damager * 10;
         }
-        // Phase 3 is entered only from phase 2 and not during a spin. A boss that drops straight
-        // from above 70% to below 40% stays in phase 1.
+        // Phase 3 is entered from phase 1 or 2, not during a spin, so a boss that drops straight
+        // from above 70% to below 40% still gets there.
         if (mo.Hp < mo.db.HP * 0.4f)
         {
             if (!isxuanfengzhan)
             {
-                if (jieduan == 2)
+                if (jieduan < 3)
                 {
                     // From phase 3 the boss takes double damage and casts the light-wave attack
                     // once.
