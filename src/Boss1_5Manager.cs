@@ -436,12 +436,16 @@ public class Boss1_5Manager : MonoBehaviour
 
         Buff bu;
         BuffImae bi = null;
-        // Looks up buff 50014, which the mark relies on. On the hardest difficulty its Time is set
-        // to 6 on the shared buff object.
+        // Looks up buff 50014, which the mark relies on. Its Time is set on the shared buff object:
+        // 6 on the hardest difficulty, the table's 10 otherwise.
         GameText.Instance.BuffDict.TryGetValue(50014, out bu);
         if (nandu == KillBossData.KillBossType.Diyu)
         {
             bu.Time = 6;
+        }
+        else
+        {
+            bu.Time = 10;//表里的时间，地狱改过的要改回来
         }
         BuffManager.Instance.BuffToPlater(skillTarget, bu);
 
