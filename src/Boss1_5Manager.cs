@@ -145,10 +145,13 @@ public class Boss1_5Manager : MonoBehaviour
                 isattack = false;
             }
         }
+#if UNITY_EDITOR
+        //调试用：P键直接放光波，只在编辑器里
         if (Input.GetKeyDown(KeyCode.P))
         {
             StartAoe();
         }
+#endif
     }
     /// <summary>
     /// 技能计时
@@ -167,13 +170,13 @@ public class Boss1_5Manager : MonoBehaviour
         {
             damager = mo.db.Damager * 10;
         }
-        // Phase 3 is entered only from phase 2 and not during a spin. A boss that drops straight
-        // from above 70% to below 40% stays in phase 1.
+        // Phase 3 is entered from phase 1 or 2, not during a spin, so a boss that drops straight
+        // from above 70% to below 40% still gets there.
         if (mo.Hp < mo.db.HP * 0.4f)
         {
             if (!isxuanfengzhan)
             {
-                if (jieduan == 2)
+                if (jieduan < 3)
                 {
                     // From phase 3 the boss takes double damage and casts the light-wave attack
                     // once.
@@ -433,12 +436,16 @@ public class Boss1_5Manager : MonoBehaviour
 
         Buff bu;
         BuffImae bi = null;
-        // Looks up buff 50014, which the mark relies on. On the hardest difficulty its Time is set
-        // to 6 on the shared buff object.
+        // Looks up buff 50014, which the mark relies on. Its Time is set on the shared buff object:
+        // 6 on the hardest difficulty, the table's 10 otherwise.
         GameText.Instance.BuffDict.TryGetValue(50014, out bu);
         if (nandu == KillBossData.KillBossType.Diyu)
         {
             bu.Time = 6;
+        }
+        else
+        {
+            bu.Time = 10;//表里的时间，地狱改过的要改回来
         }
         BuffManager.Instance.BuffToPlater(skillTarget, bu);
 

@@ -64,6 +64,10 @@ public class BossTests : Play
         Assert.Equal("10%", Offer.show1.text);
         Assert.All(Party, h => Assert.Equal(1.1f, h.damagerBili, 3));
         Assert.All(Party, h => Assert.Equal(0.1f, h.shanghaijianmian, 3));
+        // A second press while it is on buys nothing more.
+        U.Zuanshi = 10;
+        Do("call BuyBuffManager.BuyBuff 2");
+        Assert.Equal(10, U.Zuanshi);
         // Off with the map change, once: the next boss map sells it again by an ad.
         Do("call MapQieHuan.QiehuanMap 2 Zhucheng");
         Do("wait 2");
@@ -188,6 +192,22 @@ public class BossTests : Play
         hp = Boss.Hp;
         Do("wait 2");
         Assert.Equal(hp, Boss.Hp);
+        NoErrors();
+    }
+
+    [Fact]
+    public void FightCountdownClearedAndStartedAgainCountsOneSecondAtATime()
+    {
+        Town();
+        EnterBoss();
+        Do("call BuyBuffManager.Closed");
+        DaoJiShiManager dj = DaoJiShiManager.Instance;
+        Until(() => dj.daojishi.gameObject.activeSelf, 5);
+        // A map change clears it and the next fight starts it within the same second.
+        Do("call DaoJiShiManager.ClerJishi");
+        Do("call DaoJiShiManager.Jishikaishi 300");
+        Do("wait 2.5");
+        Assert.Equal("297", dj.daojishi.text);
         NoErrors();
     }
 
