@@ -64,6 +64,7 @@ public class DuanzaoShowManager : MonoBehaviour {
     public Image jindutiao;
     private float jindutiaoumber;
     private int xuyaojinbi;
+    private int jinduid;//打造中的配方
 
 
 
@@ -442,11 +443,16 @@ public class DuanzaoShowManager : MonoBehaviour {
     }
     /// <summary>
     /// Checks materials before gold, so a player short on both sees the materials message. Costs
-    /// are only deducted in GetItem, once the two-second bar ends.
+    /// are only deducted in GetItem, once the two-second bar ends; a press while the bar runs does
+    /// nothing.
     /// </summary>
     public void DuanzaoButton()
     {
         UI_Manager.Instanc.PlayAudio();
+        if (isjinduShow)
+        {
+            return;
+        }
         if (iscailiao1&&iscailiao2&&iscailiao3&&iscailiao4)
         {
             if (UserManager.Instance.U.Gold >= duanz.Gold)
@@ -454,6 +460,7 @@ public class DuanzaoShowManager : MonoBehaviour {
                 // The name string must match the GetItem method exactly, because Invoke looks it
                 // up by name.
                 Invoke("GetItem",2);
+                jinduid = duanzaopingzhiid;
                 isjinduShow = true;
                 jinduUI.SetActive(true);
                 // Must match the 2-second Invoke delay so the bar is full when the item arrives.
@@ -478,8 +485,8 @@ public class DuanzaoShowManager : MonoBehaviour {
     {
         isjinduShow = false;
         jinduUI.SetActive(false);
-        // Deducts the cost of the recipe currently shown, which is whatever duanz holds when the
-        // delay ends.
+        // Re-reads the recipe and stacks checked when forge was pressed, whatever is shown now.
+        DuanzaoShowByID(jinduid);
         UserManager.Instance.AddMoney(-duanz.Gold);
         if (userCailiao1 != null)
         {

@@ -466,10 +466,15 @@ public class TownTests : Play
         Click(1010089);
         Do("call ItemShowManager.QueDingshanchu");
         Do("call DuanzaoShowManager.DuanzaoButton");
-        Do("wait 1.9");
+        // A second press and another quality during the bar forge nothing more or else.
+        Do("call DuanzaoShowManager.DuanzaoButton");
+        Do("call DuanzaoShowManager.XuanzePingzhi 0");
+        Do("wait 1.8");
         Assert.Null(Of(1010011));
         Do("wait 0.2");
         Assert.NotNull(Of(1010011));
+        Assert.Equal(1, Count(1010011));
+        Assert.Null(Of(1010010));
         Assert.Equal(0, U.Gold);
         Assert.Null(Of(1010082));
         Assert.Equal(1, Count(1010083));
