@@ -112,7 +112,7 @@ public class DuanzaoShowManager : MonoBehaviour {
 
         EquipType type = EquipType.All;
         xialacaidan.SetActive(false);
-        // Base height fits the first rows; it only grows once the list passes ten entries.
+        // Base height fits the first rows; it only grows once the list passes eight entries.
         liebiaore.sizeDelta = new Vector2(150, 243);
         if (j == 6)
         {
@@ -163,9 +163,8 @@ public class DuanzaoShowManager : MonoBehaviour {
 
                 liebiao.Name.text =YuYanChange.Instanc.Y_Item[GameText.Instance.duanZaoList[i].ID];
                 liebiao.dzid = GameText.Instance.duanZaoList[i].ID;
-                // From the eleventh row the content grows by 27 per row beyond the eighth, e.g. co
-                // = 10 gives 243 + 54 = 297.
-                if (co >9)
+                // From the ninth row the content is 27 per row, e.g. co = 9 gives 243 + 27 = 270.
+                if (co >7)
                 {
                     liebiaore.sizeDelta = new Vector2(150, 243 + 27 * (co - 8));
                     // When the very last recipe falls in a long list, 14 extra units of bottom
