@@ -66,6 +66,12 @@ public class CailiaoHechengManager : MonoBehaviour {
 
     public void HeCheng()
     {
+        // Refused unless the stack still holds five for each one made.
+        if (number < 1 || item_yuan.item.Count < number * 5)
+        {
+            UI_Manager.Instanc.GetTishixinxiui(YuYanChange.Instanc.Y_Other[40022]);
+            return;
+        }
         // The result is added to the bag first; source items are consumed only if that succeeds.
         newitem.Count = number;
         bool isHeCheng=ItemCaseManager.Inctanse.AddNewItem(newitem);

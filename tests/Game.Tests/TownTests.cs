@@ -310,6 +310,11 @@ public class TownTests : Play
         Assert.Equal(2, Count(1010095));
         Assert.Equal(5, Count(1010096));
         Assert.Empty(Engine.Live<CailiaoHechengManager>());
+        // A view on fewer than five refuses to combine.
+        UI_Manager.Instanc.OpenCailiaoHecheng(Of(1010095));
+        Do("call CailiaoHechengManager.HeCheng");
+        Assert.Equal(2, Count(1010095));
+        Assert.Equal(5, Count(1010096));
         NoErrors();
     }
 
