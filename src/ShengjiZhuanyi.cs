@@ -157,12 +157,12 @@ public class ShengjiZhuanyi : MonoBehaviour
         }
     }
     /// <summary>
-    /// Sets bei without building the preview, so yulanList and yulanJichusxList still hold values
-    /// from the last ShowShuxing call.
+    /// Sets bei and builds its preview, as GetBeiItem does, so ZhuanYi applies this pair's.
     /// </summary>
     public void XuanzeBeiShengjiItem(Assets.Scripts.Model_Scripts.Item it)
     {
         bei = it;
+        ShowShuxing();
     }
     /// <summary>
     /// Checks run in this order: material, then source, then target, then gold. Both costs are paid

@@ -440,6 +440,14 @@ public class TownTests : Play
         Assert.Equal(10000 - 100 - 400 - 3000, U.Gold);
         // The upgrades took 2 + 2 stones; the transfer the other 10.
         Assert.Equal(-1, Slot(1010105));
+        // A target set through the picker's callback takes its own preview.
+        Gm("1010105 10");
+        Gm("1010012");
+        Click(1010011);
+        Do("call ItemShowManager.QuUIShengjiXuanzeItem");
+        Live<ShengjiZhuanyi>().XuanzeBeiShengjiItem(Of(1010012));
+        Do("call ShengjiZhuanyi.ClikeZhuanyiButton");
+        Assert.Equal(2, Of(1010012).Shengjishuxing.Count);
         NoErrors();
     }
 
