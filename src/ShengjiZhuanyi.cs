@@ -47,6 +47,7 @@ public class ShengjiZhuanyi : MonoBehaviour
     /// </summary>
     void CailiaoShow()
     {
+        cailiaoItem = null;
         for(int i=0;i<UserManager.Instance.U.UserItemList.Count;i++)
         {
             if(UserManager.Instance.U.UserItemList[i].ID== 1010105)
@@ -55,8 +56,7 @@ public class ShengjiZhuanyi : MonoBehaviour
                 break;
             }
         }
-        // cailiaoItem keeps its last value when no stack is found, so a stack removed elsewhere
-        // may still be shown here.
+        // cailiaoItem is cleared first, so a stack removed elsewhere is neither shown nor spent.
         if(cailiaoItem!=null)
         {
             cailiaoCount.text = cailiaoItem.Count + "/10";

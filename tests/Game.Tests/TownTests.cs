@@ -448,6 +448,20 @@ public class TownTests : Play
         Live<ShengjiZhuanyi>().XuanzeBeiShengjiItem(Of(1010012));
         Do("call ShengjiZhuanyi.ClikeZhuanyiButton");
         Assert.Equal(2, Of(1010012).Shengjishuxing.Count);
+        // Stones sold before the screen shows again pay no transfer.
+        Gm("1010105 10");
+        Gm("1010013");
+        Click(1010012);
+        Do("call ItemShowManager.QuUIShengjiXuanzeItem");
+        Do("call UI_Manager.OpenShuxingUI");
+        Click(1010105);
+        Do("call ItemShowManager.QueDingshanchu");
+        Do("call ShengjiZhuanyi.OpenBeiShengjiItemCase");
+        Do("call CailiaoCase.ClikItem");
+        Do("call ItemShowManager.QuUIShengjiXuanzeItem");
+        Do("call ShengjiZhuanyi.ClikeZhuanyiButton");
+        Assert.Equal(0, Of(1010013).Level);
+        Assert.Equal(3500 + 100, U.Gold);
         NoErrors();
     }
 
