@@ -64,6 +64,7 @@ public class DuanzaoShowManager : MonoBehaviour {
     public Image jindutiao;
     private float jindutiaoumber;
     private int xuyaojinbi;
+    private int jinduid;//打造中的配方
 
 
 
@@ -111,7 +112,7 @@ public class DuanzaoShowManager : MonoBehaviour {
 
         EquipType type = EquipType.All;
         xialacaidan.SetActive(false);
-        // Base height fits the first rows; it only grows once the list passes ten entries.
+        // Base height fits the first rows; it only grows once the list passes eight entries.
         liebiaore.sizeDelta = new Vector2(150, 243);
         if (j == 6)
         {
@@ -162,9 +163,8 @@ public class DuanzaoShowManager : MonoBehaviour {
 
                 liebiao.Name.text =YuYanChange.Instanc.Y_Item[GameText.Instance.duanZaoList[i].ID];
                 liebiao.dzid = GameText.Instance.duanZaoList[i].ID;
-                // From the eleventh row the content grows by 27 per row beyond the eighth, e.g. co
-                // = 10 gives 243 + 54 = 297.
-                if (co >9)
+                // From the ninth row the content is 27 per row, e.g. co = 9 gives 243 + 27 = 270.
+                if (co >7)
                 {
                     liebiaore.sizeDelta = new Vector2(150, 243 + 27 * (co - 8));
                     // When the very last recipe falls in a long list, 14 extra units of bottom
@@ -442,11 +442,16 @@ public class DuanzaoShowManager : MonoBehaviour {
     }
     /// <summary>
     /// Checks materials before gold, so a player short on both sees the materials message. Costs
-    /// are only deducted in GetItem, once the two-second bar ends.
+    /// are only deducted in GetItem, once the two-second bar ends; a press while the bar runs does
+    /// nothing.
     /// </summary>
     public void DuanzaoButton()
     {
         UI_Manager.Instanc.PlayAudio();
+        if (isjinduShow)
+        {
+            return;
+        }
         if (iscailiao1&&iscailiao2&&iscailiao3&&iscailiao4)
         {
             if (UserManager.Instance.U.Gold >= duanz.Gold)
@@ -454,6 +459,7 @@ public class DuanzaoShowManager : MonoBehaviour {
                 // The name string must match the GetItem method exactly, because Invoke looks it
                 // up by name.
                 Invoke("GetItem",2);
+                jinduid = duanzaopingzhiid;
                 isjinduShow = true;
                 jinduUI.SetActive(true);
                 // Must match the 2-second Invoke delay so the bar is full when the item arrives.
@@ -478,8 +484,8 @@ public class DuanzaoShowManager : MonoBehaviour {
     {
         isjinduShow = false;
         jinduUI.SetActive(false);
-        // Deducts the cost of the recipe currently shown, which is whatever duanz holds when the
-        // delay ends.
+        // Re-reads the recipe and stacks checked when forge was pressed, whatever is shown now.
+        DuanzaoShowByID(jinduid);
         UserManager.Instance.AddMoney(-duanz.Gold);
         if (userCailiao1 != null)
         {

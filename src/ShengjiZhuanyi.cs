@@ -47,6 +47,7 @@ public class ShengjiZhuanyi : MonoBehaviour
     /// </summary>
     void CailiaoShow()
     {
+        cailiaoItem = null;
         for(int i=0;i<UserManager.Instance.U.UserItemList.Count;i++)
         {
             if(UserManager.Instance.U.UserItemList[i].ID== 1010105)
@@ -55,8 +56,7 @@ public class ShengjiZhuanyi : MonoBehaviour
                 break;
             }
         }
-        // cailiaoItem keeps its last value when no stack is found, so a stack removed elsewhere
-        // may still be shown here.
+        // cailiaoItem is cleared first, so a stack removed elsewhere is neither shown nor spent.
         if(cailiaoItem!=null)
         {
             cailiaoCount.text = cailiaoItem.Count + "/10";
@@ -157,12 +157,12 @@ public class ShengjiZhuanyi : MonoBehaviour
         }
     }
     /// <summary>
-    /// Sets bei without building the preview, so yulanList and yulanJichusxList still hold values
-    /// from the last ShowShuxing call.
+    /// Sets bei and builds its preview, as GetBeiItem does, so ZhuanYi applies this pair's.
     /// </summary>
     public void XuanzeBeiShengjiItem(Assets.Scripts.Model_Scripts.Item it)
     {
         bei = it;
+        ShowShuxing();
     }
     /// <summary>
     /// Checks run in this order: material, then source, then target, then gold. Both costs are paid

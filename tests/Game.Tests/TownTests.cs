@@ -310,6 +310,11 @@ public class TownTests : Play
         Assert.Equal(2, Count(1010095));
         Assert.Equal(5, Count(1010096));
         Assert.Empty(Engine.Live<CailiaoHechengManager>());
+        // A view on fewer than five refuses to combine.
+        UI_Manager.Instanc.OpenCailiaoHecheng(Of(1010095));
+        Do("call CailiaoHechengManager.HeCheng");
+        Assert.Equal(2, Count(1010095));
+        Assert.Equal(5, Count(1010096));
         NoErrors();
     }
 
@@ -435,6 +440,28 @@ public class TownTests : Play
         Assert.Equal(10000 - 100 - 400 - 3000, U.Gold);
         // The upgrades took 2 + 2 stones; the transfer the other 10.
         Assert.Equal(-1, Slot(1010105));
+        // A target set through the picker's callback takes its own preview.
+        Gm("1010105 10");
+        Gm("1010012");
+        Click(1010011);
+        Do("call ItemShowManager.QuUIShengjiXuanzeItem");
+        Live<ShengjiZhuanyi>().XuanzeBeiShengjiItem(Of(1010012));
+        Do("call ShengjiZhuanyi.ClikeZhuanyiButton");
+        Assert.Equal(2, Of(1010012).Shengjishuxing.Count);
+        // Stones sold before the screen shows again pay no transfer.
+        Gm("1010105 10");
+        Gm("1010013");
+        Click(1010012);
+        Do("call ItemShowManager.QuUIShengjiXuanzeItem");
+        Do("call UI_Manager.OpenShuxingUI");
+        Click(1010105);
+        Do("call ItemShowManager.QueDingshanchu");
+        Do("call ShengjiZhuanyi.OpenBeiShengjiItemCase");
+        Do("call CailiaoCase.ClikItem");
+        Do("call ItemShowManager.QuUIShengjiXuanzeItem");
+        Do("call ShengjiZhuanyi.ClikeZhuanyiButton");
+        Assert.Equal(0, Of(1010013).Level);
+        Assert.Equal(3500 + 100, U.Gold);
         NoErrors();
     }
 
@@ -466,10 +493,15 @@ public class TownTests : Play
         Click(1010089);
         Do("call ItemShowManager.QueDingshanchu");
         Do("call DuanzaoShowManager.DuanzaoButton");
-        Do("wait 1.9");
+        // A second press and another quality during the bar forge nothing more or else.
+        Do("call DuanzaoShowManager.DuanzaoButton");
+        Do("call DuanzaoShowManager.XuanzePingzhi 0");
+        Do("wait 1.8");
         Assert.Null(Of(1010011));
         Do("wait 0.2");
         Assert.NotNull(Of(1010011));
+        Assert.Equal(1, Count(1010011));
+        Assert.Null(Of(1010010));
         Assert.Equal(0, U.Gold);
         Assert.Null(Of(1010082));
         Assert.Equal(1, Count(1010083));
