@@ -210,19 +210,18 @@ public class UI_Manager : MonoBehaviour
         // Bounds are exclusive, so a hero exactly on an edge, such as x = 7.5, opens nothing.
         heropos = HeroManager.Instance.xuanzehero.gameObject.transform.position;
         //点科技点
-        if (heropos.x < 7.5f && heropos.x > 6.5f && heropos.z < -0.8f && heropos.z > -5f)
+        // A place whose panel is already open opens no second copy, so Closed_UI destroys them all.
+        if (heropos.x < 7.5f && heropos.x > 6.5f && heropos.z < -0.8f && heropos.z > -5f && itemqianghuaUI == null)
         {
             shuxing.gameObject.SetActive(false);
             UI_Show();
-            // A second click while standing on the spot instantiates another panel and overwrites
-            // the field, so only the latest copy is destroyed by Closed_UI.
             itemqianghuaUI = Instantiate(itemqianghuaparfab);
             itemqianghuaUI.transform.SetParent(uiparant.transform);
             itemqianghuaUI.transform.localPosition = Vector3.zero;
             itemqianghuaUI.transform.localScale = Vector3.one;
             ItemShowManager.Inctanse.showUItype = ItemShowManager.ItemShowUItype.Null;
         }
-        else if (heropos.x < 19.8f && heropos.x > 18.8f && heropos.z < -0.7f && heropos.z > -5.4f)
+        else if (heropos.x < 19.8f && heropos.x > 18.8f && heropos.z < -0.7f && heropos.z > -5.4f && kupaoui == null)
         {
             //山炮点
             shuxing.gameObject.SetActive(false);
@@ -232,7 +231,7 @@ public class UI_Manager : MonoBehaviour
             kupaoui.transform.localPosition = Vector3.zero;
             kupaoui.transform.localScale = Vector3.one;
         }
-        else if (heropos.x < 18.9f && heropos.x > 16.5f && heropos.z < 5.5f && heropos.z > 3.2f)
+        else if (heropos.x < 18.9f && heropos.x > 16.5f && heropos.z < 5.5f && heropos.z > 3.2f && chucunUI == null)
         {
             //出村
             shuxing.gameObject.SetActive(false);
@@ -243,7 +242,7 @@ public class UI_Manager : MonoBehaviour
             chucunUI.transform.localScale = Vector3.one;
             ItemShowManager.Inctanse.showUItype = ItemShowManager.ItemShowUItype.Chucunxiang;
         }
-        else if (heropos.x < 19.8f && heropos.x > 18.9f && heropos.z < 9.8f && heropos.z > 5.3)
+        else if (heropos.x < 19.8f && heropos.x > 18.9f && heropos.z < 9.8f && heropos.z > 5.3 && heroskillui == null)
         {
             //技能
             UI_Show();
@@ -252,7 +251,7 @@ public class UI_Manager : MonoBehaviour
             heroskillui.transform.localPosition = Vector3.zero;
             heroskillui.transform.localScale = Vector3.one;
         }
-        else if (heropos.x < 24.5 && heropos.x > 23.2f && heropos.z < 4.23f && heropos.z > 0.34f)
+        else if (heropos.x < 24.5 && heropos.x > 23.2f && heropos.z < 4.23f && heropos.z > 0.34f && wd == null)
         {
             //世界地图
             UI_Show();

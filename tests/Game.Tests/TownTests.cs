@@ -560,9 +560,13 @@ public class TownTests : Play
         Do("call UI_Manager.OpenGongnengUI");
         Assert.NotNull(ui.itemqianghuaUI);
         Assert.True(ui.jieMian.gameObject.activeSelf);
+        // A second press on the same spot opens no second panel.
+        Do("call UI_Manager.OpenGongnengUI");
+        Assert.Single(Engine.Live<ItemQainghuaManager>());
         Do("call UI_Manager.Closed_UI");
         Do("wait 1");
         Assert.True(ui.itemqianghuaUI == null);
+        Assert.Empty(Engine.Live<ItemQainghuaManager>());
         Assert.False(ui.jieMian.gameObject.activeSelf);
         Walk(19.3f, -3);
         Do("call UI_Manager.OpenGongnengUI");
