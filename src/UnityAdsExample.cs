@@ -31,13 +31,17 @@ public class UnityAdsExample : MonoBehaviour
     { 
         if (Advertisement.IsReady())
         {
-            Advertisement.Show();
-            // ret runs right after Show is called, not when the ad ends. If no ad is ready, a
-            // localized notice shows instead.
-            if (ret != null)
+            // ret runs when the ad ends, and only if it was watched to the end (not skipped or
+            // failed). If no ad is ready, a localized notice shows instead.
+            ShowOptions options = new ShowOptions();
+            options.resultCallback = result =>
             {
-                ret();
-            }
+                if (result == ShowResult.Finished && ret != null)
+                {
+                    ret();
+                }
+            };
+            Advertisement.Show(options);
         }
         else
         {

@@ -16,6 +16,7 @@ public abstract class Play : IDisposable
     {
         PlayerPrefs.folder = save;
         UnityEngine.Advertisements.Advertisement.ready = true;
+        UnityEngine.Advertisements.Advertisement.result = UnityEngine.Advertisements.ShowResult.Finished;
         UnityEngine.Random.rng = new System.Random();
     }
 

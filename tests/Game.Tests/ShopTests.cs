@@ -64,6 +64,12 @@ public class ShopTests : Play
         Assert.Equal(5, U.Tili);
         Assert.True(Shop.buyTiliUI2.activeSelf);
         Advertisement.ready = true;
+        // A skipped ad gives nothing.
+        Advertisement.result = ShowResult.Skipped;
+        Do("call ShoppingManger.GGtili");
+        Assert.Equal(5, U.Tili);
+        Assert.True(Shop.buyTiliUI2.activeSelf);
+        Advertisement.result = ShowResult.Finished;
         Do("call ShoppingManger.GGtili");
         Assert.Equal(30, U.Tili);
         Assert.Equal(30, U.Zuanshi);
