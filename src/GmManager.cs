@@ -100,18 +100,20 @@ public class GmManager : MonoBehaviour {
         {
             // A bare item id is seven digits (for example 1010078), so any longer input is read as
             // "id count". For example, "1010078 50" grants 50 of item 1010078.
+            int id, count;
             if(text.text.Length > 7)
             {
                 string[] t = text.text.Split(' ');
-                // Only ids present in the item table are granted, so an unknown id adds nothing.
-                if (GameText.Instance.itemTextDict.ContainsKey(int.Parse(t[0])))
+                // Only ids present in the item table are granted, so an unknown id, or a text that
+                // is not a number, adds nothing.
+                if (int.TryParse(t[0], out id) && GameText.Instance.itemTextDict.ContainsKey(id) && int.TryParse(t[1], out count))
                 {
-                    ItemCaseManager.Inctanse.AddNewItem(ItemCaseManager.Inctanse.GetItem(int.Parse(t[0]), int.Parse(t[1])));
+                    ItemCaseManager.Inctanse.AddNewItem(ItemCaseManager.Inctanse.GetItem(id, count));
                 }
             }
-            else if (GameText.Instance.itemTextDict.ContainsKey(int.Parse(text.text)))
+            else if (int.TryParse(text.text, out id) && GameText.Instance.itemTextDict.ContainsKey(id))
             {
-                ItemCaseManager.Inctanse.AddNewItem(ItemCaseManager.Inctanse.GetItem(int.Parse(text.text), 1));
+                ItemCaseManager.Inctanse.AddNewItem(ItemCaseManager.Inctanse.GetItem(id, 1));
             }
         }
     }
