@@ -45,10 +45,11 @@ public class JinbiZuanshiTiliShow : MonoBehaviour
         {
 
 
-        // Using stamina restarts the 180-second interval from now and starts the once-a-second
-        // tick if it is not already running.
+        // Using stamina restarts the 180-second interval from now, without the carried seconds,
+        // and starts the once-a-second tick if it is not already running.
         u.TiliStartTime = DateTime.Now;
             time1 = new TimeSpan(u.TiliStartTime.Ticks);
+            jiangetaimeby2 = 0;
 
             if (!ishuifu)
             {
@@ -81,6 +82,7 @@ public class JinbiZuanshiTiliShow : MonoBehaviour
                 u.Tili = 30;
                 CancelInvoke();
                 ishuifu = false;
+                TimeShow();
             }
             else
             {
