@@ -657,8 +657,12 @@ public class WordMapMnager : MonoBehaviour
         UserManager.Instance.AddMoney((int)(getjinbi * 0.6f));
         jinbi.text =": +"+(int)(getjinbi * 0.6f);
         getjinbi = 0;
-        // Items appear one every 0.5 seconds, starting after 0.8 seconds.
-        InvokeRepeating("ItemShow",0.8f,0.5f);
+        // Items appear one every 0.5 seconds, starting after 0.8 seconds. With no item the close
+        // button shows at once.
+        if (jlList.Count > 0)
+            InvokeRepeating("ItemShow",0.8f,0.5f);
+        else
+            guanbiButton.SetActive(true);
     }
     void ItemShow()
     {
