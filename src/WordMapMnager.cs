@@ -380,9 +380,10 @@ public class WordMapMnager : MonoBehaviour
                         }
                         break;
                     case 1:
-                        // Besides its own record, bosses 1–4 also open a difficulty when their
-                        // record is exactly one step below the previous boss's record.
-                        if ((int)killType >= (int)nanduType || (int)killType == (int)u.KillBoss.Boss1_1SkillType - 1)
+                        // Besides its own record, bosses 1–4 also open a difficulty when the
+                        // previous boss's record is that difficulty and their own record is
+                        // exactly one step below it.
+                        if ((int)killType >= (int)nanduType || ((int)killType == (int)u.KillBoss.Boss1_1SkillType - 1 && u.KillBoss.Boss1_1SkillType == nanduType))
                         {
                             UI_Manager.Instanc.Closed_UI();
                             MapQieHuan.Instance.QiehuanMap(5, HeroManager.SenceType.Xiao);
@@ -393,7 +394,7 @@ public class WordMapMnager : MonoBehaviour
                         }
                         break;
                     case 2:
-                        if ((int)killType >= (int)nanduType || (int)killType == (int)u.KillBoss.Boss1_2SkillType - 1)
+                        if ((int)killType >= (int)nanduType || ((int)killType == (int)u.KillBoss.Boss1_2SkillType - 1 && u.KillBoss.Boss1_2SkillType == nanduType))
                         {
                             UI_Manager.Instanc.Closed_UI();
                             MapQieHuan.Instance.QiehuanMap(6, HeroManager.SenceType.Xiao);
@@ -404,7 +405,7 @@ public class WordMapMnager : MonoBehaviour
                         }
                         break;
                     case 3:
-                        if ((int)killType >= (int)nanduType || (int)killType == (int)u.KillBoss.Boss1_3SkillType - 1)
+                        if ((int)killType >= (int)nanduType || ((int)killType == (int)u.KillBoss.Boss1_3SkillType - 1 && u.KillBoss.Boss1_3SkillType == nanduType))
                         {
                             UI_Manager.Instanc.Closed_UI();
                             MapQieHuan.Instance.QiehuanMap(7, HeroManager.SenceType.Xiao);
@@ -415,7 +416,7 @@ public class WordMapMnager : MonoBehaviour
                         }
                         break;
                     case 4:
-                        if ((int)killType >= (int)nanduType || (int)killType == (int)u.KillBoss.Boss1_4SkillType - 1)
+                        if ((int)killType >= (int)nanduType || ((int)killType == (int)u.KillBoss.Boss1_4SkillType - 1 && u.KillBoss.Boss1_4SkillType == nanduType))
                         {
                             UI_Manager.Instanc.Closed_UI();
                             MapQieHuan.Instance.QiehuanMap(8, HeroManager.SenceType.Xiao);

@@ -58,7 +58,14 @@ public class AdventureTests : Play
         Do("call WordMapMnager.ChangeNandu 1");
         Do("call WordMapMnager.StartTiaoZhan");
         Assert.Contains(Other(40012), Screen());
+        // Boss 1 on hard waits for boss 0 on hard, not on normal.
         U.KillBoss.Boss1_1SkillType = KillBossData.KillBossType.Putong;
+        Do("call WordMapMnager.ClikeBossUI 1");
+        Do("call WordMapMnager.StartTiaoZhan");
+        Do("wait 1");
+        Assert.Equal(1, Engine.active.index);
+        U.KillBoss.Boss1_1SkillType = KillBossData.KillBossType.Kuannan;
+        U.KillBoss.Boss1_2SkillType = KillBossData.KillBossType.Putong;
         Do("call WordMapMnager.ClikeBossUI 1");
         Do("call WordMapMnager.StartTiaoZhan");
         Do("wait 1");
