@@ -138,8 +138,8 @@ public class KuangdongManager : MonoBehaviour
     private Vector3 pos;
     private Vector3 yuandianpos;
     /// <summary>
-    /// True for 5 seconds after the slow power-up, so obstacles spawned in that window are slowed
-    /// too.
+    /// True for 5 seconds plus the skill time after the slow power-up, so obstacles spawned in
+    /// that window are slowed too.
     /// </summary>
     private bool isjiansu = false;//受影响的速度
     public bool isXiJinbi = false;//3振荡吸金币效果
@@ -399,7 +399,7 @@ public class KuangdongManager : MonoBehaviour
         zhangaiList.Add(shiqiu);
         if (isjiansu == true)
         {
-            shiqiu.Jiansu(5);
+            shiqiu.Jiansu(5 + buffTime);
         }
     }
 
@@ -469,7 +469,7 @@ public class KuangdongManager : MonoBehaviour
         zhangaiList.Add(shandian);
         if (isjiansu == true)
         {
-            shandian.Jiansu(5);
+            shandian.Jiansu(5 + buffTime);
         }
     }
 
@@ -548,17 +548,17 @@ public class KuangdongManager : MonoBehaviour
     #region 技能
 
     /// <summary>
-    /// Slows obstacles already on screen; new spawns check isjiansu. It lasts a fixed 5 s, while
-    /// the UI shows 5 + buffTime.
+    /// Slows obstacles already on screen; new spawns check isjiansu. It lasts 5 + buffTime, as the
+    /// UI shows.
     /// </summary>
     public void ZhangaiJiansu()//障碍减速
     {
         for (int i = 0; i < zhangaiList.Count; i++)
         {
-            zhangaiList[i].Jiansu(5);
+            zhangaiList[i].Jiansu(5 + buffTime);
         }
         isjiansu = true;
-        Invoke("HuifuSudu", 5);
+        Invoke("HuifuSudu", 5 + buffTime);
     }
     public void JiaSu()//加速
     {

@@ -83,7 +83,7 @@ public class KuangdongZhangAi : MonoBehaviour {
     /// Slows the obstacle to 20% speed for time seconds. A second call adds another restore timer
     /// instead of replacing the first.
     /// </summary>
-    public void Jiansu(int time)
+    public void Jiansu(float time)
     {
         jiansu = 0.2f;
         Invoke("Zhengchangsudu", time);

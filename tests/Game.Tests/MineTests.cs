@@ -33,11 +33,13 @@ public class MineTests : Play
         Do("call UI_Manager.OpenGongnengUI");
     }
 
-    /// <summary>Starts a run from the menu; the DPS runs on.</summary>
-    void Run()
+    /// <summary>Starts a run from the menu, the item time skill at that level; the DPS runs
+    /// on.</summary>
+    void Run(int skillTime = 90001)
     {
         UnityEngine.Random.rng = new System.Random(1);
         Menu();
+        U.KuangDongData.Skill5ID_SkillTime = skillTime;
         Do("call KupaoManager.StartKupaoButton");
         Do("wait 1");
         Do("stick 1 0");
@@ -165,7 +167,7 @@ public class MineTests : Play
     [Fact]
     public void PowerUpsSpeedUpSlowDownMagnetAndBomb()
     {
-        Run();
+        Run(90005); // items +2 s
         Pick(Jiasu);
         Do("call KuangdongUImanager.ClikeSkill 0");
         Assert.True(Dps.isjiasu);
@@ -178,6 +180,11 @@ public class MineTests : Play
         Do("call KuangdongUImanager.ClikeSkill 0");
         KuangdongZhangAi z = ahead();
         float x = z.transform.position.x;
+        Do("wait 1");
+        Assert.InRange(x - z.transform.position.x, z.moveSpeed * 0.19f, z.moveSpeed * 0.21f);
+        // Still slow in its sixth second: 5 s and the skill's 2.
+        Do("wait 4");
+        x = z.transform.position.x;
         Do("wait 1");
         Assert.InRange(x - z.transform.position.x, z.moveSpeed * 0.19f, z.moveSpeed * 0.21f);
 
