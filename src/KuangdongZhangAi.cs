@@ -80,12 +80,13 @@ public class KuangdongZhangAi : MonoBehaviour {
     }
 
     /// <summary>
-    /// Slows the obstacle to 20% speed for time seconds. A second call adds another restore timer
-    /// instead of replacing the first.
+    /// Slows the obstacle to 20% speed for time seconds. A second call replaces the first's
+    /// restore timer.
     /// </summary>
     public void Jiansu(float time)
     {
         jiansu = 0.2f;
+        CancelInvoke("Zhengchangsudu");
         Invoke("Zhengchangsudu", time);
     }
     void Zhengchangsudu()

@@ -37,7 +37,7 @@ public class Kuangdong_Jinbi : MonoBehaviour {
              transform.LookAt(targetpos);
             transform.Translate(Vector3.forward * Time.deltaTime * 8);
         }
-        if (iffand2)
+        else if (iffand2)
         {
             iffand2 = true;
             targetpos.x = go.transform.position.x;
