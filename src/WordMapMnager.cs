@@ -617,7 +617,7 @@ public class WordMapMnager : MonoBehaviour
                         // so single drops are skipped.
                         if ((int)(item.Value * 0.7f) > 0)
                         {
-                            jiangliList.Add(ItemCaseManager.Inctanse.GetItem(item.Key, (int)(item.Value * 0.5f)));
+                            jiangliList.Add(ItemCaseManager.Inctanse.GetItem(item.Key, (int)(item.Value * 0.7f)));
                         }
                     }
                 }
