@@ -380,9 +380,10 @@ public class WordMapMnager : MonoBehaviour
                         }
                         break;
                     case 1:
-                        // Besides its own record, bosses 1–4 also open a difficulty when their
-                        // record is exactly one step below the previous boss's record.
-                        if ((int)killType >= (int)nanduType || (int)killType == (int)u.KillBoss.Boss1_1SkillType - 1)
+                        // Besides its own record, bosses 1–4 also open a difficulty when the
+                        // previous boss's record is that difficulty and their own record is
+                        // exactly one step below it.
+                        if ((int)killType >= (int)nanduType || ((int)killType == (int)u.KillBoss.Boss1_1SkillType - 1 && u.KillBoss.Boss1_1SkillType == nanduType))
                         {
                             UI_Manager.Instanc.Closed_UI();
                             MapQieHuan.Instance.QiehuanMap(5, HeroManager.SenceType.Xiao);
@@ -393,7 +394,7 @@ public class WordMapMnager : MonoBehaviour
                         }
                         break;
                     case 2:
-                        if ((int)killType >= (int)nanduType || (int)killType == (int)u.KillBoss.Boss1_2SkillType - 1)
+                        if ((int)killType >= (int)nanduType || ((int)killType == (int)u.KillBoss.Boss1_2SkillType - 1 && u.KillBoss.Boss1_2SkillType == nanduType))
                         {
                             UI_Manager.Instanc.Closed_UI();
                             MapQieHuan.Instance.QiehuanMap(6, HeroManager.SenceType.Xiao);
@@ -404,7 +405,7 @@ public class WordMapMnager : MonoBehaviour
                         }
                         break;
                     case 3:
-                        if ((int)killType >= (int)nanduType || (int)killType == (int)u.KillBoss.Boss1_3SkillType - 1)
+                        if ((int)killType >= (int)nanduType || ((int)killType == (int)u.KillBoss.Boss1_3SkillType - 1 && u.KillBoss.Boss1_3SkillType == nanduType))
                         {
                             UI_Manager.Instanc.Closed_UI();
                             MapQieHuan.Instance.QiehuanMap(7, HeroManager.SenceType.Xiao);
@@ -415,7 +416,7 @@ public class WordMapMnager : MonoBehaviour
                         }
                         break;
                     case 4:
-                        if ((int)killType >= (int)nanduType || (int)killType == (int)u.KillBoss.Boss1_4SkillType - 1)
+                        if ((int)killType >= (int)nanduType || ((int)killType == (int)u.KillBoss.Boss1_4SkillType - 1 && u.KillBoss.Boss1_4SkillType == nanduType))
                         {
                             UI_Manager.Instanc.Closed_UI();
                             MapQieHuan.Instance.QiehuanMap(8, HeroManager.SenceType.Xiao);
@@ -616,7 +617,7 @@ public class WordMapMnager : MonoBehaviour
                         // so single drops are skipped.
                         if ((int)(item.Value * 0.7f) > 0)
                         {
-                            jiangliList.Add(ItemCaseManager.Inctanse.GetItem(item.Key, (int)(item.Value * 0.5f)));
+                            jiangliList.Add(ItemCaseManager.Inctanse.GetItem(item.Key, (int)(item.Value * 0.7f)));
                         }
                     }
                 }
@@ -657,8 +658,12 @@ public class WordMapMnager : MonoBehaviour
         UserManager.Instance.AddMoney((int)(getjinbi * 0.6f));
         jinbi.text =": +"+(int)(getjinbi * 0.6f);
         getjinbi = 0;
-        // Items appear one every 0.5 seconds, starting after 0.8 seconds.
-        InvokeRepeating("ItemShow",0.8f,0.5f);
+        // Items appear one every 0.5 seconds, starting after 0.8 seconds. With no item the close
+        // button shows at once.
+        if (jlList.Count > 0)
+            InvokeRepeating("ItemShow",0.8f,0.5f);
+        else
+            guanbiButton.SetActive(true);
     }
     void ItemShow()
     {
