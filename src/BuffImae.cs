@@ -48,8 +48,8 @@ public class BuffImae : MonoBehaviour {
 
                 break;
         }
-        // Countdown runs in one-second steps regardless of buff type.
-        InvokeRepeating("Daojishi", 0, 1);
+        // Countdown runs in one-second steps regardless of buff type, the first a second from now.
+        InvokeRepeating("Daojishi", 1, 1);
     }
    public void Show(int time)
     {

@@ -169,8 +169,8 @@ public class BossTests : Play
         Assert.Same(bm.zsparent.transform, icon.transform.parent);
         Assert.Equal(0.2f, Heroes.hero1.shanghaijianmian, 3);
         Do("wait 2");
-        Assert.Equal("3", icon.daojishi.text);
-        Assert.Contains("3", Screen());
+        Assert.Equal("4", icon.daojishi.text);
+        Assert.Contains("4", Screen());
         // The crossbow's poison on the boss: its icon on the target panel, the boss bleeds each second.
         Do("call HeroXuanzeUi.ChengHeroByUI 1");
         Do("call SkillUIBottonManager.SNskill2");
