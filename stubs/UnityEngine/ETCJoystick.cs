@@ -1,9 +1,10 @@
 // Stand-in for EasyTouch's ETCJoystick: its axes hold what the host sets.
 using UnityEngine;
 
+public class ETCAxis { public float axisValue; }
+
 public class ETCJoystick : MonoBehaviour
 {
-    public class Axis { public float axisValue; }
-    public Axis axisX = new Axis();
-    public Axis axisY = new Axis();
+    public ETCAxis axisX = new ETCAxis();
+    public ETCAxis axisY = new ETCAxis();
 }
