@@ -62,11 +62,11 @@ namespace UnityEngine
     {
         // The host gives the folder; the values live in one file there.
         public static string folder = ".";
-        static string File { get { return Path.Combine(folder, "PlayerPrefs.json"); } }
+        static string FilePath { get { return Path.Combine(folder, "PlayerPrefs.json"); } }
         static Dictionary<string, string> Load()
         {
-            return System.IO.File.Exists(File)
-                ? JsonSerializer.Deserialize<Dictionary<string, string>>(System.IO.File.ReadAllText(File))
+            return File.Exists(FilePath)
+                ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath))
                 : new Dictionary<string, string>();
         }
         static void Set(string key, string value)
@@ -74,7 +74,7 @@ namespace UnityEngine
             Dictionary<string, string> d = Load();
             d[key] = value;
             Directory.CreateDirectory(folder);
-            System.IO.File.WriteAllText(File, JsonSerializer.Serialize(d));
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(d));
         }
         static string Get(string key) { return Load().TryGetValue(key, out string v) ? v : null; }
 
@@ -82,7 +82,7 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) { return int.TryParse(Get(key), out int v) ? v : defaultValue; }
         public static void SetString(string key, string value) { Set(key, value); }
         public static string GetString(string key, string defaultValue = "") { return Get(key) ?? defaultValue; }
-        public static void DeleteAll() { if (System.IO.File.Exists(File)) System.IO.File.Delete(File); }
+        public static void DeleteAll() { if (File.Exists(FilePath)) File.Delete(FilePath); }
     }
 
     public static class Resources
