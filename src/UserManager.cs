@@ -143,38 +143,38 @@ public class UserManager : MonoBehaviour {
     private void NewUser()
     {  
 
-        User test = new User();
+        User user = new User();
 
-        test.KillBoss = new KillBossData();
-        test.KillBoss.Boss1_1SkillType = KillBossData.KillBossType.Null;
-        test.KillBoss.Boss1_2SkillType = KillBossData.KillBossType.Null;
-        test.KillBoss.Boss1_3SkillType = KillBossData.KillBossType.Null;
-        test.KillBoss.Boss1_4SkillType = KillBossData.KillBossType.Null;
-        test.KillBoss.Boss1_5SkillType = KillBossData.KillBossType.Null;
-        test.KuangDongData = new KuangDongDB();
+        user.KillBoss = new KillBossData();
+        user.KillBoss.Boss1_1SkillType = KillBossData.KillBossType.Null;
+        user.KillBoss.Boss1_2SkillType = KillBossData.KillBossType.Null;
+        user.KillBoss.Boss1_3SkillType = KillBossData.KillBossType.Null;
+        user.KillBoss.Boss1_4SkillType = KillBossData.KillBossType.Null;
+        user.KillBoss.Boss1_5SkillType = KillBossData.KillBossType.Null;
+        user.KuangDongData = new KuangDongDB();
         #region 点技能值
-        test.KuangDongData.Skill1ID_Jinbi = 90021;
-        test.KuangDongData.Skill2ID_Speed = 90006;
-        test.KuangDongData.Skill3ID_XuanyunTime = 90011;
-        test.KuangDongData.Skill4ID_FujiaTili = 90016;
-        test.KuangDongData.Skill5ID_SkillTime = 90001;
-        test.KuangDongData.Skill6ID_MeciTili = 90026;
+        user.KuangDongData.Skill1ID_Jinbi = 90021;
+        user.KuangDongData.Skill2ID_Speed = 90006;
+        user.KuangDongData.Skill3ID_XuanyunTime = 90011;
+        user.KuangDongData.Skill4ID_FujiaTili = 90016;
+        user.KuangDongData.Skill5ID_SkillTime = 90001;
+        user.KuangDongData.Skill6ID_MeciTili = 90026;
         #endregion
-        test.KuangDongData.MaxJinbi_Danci = 0;
-        test.KuangDongData.MaxJuli_Danci = 0;
-        test.KuangDongData.MaxBaoxiang_Danci = 0;
-        test.KuangDongData.MaxBaoxiang_Quanbu = 0;
-        test.KuangDongData.MaxJinbi_Quanbu = 0;
+        user.KuangDongData.MaxJinbi_Danci = 0;
+        user.KuangDongData.MaxJuli_Danci = 0;
+        user.KuangDongData.MaxBaoxiang_Danci = 0;
+        user.KuangDongData.MaxBaoxiang_Quanbu = 0;
+        user.KuangDongData.MaxJinbi_Quanbu = 0;
         // Default player name for a new profile.
-        test.playname = "HelloWorld";
-        test.Level = 1;
-        test.Exp = 0;
-        test.Gold = 0;
-        test.Zuanshi = 0;
+        user.playname = "HelloWorld";
+        user.Level = 1;
+        user.Exp = 0;
+        user.Gold = 0;
+        user.Zuanshi = 0;
         // 30 is also the cap that AddTili enforces.
-        test.Tili = 30;
-        test.UserItemList = new List<Item>();
-        test.UserChuCunXiang = new List<Item>();
+        user.Tili = 30;
+        user.UserItemList = new List<Item>();
+        user.UserChuCunXiang = new List<Item>();
         Hero zhanshi = new Hero();       
         zhanshi.HeroNameEnumType = Hero.HeroNameEnum.Zhanshi;
         zhanshi.Type = Hero.HeroType.Tanke;
@@ -186,7 +186,7 @@ public class UserManager : MonoBehaviour {
         zhanshi.Skill1 = 40001;
         zhanshi.Skill2 = 40011;
         zhanshi.Skill3 = 40021;
-        test.Zhanshi = zhanshi;
+        user.Zhanshi = zhanshi;
 
         Hero shuangnu = new Hero();
         shuangnu.HeroNameEnumType = Hero.HeroNameEnum.Shuangnu;
@@ -197,7 +197,7 @@ public class UserManager : MonoBehaviour {
         shuangnu.Skill1 = 40101;
         shuangnu.Skill2 = 40111;
         shuangnu.Skill3 = 40121;
-        test.Shuangnu = shuangnu;
+        user.Shuangnu = shuangnu;
 
         Hero jingling = new Hero();       
         jingling.HeroNameEnumType = Hero.HeroNameEnum.Jingling;
@@ -208,26 +208,26 @@ public class UserManager : MonoBehaviour {
         jingling.Skill1 = 40201;
         jingling.Skill2 = 40211;
         jingling.Skill3 = 40221;
-        test.Jingling = jingling;
+        user.Jingling = jingling;
         // Role slots point at the same objects as the named heroes, not at copies.
-        test.Tanke = test.Zhanshi;
-        test.Dps = test.Shuangnu;
-        test.Zhiliao = test.Jingling;
+        user.Tanke = user.Zhanshi;
+        user.Dps = user.Shuangnu;
+        user.Zhiliao = user.Jingling;
 
-        test.Xunbaoxianlu1 = new XunBaoXianlu();
-        test.Xunbaoxianlu1.IsJiesuo = true;
-        test.Xunbaoxianlu1.XianluNumber = 1;
-        test.Xunbaoxianlu1.IsWorke = false;
-        test.Xunbaoxianlu2 = new XunBaoXianlu();
-        test.Xunbaoxianlu2.IsJiesuo = false;
-        test.Xunbaoxianlu2.XianluNumber = 2;
-        test.Xunbaoxianlu2.IsWorke = false;
-        test.Xunbaoxianlu3 = new XunBaoXianlu();
-        test.Xunbaoxianlu3.IsJiesuo = false;
-        test.Xunbaoxianlu3.XianluNumber = 3;
-        test.Xunbaoxianlu3.IsWorke = false;
+        user.Xunbaoxianlu1 = new XunBaoXianlu();
+        user.Xunbaoxianlu1.IsJiesuo = true;
+        user.Xunbaoxianlu1.XianluNumber = 1;
+        user.Xunbaoxianlu1.IsWorke = false;
+        user.Xunbaoxianlu2 = new XunBaoXianlu();
+        user.Xunbaoxianlu2.IsJiesuo = false;
+        user.Xunbaoxianlu2.XianluNumber = 2;
+        user.Xunbaoxianlu2.IsWorke = false;
+        user.Xunbaoxianlu3 = new XunBaoXianlu();
+        user.Xunbaoxianlu3.IsJiesuo = false;
+        user.Xunbaoxianlu3.XianluNumber = 3;
+        user.Xunbaoxianlu3.IsWorke = false;
 
-        U = test;
+        U = user;
 
     }
 
