@@ -104,8 +104,7 @@ public class UserManager : MonoBehaviour {
     public void SaveUser()
     {
 
-        string gameoutput = JsonMapper.ToJson(U);
-        PlayerPrefs.SetString("User", gameoutput);
+        PlayerPrefs.SetString("User", JsonMapper.ToJson(U));
     }
 
     /// <summary>
