@@ -27,7 +27,7 @@ public class StarGmaeUiManager : MonoBehaviour
     /// column 0 is the id.
     /// </summary>
     private int yuyanBianhao = 2;
-    private bool isyoul;
+    private bool isyouYuyan;
     public AudioSource au;
     public Text shanchushuju;
     public Text queding;
@@ -42,16 +42,16 @@ public class StarGmaeUiManager : MonoBehaviour
         if (PlayerPrefs.GetInt("YY") == 0)
         {
             PlayerPrefs.SetInt("YY", 2);
-            isyoul = false;
+            isyouYuyan = false;
         }
         else
         {
             yuyanBianhao = PlayerPrefs.GetInt("YY");
             yuyanUI.YYbianhao = yuyanBianhao;
-            isyoul = true;
+            isyouYuyan = true;
         }
 
-        if (!isyoul)
+        if (!isyouYuyan)
         {
             xuanzeyuyanUI.SetActive(true);
         }
