@@ -232,11 +232,11 @@ public class GameText : MonoBehaviour {
     //初始化技能数据库
     void InitSkill()
     {
-        string[] gameText = Tools.GetTextArray(skillText);
+        string[] texts = Tools.GetTextArray(skillText);
         Skill skill;
-        for (int i = 0; i < gameText.Length; i++)
+        for (int i = 0; i < texts.Length; i++)
         {
-            string[] skillInfo = gameText[i].Split('\t');
+            string[] skillInfo = texts[i].Split('\t');
             skill = new Skill();
             skill.ID = int.Parse(skillInfo[0]);
             switch (skillInfo[1])
@@ -438,13 +438,13 @@ public class GameText : MonoBehaviour {
     void InitJiangli()
     {
         string[] text;
-        List<Jiangli> itemInList;
-        foreach(TextAsset textList in jiangliTextList)
+        List<Jiangli> jiangliList;
+        foreach(TextAsset jiangliText in jiangliTextList)
         {
             //打开一个具体的text文件
-            itemInList = new List<Jiangli>();
+            jiangliList = new List<Jiangli>();
             // Every row in one file belongs to the same reward list.
-            text = Tools.GetTextArray(textList);//每一行
+            text = Tools.GetTextArray(jiangliText);//每一行
             for (int i = 0;i<text.Length;i++)
             {
 
@@ -455,11 +455,11 @@ public class GameText : MonoBehaviour {
                 jiangli.CountMin = int.Parse(info[1]);
                 jiangli.CountMax = int.Parse(info[2]);
                 jiangli.QZ = int.Parse(info[3]);
-                itemInList.Add(jiangli);
+                jiangliList.Add(jiangli);
             }
             // The asset name must be a whole number. For example, a file named "3" becomes key 3,
             // and a non-numeric name throws.
-            JiangliListDict.Add(int.Parse(textList.name), itemInList);
+            JiangliListDict.Add(int.Parse(jiangliText.name), jiangliList);
 
         }
     }
