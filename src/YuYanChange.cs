@@ -97,10 +97,10 @@ public class YuYanChange : MonoBehaviour
     }
     private void InitMonsterText()
     {
-        string[] Moststrs = Tools.GetTextArray(monsterText);
-        for (int i = 0; i < Moststrs.Length; i++)
+        string[] monsterstrs = Tools.GetTextArray(monsterText);
+        for (int i = 0; i < monsterstrs.Length; i++)
         {
-            string[] strs = Moststrs[i].Split('\t');
+            string[] strs = monsterstrs[i].Split('\t');
             Y_Monster.Add(int.Parse(strs[0]), strs[YYbianhao]);
         }
     }
