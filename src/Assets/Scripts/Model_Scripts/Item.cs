@@ -97,16 +97,16 @@ namespace Assets.Scripts.Model_Scripts
         /// <summary>
         /// ID and value only. The bonus and ratio stay 0.
         /// </summary>
-        public ItemShuxing(int i,int j)
+        public ItemShuxing(int shuxingID, int shuxingZhi)
         {
-            ShuxigID = i;
-            ShuxingZhi = j;
+            ShuxigID = shuxingID;
+            ShuxingZhi = shuxingZhi;
         }
-        public ItemShuxing(int i, int j,int z)
+        public ItemShuxing(int shuxingID, int shuxingZhi, int fujiaShuxingzhi)
         {
-            ShuxigID = i;
-            ShuxingZhi = j;
-            FujiaShuxingzhi = z;
+            ShuxigID = shuxingID;
+            ShuxingZhi = shuxingZhi;
+            FujiaShuxingzhi = fujiaShuxingzhi;
         }
         public ItemShuxing()
         {
