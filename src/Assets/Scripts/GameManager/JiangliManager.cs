@@ -45,9 +45,9 @@ namespace Assets.Scripts.GameManager
             }
             if (count <= 1)
             {
-                int co = 0;
-                int itemid = GetOneItem(jl, out co);
-                if (itemid != 0) ItemCaseManager.Inctanse.AddNewItem(ItemCaseManager.Inctanse.GetItem(itemid, co));
+                int itemCount = 0;
+                int itemid = GetOneItem(jl, out itemCount);
+                if (itemid != 0) ItemCaseManager.Inctanse.AddNewItem(ItemCaseManager.Inctanse.GetItem(itemid, itemCount));
             }
             else
             {
@@ -91,13 +91,13 @@ namespace Assets.Scripts.GameManager
             return itemID;
         }
 
-        private static Dictionary<int, int> GetDuoItemDict(List<Jiangli> jl, int count2)
+        private static Dictionary<int, int> GetDuoItemDict(List<Jiangli> jl, int cishu)
         {
             Dictionary<int, int> dic = new Dictionary<int, int>();
             // Works on a copy so the picked entries can be removed without changing the shared
             // table.
             List<Jiangli> jll = new List<Jiangli>(jl);
-            for (int j = 0; j < count2; j++)
+            for (int j = 0; j < cishu; j++)
             {
                 int count = 1;
                 int itemID = 0;
