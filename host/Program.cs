@@ -32,39 +32,39 @@ public static class Program
 
     public static void Command(string line)
     {
-        string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        if (w.Length == 0) return;
-        string rest = line.Substring(line.IndexOf(w[0]) + w[0].Length).Trim();
-        switch (w[0])
+        string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return;
+        string rest = line.Substring(line.IndexOf(words[0]) + words[0].Length).Trim();
+        switch (words[0])
         {
             case "call":
-                Call(w[1], w.Skip(2).ToArray());
+                Call(words[1], words.Skip(2).ToArray());
                 Engine.Frame();
                 break;
             case "key":
-                Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
+                Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
                 Engine.Frame();
                 break;
             case "stick":
-                ETCJoystick j = Engine.Live<ETCJoystick>().First();
-                j.axisX.axisValue = F(w[1]);
-                j.axisY.axisValue = F(w[2]);
+                ETCJoystick stick = Engine.Live<ETCJoystick>().First();
+                stick.axisX.axisValue = Float(words[1]);
+                stick.axisY.axisValue = Float(words[2]);
                 break;
             case "wait":
-                Engine.Run(F(w[1]));
+                Engine.Run(Float(words[1]));
                 break;
             case "trigger":
-                Engine.Trigger(Object(w[1]), Object(w[2]));
+                Engine.Trigger(Object(words[1]), Object(words[2]));
                 Engine.Frame();
                 break;
             case "type":
-                ((InputField)Field(w[1])).text = rest.Substring(w[1].Length).Trim();
+                ((InputField)Field(words[1])).text = rest.Substring(words[1].Length).Trim();
                 break;
             case "toggle":
-                ((Toggle)Field(w[1])).isOn = bool.Parse(w[2]);
+                ((Toggle)Field(words[1])).isOn = bool.Parse(words[2]);
                 break;
             case "press":
-                ((Button)Field(w[1])).onClick.Invoke();
+                ((Button)Field(words[1])).onClick.Invoke();
                 Engine.Frame();
                 break;
             case "screen":
@@ -73,7 +73,7 @@ public static class Program
                         if (t.enabled && t.text != "") Console.WriteLine(t.text);
                 break;
             case "prefs":
-                Console.WriteLine(PlayerPrefs.GetString(w[1]));
+                Console.WriteLine(PlayerPrefs.GetString(words[1]));
                 break;
             case "quit":
                 // The player leaves the app: the engine tells the scripts it pauses.
@@ -81,12 +81,12 @@ public static class Program
                 Application.Quit();
                 break;
             default:
-                Console.WriteLine("host: unknown command " + w[0]);
+                Console.WriteLine("host: unknown command " + words[0]);
                 break;
         }
     }
 
-    static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+    static float Float(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
     static GameObject Object(string name)
     {
