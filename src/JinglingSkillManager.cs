@@ -201,7 +201,7 @@ public class JinglingSkillManager : MonoBehaviour {
 
     public void ShifaEffect1()
     {
-        sk = Instantiate(shifa1effect) as SkillEffect;
+        sk = Instantiate(shifa1effect);
         sk.transform.SetParent(shifapos.transform);
         sk.transform.localPosition = Vector3.zero;
         // The second cast effect goes on the body 0.5 s after the first one spawns at the casting
@@ -210,7 +210,7 @@ public class JinglingSkillManager : MonoBehaviour {
     }
     void ShifaEffect2()
     {
-        sk = Instantiate(shifa2effect) as SkillEffect;
+        sk = Instantiate(shifa2effect);
         sk.transform.SetParent(transform);
         sk.transform.localPosition = Vector3.zero;
     }
@@ -268,7 +268,7 @@ public class JinglingSkillManager : MonoBehaviour {
         if (target != null)
         {
             pm.PlayAudio("jl_skill1_2");
-            sk = Instantiate(pthuifueffect) as SkillEffect;
+            sk = Instantiate(pthuifueffect);
             sk.transform.SetParent(target.transform);
             sk.transform.localPosition = Vector3.zero;
             sk.transform.localScale = Vector3.one;
@@ -294,7 +294,7 @@ public class JinglingSkillManager : MonoBehaviour {
         if (target != null)
         {
             pm.PlayAudio("jl_skill1_2");
-            sk = Instantiate(pthuifueffect) as SkillEffect;
+            sk = Instantiate(pthuifueffect);
             sk.transform.SetParent(target.transform);
             sk.transform.localPosition = Vector3.zero;
             sk.transform.localScale = Vector3.one;
@@ -325,7 +325,7 @@ public class JinglingSkillManager : MonoBehaviour {
             pm.hero.Shuxing["10226"] -= 2;
             UserManager.Instance.HeroChangeShuxingByEvent(HeroType.Zhiliao, UpdataShuxing.Nengliang);
             pm.PlayAudio("jl_skill_2");
-            sk = Instantiate(zhiliaozhihuaneffect) as SkillEffect;
+            sk = Instantiate(zhiliaozhihuaneffect);
             sk.transform.position = target.transform.position;
             sk.deleteTime = 10f;
             // The field is placed at the target's position but not parented to it, so it stays

@@ -140,7 +140,7 @@ public class Map1_1Manager : MonoBehaviour {
                     // resolved monster ID, so prefabs carry the normal-difficulty ID.
                     if (MonstPrafab[i].ID+num == mst.ID)
                     {
-                        MonsterMove temp = Instantiate(MonstPrafab[i]) as MonsterMove;
+                        MonsterMove temp = Instantiate(MonstPrafab[i]);
                         temp.db = mst;
                         temp.transform.position = new Vector3(id.Posx, temp.transform.position.y, id.Posz);
                         temp.transform.rotation = Quaternion.Euler(new Vector3(0, id.Jiaodu, 0));

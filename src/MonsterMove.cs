@@ -358,7 +358,7 @@ public class MonsterMove : MonoBehaviour
 
         // The stun effect is parented to the monster and deletes itself after the same time the
         // stun lasts.
-        sk = (SkillEffect)Instantiate(HeroManager.Instance.yuneffect);
+        sk = Instantiate(HeroManager.Instance.yuneffect);
         sk.transform.SetParent(this.transform);//设置对象到父对象上
         sk.transform.position = this.transform.position + toudingpiancha;
         sk.deleteTime = time;
@@ -468,7 +468,7 @@ public class MonsterMove : MonoBehaviour
                         statType = MonsterStat.Attack;
                     }
                 }
-                beigongjieffcet = (SkillEffect)Instantiate(HeroManager.Instance.zsskillmanager.beiZSattack);//被公击效果
+                beigongjieffcet = Instantiate(HeroManager.Instance.zsskillmanager.beiZSattack);//被公击效果
                 beigongjieffcet.transform.SetParent(effectpos.transform);//设置对象到父对象上
                 beigongjieffcet.transform.localScale = Vector3.one;
                 beigongjieffcet.transform.position = effectpos.transform.position;

@@ -198,7 +198,7 @@ public class ShuangnuSkillManager : MonoBehaviour {
     {
         if (pm.target != null)
         {
-            p = Instantiate(texiao1) as SkillEffect;
+            p = Instantiate(texiao1);
             if (i == 0)
             {
                 p.transform.position = youshoufasheqi.transform.position;
@@ -265,7 +265,7 @@ public class ShuangnuSkillManager : MonoBehaviour {
         // triggers the release animation and stops the repetition.
         skill2number--;
         jineng2suijidian.transform.localPosition = new Vector3(Random.Range(-8f, 8f), Random.Range(1f, 4f), 0);
-        p = Instantiate(skill2effect) as SkillEffect;
+        p = Instantiate(skill2effect);
         p.transform.position = youshoufasheqi.transform.position;
         p.transform.LookAt(jineng2suijidian.transform);
         // Skill Damager is a percentage. Hero 100, bili 1 and skill 150 give 150.
@@ -288,7 +288,7 @@ public class ShuangnuSkillManager : MonoBehaviour {
     private void ShuangnuSkill3()
     {
         pm.PlayAudio("sn_guangbo2");
-        p = Instantiate(skill3effect_xuli) as SkillEffect;
+        p = Instantiate(skill3effect_xuli);
         // The charge effect lasts one second, matching the one-second delay before the shot.
         Invoke("ShuangnuSkill3Push", 1);
         p.transform.SetParent(pm.model.transform);
@@ -303,7 +303,7 @@ public class ShuangnuSkillManager : MonoBehaviour {
         pm.PlayerAim.SetTrigger("skill3push");
         if (pm.target != null)
         {
-            p = Instantiate(skill3effect) as SkillEffect;
+            p = Instantiate(skill3effect);
             p.transform.position = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
             p.transform.LookAt(new Vector3(pm.target.transform.position.x, p.transform.position.y, pm.target.transform.position.z));
             p.deleteTime = 2;
@@ -324,7 +324,7 @@ public class ShuangnuSkillManager : MonoBehaviour {
         if (pm.target != null)
         {
             pm.PlayAudio("sn_zuoshou");
-            p = Instantiate(skill4effect) as SkillEffect;
+            p = Instantiate(skill4effect);
             p.transform.position = zuoshoufashaqi.transform.position;
             p.transform.LookAt(pm.target.transform);
             p.target = pm.target;
