@@ -114,43 +114,43 @@ public class Map1_1Manager : MonoBehaviour {
         HeroManager.Instance.jlskillmanager.pm.initXuanzhuanPos = boss.gameObject;
         MonsterListBySence.Instance.monsterListBysence.Add(boss);
     }
-    void Shengchengguaiwu(SenceMonsterDB id)
+    void Shengchengguaiwu(SenceMonsterDB senceMonster)
     {
         MonsterDB mst = null;
-        int num = 0;
+        int nanduPianyi = 0;
         switch (HeroManager.Instance.bossNandu)
         {
             case KillBossData.KillBossType.Putong:
-                num=0;
+                nanduPianyi=0;
                 break;
             case KillBossData.KillBossType.Kuannan:
-                num=1;
+                nanduPianyi=1;
                 break;
             case KillBossData.KillBossType.Diyu:
-                num=2;
+                nanduPianyi=2;
                 break;
         }
         
-            GameText.Instance.MonsterDict.TryGetValue(id.MonsterID + num, out mst);
+            GameText.Instance.MonsterDict.TryGetValue(senceMonster.MonsterID + nanduPianyi, out mst);
             if (mst != null)
             {
                 for (int i = 0; i < MonstPrafab.Count; i++)
                 {
                     // A prefab matches when its base ID plus the difficulty offset equals the
                     // resolved monster ID, so prefabs carry the normal-difficulty ID.
-                    if (MonstPrafab[i].ID+num == mst.ID)
+                    if (MonstPrafab[i].ID+nanduPianyi == mst.ID)
                     {
-                        MonsterMove temp = Instantiate(MonstPrafab[i]);
-                        temp.db = mst;
-                        temp.transform.position = new Vector3(id.Posx, temp.transform.position.y, id.Posz);
-                        temp.transform.rotation = Quaternion.Euler(new Vector3(0, id.Jiaodu, 0));
-                        MonsterListBySence.Instance.monsterListBysence.Add(temp);
+                        MonsterMove monster = Instantiate(MonstPrafab[i]);
+                        monster.db = mst;
+                        monster.transform.position = new Vector3(senceMonster.Posx, monster.transform.position.y, senceMonster.Posz);
+                        monster.transform.rotation = Quaternion.Euler(new Vector3(0, senceMonster.Jiaodu, 0));
+                        MonsterListBySence.Instance.monsterListBysence.Add(monster);
                         // Bosses become the heroes' initial facing target.
                         if (mst.Isboss)
                         {
-                            HeroManager.Instance.zsskillmanager.pm.initXuanzhuanPos = temp.gameObject;
-                            HeroManager.Instance.snskillmanager.pm.initXuanzhuanPos = temp.gameObject;
-                            HeroManager.Instance.jlskillmanager.pm.initXuanzhuanPos = temp.gameObject;
+                            HeroManager.Instance.zsskillmanager.pm.initXuanzhuanPos = monster.gameObject;
+                            HeroManager.Instance.snskillmanager.pm.initXuanzhuanPos = monster.gameObject;
+                            HeroManager.Instance.jlskillmanager.pm.initXuanzhuanPos = monster.gameObject;
                         }
                     }
                 }
