@@ -390,15 +390,15 @@ public class HeroManager : MonoBehaviour {
   /// </summary>
   public void GetTarget(bool iszidong = false ,bool iszs = true) 
     {
-    float juli1 =0;
-    MonsterMove mm = null;
+    float zuijinJuli =0;
+    MonsterMove zuijinMonster = null;
 
 
     if(MonsterListBySence.Instance.monsterListBysence.Count > 0)
     {
       // The search starts from the 20-unit range. A closer or equal one replaces it, so the
       // nearest attackable monster in range wins.
-      juli1 = 20;
+      zuijinJuli = 20;
 
       foreach (MonsterMove m in MonsterListBySence.Instance.monsterListBysence)
       {
@@ -406,26 +406,26 @@ public class HeroManager : MonoBehaviour {
         {
           if (!iszidong)
           {
-            if ((Vector3.Distance(m.transform.position, xuanzehero.transform.position) <= juli1))
+            if ((Vector3.Distance(m.transform.position, xuanzehero.transform.position) <= zuijinJuli))
             {
               if (m.isKebeiAttack)
               {
 
-                juli1 = Vector3.Distance(m.transform.position, xuanzehero.transform.position);
-                mm = m;
+                zuijinJuli = Vector3.Distance(m.transform.position, xuanzehero.transform.position);
+                zuijinMonster = m;
               }
             }
           }
           else
           {
-            if ((Vector3.Distance(m.transform.position, xuanzehero.transform.position) <= juli1))
+            if ((Vector3.Distance(m.transform.position, xuanzehero.transform.position) <= zuijinJuli))
             {
               if ((m.statType == MonsterMove.MonsterStat.Attack) || (m.statType == MonsterMove.MonsterStat.Attacking))
               {
                 if (m.isKebeiAttack)
                 {
-                  juli1 = Vector3.Distance(m.transform.position, xuanzehero.transform.position);
-                  mm = m;
+                  zuijinJuli = Vector3.Distance(m.transform.position, xuanzehero.transform.position);
+                  zuijinMonster = m;
                 }
               }
             }
@@ -433,18 +433,18 @@ public class HeroManager : MonoBehaviour {
         }
       }
     }
-    if(mm !=null)
+    if(zuijinMonster !=null)
     {
       if (!iszidong)
       {
         // Existing targets are kept. Only heroes without a target are given the new one.
         if(hero1.target ==null)
         {
-          hero1.target = mm;
+          hero1.target = zuijinMonster;
         }
         if(hero2.target == null)
         {
-          hero2.target = mm;
+          hero2.target = zuijinMonster;
         }
         XuetiaoManager.Instance.GetTarget(xuanzehero.target);
       }
@@ -457,7 +457,7 @@ public class HeroManager : MonoBehaviour {
           {
                         if (hero1.target == null)
                         {
-                            hero1.target = mm;
+                            hero1.target = zuijinMonster;
                         }
                     }
         }
@@ -469,7 +469,7 @@ public class HeroManager : MonoBehaviour {
 
                         if (hero2.target == null)
                         {
-                            hero2.target = mm;
+                            hero2.target = zuijinMonster;
                         }
 
                     }
