@@ -480,11 +480,11 @@ public class PlayerMove : MonoBehaviour
         // effect until RtrunZhangchangByDianji puts it back.
         if (hero.Type == Hero.HeroType.DPS && stoptime < dianjitime)
         {
-            var ddd = Instantiate(HeroManager.Instance.beidianeffect);
-            ddd.transform.SetParent(this.transform);
-            ddd.transform.localPosition = new Vector3(0, 0.5f, 0);
-            ddd.transform.localRotation = Quaternion.Euler(-17, -180, 0);
-            Destroy(ddd.gameObject, dianjitime);
+            var dianjiEffect = Instantiate(HeroManager.Instance.beidianeffect);
+            dianjiEffect.transform.SetParent(this.transform);
+            dianjiEffect.transform.localPosition = new Vector3(0, 0.5f, 0);
+            dianjiEffect.transform.localRotation = Quaternion.Euler(-17, -180, 0);
+            Destroy(dianjiEffect.gameObject, dianjitime);
             StopMoveByTime(dianjitime);
             jueseMesh.transform.localPosition = new Vector3(0, -4f, 0);
 
@@ -631,10 +631,10 @@ public class PlayerMove : MonoBehaviour
             PlayerAim.SetBool("IdleToRun", false);
             hero.Shuxing["10224"] = 0;
             Die();
-            bool isba=  HeroManager.Instance.HeroDie();
+            bool isQuanmie=  HeroManager.Instance.HeroDie();
             // The false branch handles a hero dying while others are still alive. The healer
             // retargets and, if this hero was selected, control moves to the next living hero.
-            if (isba==false)
+            if (isQuanmie==false)
             {
                 if (HeroManager.Instance.jlskillmanager.target == this)
                 {
