@@ -408,20 +408,20 @@ public class MonsterMove : MonoBehaviour
     {
         if (co.gameObject.tag == "playeffect")
         {
-            SkillEffect skiidmang = co.gameObject.GetComponent<SkillEffect>();
+            SkillEffect skillEffect = co.gameObject.GetComponent<SkillEffect>();
             //判断碰到的物体是什么    他的伤害值传递   给目标使用
-            if (skiidmang.ismubiao)
+            if (skillEffect.ismubiao)
             {
-                if (skiidmang.target == this && skiidmang.target.name == this.name)
+                if (skillEffect.target == this && skillEffect.target.name == this.name)
                 {
-                    skiidmang.Beigongji();
-                    BeigongjiDamager(skiidmang.damager, skiidmang.heroType);
+                    skillEffect.Beigongji();
+                    BeigongjiDamager(skillEffect.damager, skillEffect.heroType);
                 }
             }
             else
             {
-                skiidmang.Beigongji();
-                BeigongjiDamager(skiidmang.damager, skiidmang.heroType);
+                skillEffect.Beigongji();
+                BeigongjiDamager(skillEffect.damager, skillEffect.heroType);
             }
 
 
