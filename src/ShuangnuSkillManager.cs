@@ -10,7 +10,7 @@ using static Assets.Scripts.Model_Scripts.GameEunm;
 public class ShuangnuSkillManager : MonoBehaviour {
 
     public HeroManager.HeroShuxingType heroshuxingtype;//英雄属性
-    private SkillEffect p;
+    private SkillEffect effect;
     public PlayerMove pm;
     public SkillEffect texiao1;
     public Camera cam;
@@ -198,23 +198,23 @@ public class ShuangnuSkillManager : MonoBehaviour {
     {
         if (pm.target != null)
         {
-            p = Instantiate(texiao1);
+            effect = Instantiate(texiao1);
             if (i == 0)
             {
-                p.transform.position = youshoufasheqi.transform.position;
+                effect.transform.position = youshoufasheqi.transform.position;
             }
             else
             {
-                p.transform.position = zuoshoufashaqi.transform.position;
+                effect.transform.position = zuoshoufashaqi.transform.position;
             }          
-            p.transform.LookAt(pm.target.transform);
-            p.target = pm.target;
+            effect.transform.LookAt(pm.target.transform);
+            effect.target = pm.target;
             // Example: Damger 100 and damagerBili 1.2 give 120.
-            p.damager = (int)(pm.hero.Damger * pm.damagerBili);
-            p.deleteTime = 5f;
-            p.movespeed = 12;
+            effect.damager = (int)(pm.hero.Damger * pm.damagerBili);
+            effect.deleteTime = 5f;
+            effect.movespeed = 12;
 
-            p.heroType = HeroNameEnum.Shuangnu;
+            effect.heroType = HeroNameEnum.Shuangnu;
             // Energy rises only while it is below the "10225" value, and it is held at no more
             // than 5.
             if (u.Shuangnu.Shuxing["10226"] < u.Shuangnu.Shuxing["10225"])
@@ -265,17 +265,17 @@ public class ShuangnuSkillManager : MonoBehaviour {
         // triggers the release animation and stops the repetition.
         skill2number--;
         jineng2suijidian.transform.localPosition = new Vector3(Random.Range(-8f, 8f), Random.Range(1f, 4f), 0);
-        p = Instantiate(skill2effect);
-        p.transform.position = youshoufasheqi.transform.position;
-        p.transform.LookAt(jineng2suijidian.transform);
+        effect = Instantiate(skill2effect);
+        effect.transform.position = youshoufasheqi.transform.position;
+        effect.transform.LookAt(jineng2suijidian.transform);
         // Skill Damager is a percentage. Hero 100, bili 1 and skill 150 give 150.
-        p.damager = (int)(pm.hero.Damger * pm.damagerBili * (skill1.Damager * 0.01f));
+        effect.damager = (int)(pm.hero.Damger * pm.damagerBili * (skill1.Damager * 0.01f));
         if (pm.target != null)
         {
-            p.target = pm.target;
+            effect.target = pm.target;
         }
-        p.deleteTime = 5f;
-        p.heroType = HeroNameEnum.Shuangnu;
+        effect.deleteTime = 5f;
+        effect.heroType = HeroNameEnum.Shuangnu;
         if (skill2number <= 0)
         {
             pm.PlayerAim.SetTrigger("skill3push");
@@ -288,14 +288,14 @@ public class ShuangnuSkillManager : MonoBehaviour {
     private void ShuangnuSkill3()
     {
         pm.PlayAudio("sn_guangbo2");
-        p = Instantiate(skill3effect_xuli);
+        effect = Instantiate(skill3effect_xuli);
         // The charge effect lasts one second, matching the one-second delay before the shot.
         Invoke("ShuangnuSkill3Push", 1);
-        p.transform.SetParent(pm.model.transform);
-        p.transform.localScale = Vector3.one;
-        p.transform.localPosition = new Vector3(0.1f, 0.3f, 0.67f);
-        p.transform.localRotation = Quaternion.Euler(0, 270, 0);
-        p.deleteTime = 1;
+        effect.transform.SetParent(pm.model.transform);
+        effect.transform.localScale = Vector3.one;
+        effect.transform.localPosition = new Vector3(0.1f, 0.3f, 0.67f);
+        effect.transform.localRotation = Quaternion.Euler(0, 270, 0);
+        effect.deleteTime = 1;
     }
 
     private void ShuangnuSkill3Push()
@@ -303,15 +303,15 @@ public class ShuangnuSkillManager : MonoBehaviour {
         pm.PlayerAim.SetTrigger("skill3push");
         if (pm.target != null)
         {
-            p = Instantiate(skill3effect);
-            p.transform.position = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            p.transform.LookAt(new Vector3(pm.target.transform.position.x, p.transform.position.y, pm.target.transform.position.z));
-            p.deleteTime = 2;
-            p.movespeed = 16;
-            p.damager = (int)(pm.hero.Damger * pm.damagerBili * (skill2.Damager * 0.01f));
-            p.heroType = HeroNameEnum.Shuangnu;
-            p.ispenzhuangxiaochu = false;
-            p.ismubiao = false;
+            effect = Instantiate(skill3effect);
+            effect.transform.position = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
+            effect.transform.LookAt(new Vector3(pm.target.transform.position.x, effect.transform.position.y, pm.target.transform.position.z));
+            effect.deleteTime = 2;
+            effect.movespeed = 16;
+            effect.damager = (int)(pm.hero.Damger * pm.damagerBili * (skill2.Damager * 0.01f));
+            effect.heroType = HeroNameEnum.Shuangnu;
+            effect.ispenzhuangxiaochu = false;
+            effect.ismubiao = false;
             // Energy is taken only when the shot fires with a target present. Skill3Button only
             // checks that 2 is available.
             u.Shuangnu.Shuxing["10226"] -= 2;
@@ -324,16 +324,16 @@ public class ShuangnuSkillManager : MonoBehaviour {
         if (pm.target != null)
         {
             pm.PlayAudio("sn_zuoshou");
-            p = Instantiate(skill4effect);
-            p.transform.position = zuoshoufashaqi.transform.position;
-            p.transform.LookAt(pm.target.transform);
-            p.target = pm.target;
-            p.damager = (int)(pm.hero.Damger * pm.damagerBili * (skill3.Damager * 0.01f));
-            p.deleteTime = 5f;
-            p.movespeed = 8;
+            effect = Instantiate(skill4effect);
+            effect.transform.position = zuoshoufashaqi.transform.position;
+            effect.transform.LookAt(pm.target.transform);
+            effect.target = pm.target;
+            effect.damager = (int)(pm.hero.Damger * pm.damagerBili * (skill3.Damager * 0.01f));
+            effect.deleteTime = 5f;
+            effect.movespeed = 8;
             // Du is handed over as rthero so a hit applies poison.
-            p.rthero = Du;
-            p.heroType = HeroNameEnum.Shuangnu;
+            effect.rthero = Du;
+            effect.heroType = HeroNameEnum.Shuangnu;
         }      
     }
 
