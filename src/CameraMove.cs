@@ -12,7 +12,7 @@ public class CameraMove : MonoBehaviour
     public Camera cam;
 
 
-    Vector3 v3;
+    Vector3 mubiaoPos;
 
 
     // Use this for initialization
@@ -33,18 +33,18 @@ public class CameraMove : MonoBehaviour
         {
 
 
-            v3 = transform.position;
+            mubiaoPos = transform.position;
             // The camera stays 3.3 units behind the target on X.
-            v3.x = target.transform.position.x - 3.3f;
-            transform.position = Vector3.Lerp(transform.position, v3, 0.3f);
+            mubiaoPos.x = target.transform.position.x - 3.3f;
+            transform.position = Vector3.Lerp(transform.position, mubiaoPos, 0.3f);
         }
         else if (HeroManager.Instance.sencetype == HeroManager.SenceType.Zhucheng)
         {
 
-            v3 = transform.position;
-            v3.x = target.transform.position.x - 3.3f;
-            v3.z = target.transform.position.z;
-            transform.position = Vector3.Lerp(transform.position, v3, 0.3f);
+            mubiaoPos = transform.position;
+            mubiaoPos.x = target.transform.position.x - 3.3f;
+            mubiaoPos.z = target.transform.position.z;
+            transform.position = Vector3.Lerp(transform.position, mubiaoPos, 0.3f);
         }
     }
 
@@ -54,9 +54,9 @@ public class CameraMove : MonoBehaviour
     void OnChangeHero(Assets.Scripts.Model_Scripts.Hero.HeroType type)
     {
         target = HeroManager.Instance.xuanzehero.gameObject;
-        // Stores the new hero's Z in v3, but both Update branches reassign v3 from
+        // Stores the new hero's Z in mubiaoPos, but both Update branches reassign mubiaoPos from
         // transform.position first, so the value is not kept.
-        v3.z = target.transform.position.z;
+        mubiaoPos.z = target.transform.position.z;
     }
 
     void OnDestroy()
