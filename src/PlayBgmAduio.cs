@@ -4,7 +4,7 @@ public class PlayBgmAduio : MonoBehaviour {
 
     public AudioClip zhucheng;
     public AudioClip zhandou;
-    AudioSource p;
+    AudioSource audioSource;
     public static PlayBgmAduio ad;
     void Awake()
     {
@@ -12,24 +12,24 @@ public class PlayBgmAduio : MonoBehaviour {
     }
 	// Use this for initialization
 	void Start () {
-        p = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
 	}
 
     /// <summary>
     /// Main city uses its own track; every other scene type shares the battle track. ChangeMap
-    /// needs Start to have run first so p is set.
+    /// needs Start to have run first so audioSource is set.
     /// </summary>
     public void ChangeMap(HeroManager.SenceType type)
     {
         if (type == HeroManager.SenceType.Zhucheng)
         {
-            p.clip = zhucheng;
-            p.Play();
+            audioSource.clip = zhucheng;
+            audioSource.Play();
         }
         else
         {
-            p.clip = zhandou;
-            p.Play();
+            audioSource.clip = zhandou;
+            audioSource.Play();
         }
     }
 }
