@@ -60,12 +60,12 @@ public class SkillUIBottonManager : MonoBehaviour {
     /// A new cooldown only replaces the running one when it is longer, so shorter casts do not
     /// shorten the lock.
     /// </summary>
-    public void SkillCDShow(float i)
+    public void SkillCDShow(float cdtime)
     {
-        if(cd<i)
+        if(cd<cdtime)
         {
             button.gameObject.SetActive(true);
-            cd = cdmax = i;
+            cd = cdmax = cdtime;
         }
     }
 
