@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class ZhanshiSkillModelEvent : MonoBehaviour
 {
-    int i = 0;
+    int shijianCishu = 0;
     public ZhanshiSkillManager m;
     public void Jianta()
     {
@@ -13,10 +13,10 @@ public class ZhanshiSkillModelEvent : MonoBehaviour
     }
     public void XuanfengzhanDamager()
     {
-        i++;
-        if (i == 2)
+        shijianCishu++;
+        if (shijianCishu == 2)
         {
-            i = 0;
+            shijianCishu = 0;
             m.XuanfengzhanDamger();
         }
 
