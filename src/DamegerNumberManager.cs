@@ -93,8 +93,7 @@ public class DamegerNumberManager : MonoBehaviour {
         }
         // World point goes to screen via the active game camera, then back into the UI camera's
         // world.
-        Vector3 z = HeroManager.Instance.dangqiancame.cam.WorldToScreenPoint(pos);
-        d.transform.position =UIcam.ScreenToWorldPoint(z);
+        d.transform.position =UIcam.ScreenToWorldPoint(HeroManager.Instance.dangqiancame.cam.WorldToScreenPoint(pos));
         // Depth is clamped to between -6 and 0 so the text stays in the UI camera's range.
         if (d.transform.position.z > 0)
         {

@@ -736,8 +736,7 @@ public class PlayerMove : MonoBehaviour
     /// </summary>
     void BeiEffectXiaotuoPanduan(SkillEffect sk)
     {
-        SkillEffect.SkillXiaoguo re = sk.xiaoguo;
-        switch (re)
+        switch (sk.xiaoguo)
         {
             case SkillEffect.SkillXiaoguo.Dian:
                 Beidianji(3);
@@ -760,8 +759,7 @@ public class PlayerMove : MonoBehaviour
         tx.transform.position = transform.position + mindpos;
         // Expects the particle system to sit under an object that carries the SkillEffect with the
         // damage value.
-        var skillEffect = other.transform.parent.GetComponent<SkillEffect>();
-        BeiAttack(skillEffect.damager);
+        BeiAttack(other.transform.parent.GetComponent<SkillEffect>().damager);
     }
 
     public void TingzhiAllDongzuo()

@@ -38,8 +38,7 @@ public class SceneEffect : MonoBehaviour {
             shuqiu.scene = this;
             shuqiu.transform.SetParent(transform);
             // Each stone takes one of three lanes: centre, or 1.4 units either side along z.
-            int ran = Random.Range(0, 3);
-            switch (ran)
+            switch (Random.Range(0, 3))
             {
                 case 0:
                     shuqiu.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + 1.4f);
