@@ -358,7 +358,7 @@ public class MonsterMove : MonoBehaviour
 
         // The stun effect is parented to the monster and deletes itself after the same time the
         // stun lasts.
-        sk = (SkillEffect)Instantiate(HeroManager.Instance.yuneffect);
+        sk = Instantiate(HeroManager.Instance.yuneffect);
         sk.transform.SetParent(this.transform);//设置对象到父对象上
         sk.transform.position = this.transform.position + toudingpiancha;
         sk.deleteTime = time;
@@ -408,20 +408,20 @@ public class MonsterMove : MonoBehaviour
     {
         if (co.gameObject.tag == "playeffect")
         {
-            SkillEffect skiidmang = co.gameObject.GetComponent<SkillEffect>();
+            SkillEffect skillEffect = co.gameObject.GetComponent<SkillEffect>();
             //判断碰到的物体是什么    他的伤害值传递   给目标使用
-            if (skiidmang.ismubiao)
+            if (skillEffect.ismubiao)
             {
-                if (skiidmang.target == this && skiidmang.target.name == this.name)
+                if (skillEffect.target == this && skillEffect.target.name == this.name)
                 {
-                    skiidmang.Beigongji();
-                    BeigongjiDamager(skiidmang.damager, skiidmang.heroType);
+                    skillEffect.Beigongji();
+                    BeigongjiDamager(skillEffect.damager, skillEffect.heroType);
                 }
             }
             else
             {
-                skiidmang.Beigongji();
-                BeigongjiDamager(skiidmang.damager, skiidmang.heroType);
+                skillEffect.Beigongji();
+                BeigongjiDamager(skillEffect.damager, skillEffect.heroType);
             }
 
 
@@ -468,7 +468,7 @@ public class MonsterMove : MonoBehaviour
                         statType = MonsterStat.Attack;
                     }
                 }
-                beigongjieffcet = (SkillEffect)Instantiate(HeroManager.Instance.zsskillmanager.beiZSattack);//被公击效果
+                beigongjieffcet = Instantiate(HeroManager.Instance.zsskillmanager.beiZSattack);//被公击效果
                 beigongjieffcet.transform.SetParent(effectpos.transform);//设置对象到父对象上
                 beigongjieffcet.transform.localScale = Vector3.one;
                 beigongjieffcet.transform.position = effectpos.transform.position;
