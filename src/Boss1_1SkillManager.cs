@@ -436,7 +436,7 @@ public class Boss1_1SkillManager : MonoBehaviour {
     public void Skill5_Quanping()
     {
         transform.LookAt(target.transform);
-        sk = Instantiate(quanping) as SkillEffect;
+        sk = Instantiate(quanping);
         sk.damager = (int)(mo.db.Damager*1.2f);
         sk.transform.position = transform.position + new Vector3(0, 0.6f, 0);
     }
@@ -452,7 +452,7 @@ public class Boss1_1SkillManager : MonoBehaviour {
             return;
         }
         HeroManager.Instance.dangqiancame.Zhengpeng();
-        sk = Instantiate(skill1_zadiprefab) as SkillEffect;
+        sk = Instantiate(skill1_zadiprefab);
         sk.transform.position = zadipos.transform.position;
         Invoke("HuidaoAttackZhuangtai", 0.5f);
 
@@ -524,7 +524,7 @@ public class Boss1_1SkillManager : MonoBehaviour {
         this.jiancinumber++;
         if (jiancinumber >= 2)
         {
-            sk = Instantiate(jiancishitou) as SkillEffect;
+            sk = Instantiate(jiancishitou);
             sk.transform.position = this.jiancipos.transform.position + new Vector3(0, 1.08f, 0);
             sk.transform.rotation = jiancipos.transform.rotation;
             sk.damager = (int)Random.Range(dbdamager * 1.8f, dbdamager * 2.2f);
@@ -566,7 +566,7 @@ public class Boss1_1SkillManager : MonoBehaviour {
                 continue;
             }
             i++;
-            sk = Instantiate(dimianfuwen) as SkillEffect;
+            sk = Instantiate(dimianfuwen);
             sk.transform.position = renge;
             if (nanduType==KillBossType.Kuannan)//困难难度的地面符文持续100秒
             {
@@ -598,7 +598,7 @@ public class Boss1_1SkillManager : MonoBehaviour {
         }
         if(mo!=null)
         {
-            sk = Instantiate(kunshitou) as SkillEffect;
+            sk = Instantiate(kunshitou);
             sk.transform.position = mo.transform.position;
 
            
@@ -639,7 +639,7 @@ public class Boss1_1SkillManager : MonoBehaviour {
     /// </summary>
     void Skill4_Gunshi()
     {
-        sk = Instantiate(shiqiu) as SkillEffect;
+        sk = Instantiate(shiqiu);
         sk.transform.position = transform.position;
         sk.deleteTime = 50;
         sk.movespeed = 2f;

@@ -552,7 +552,7 @@ public class Boss1_2Manager : MonoBehaviour
         {
             return;
         }
-        sk = (SkillEffect)MonoBehaviour.Instantiate(xuli);
+        sk = MonoBehaviour.Instantiate(xuli);
         sk.transform.position = new Vector3(9.2f, 2.5f, 2.4f);
         sk.deleteTime = 3f;
     }
@@ -565,7 +565,7 @@ public class Boss1_2Manager : MonoBehaviour
             return;
         }
         rAim.SetTrigger("skill2shifa");
-        sk = (SkillEffect)MonoBehaviour.Instantiate(huoqiuperfab);
+        sk = MonoBehaviour.Instantiate(huoqiuperfab);
         sk.transform.position = new Vector3(9.2f, 2.5f, 2.4f);
         sk.deleteTime = 1;
         sk.postarte = huoqiupos;
@@ -580,7 +580,7 @@ public class Boss1_2Manager : MonoBehaviour
         {
             return;
         }
-        sk = (SkillEffect)MonoBehaviour.Instantiate(huoqiuperfab);
+        sk = MonoBehaviour.Instantiate(huoqiuperfab);
         // Drops from 10 units above the target at speed 10, so it falls in about 1 s, matching the
         // Huoqiuluodi delay.
         sk.transform.position = skilltarget.transform.position + new Vector3(0, 10, 0);
@@ -597,7 +597,7 @@ public class Boss1_2Manager : MonoBehaviour
         {
             return;
         }
-        sk = (SkillEffect)MonoBehaviour.Instantiate(huoqiuluodi);
+        sk = MonoBehaviour.Instantiate(huoqiuluodi);
         sk.transform.position = skilltarget.transform.position;
 
         bool isbingdimian = false;
@@ -615,12 +615,12 @@ public class Boss1_2Manager : MonoBehaviour
 
         if (!isbingdimian)
         {
-            dm = (Boss1_2DimianEffect)MonoBehaviour.Instantiate(huodm);
+            dm = MonoBehaviour.Instantiate(huodm);
             dm.transform.position = skilltarget.transform.position;
             dm.ma = this;
             huodimianList.Add(dm);
 
-            sk = (SkillEffect)MonoBehaviour.Instantiate(baozha);
+            sk = MonoBehaviour.Instantiate(baozha);
             sk.transform.position = skilltarget.transform.position;
             // Diyu widens the hit from 3.5-4.5 to 4-6 times dbdamager; e.g. 100 gives 400 to 600.
             // Every hero is hit, not only the target.
@@ -672,7 +672,7 @@ public class Boss1_2Manager : MonoBehaviour
         {
             return;
         }
-        sk = (SkillEffect)MonoBehaviour.Instantiate(xuli3);
+        sk = MonoBehaviour.Instantiate(xuli3);
         sk.transform.position = new Vector3(9.9f, 2.2f, 1.9f);
         sk.deleteTime = 3f;
     }
@@ -684,10 +684,10 @@ public class Boss1_2Manager : MonoBehaviour
             return;
         }
         gAim.SetTrigger("skill2shifa");
-        sk = (SkillEffect)MonoBehaviour.Instantiate(huifu);
+        sk = MonoBehaviour.Instantiate(huifu);
         sk.transform.position = new Vector3(9.65f, 0f, 2.4f);
 
-        sk = (SkillEffect)MonoBehaviour.Instantiate(duhuan);
+        sk = MonoBehaviour.Instantiate(duhuan);
         sk.transform.position = this.transform.position;
 
         Assets.Scripts.Model_Scripts.Buff bb;
@@ -724,7 +724,7 @@ public class Boss1_2Manager : MonoBehaviour
         {
             return;
         }
-        sk = (SkillEffect)MonoBehaviour.Instantiate(xuli2);
+        sk = MonoBehaviour.Instantiate(xuli2);
         sk.transform.position = new Vector3(10.1f, 2.2f, 2.9f);
         sk.deleteTime = 3;
     }
@@ -736,7 +736,7 @@ public class Boss1_2Manager : MonoBehaviour
             return;
         }
         bAim.SetTrigger("skill2shifa");
-        sk = (SkillEffect)MonoBehaviour.Instantiate(bingqiuperfab);
+        sk = MonoBehaviour.Instantiate(bingqiuperfab);
         sk.transform.position = new Vector3(10.1f, 2.2f, 2.9f);
         sk.deleteTime = 1;
         sk.postarte = huoqiupos;
@@ -755,7 +755,7 @@ public class Boss1_2Manager : MonoBehaviour
             return;
         }
         suijipos = suijiposlist[UnityEngine.Random.Range(0, 10)];
-        sk = (SkillEffect)MonoBehaviour.Instantiate(bingqiuperfab);
+        sk = MonoBehaviour.Instantiate(bingqiuperfab);
         sk.transform.position = suijipos + new Vector3(0, 10, 0);
         sk.deleteTime = 1;
         sk.postarte = suijipos;
@@ -773,7 +773,7 @@ public class Boss1_2Manager : MonoBehaviour
         {
             return;
         }
-        sk = (SkillEffect)MonoBehaviour.Instantiate(bingqiuluodi);
+        sk = MonoBehaviour.Instantiate(bingqiuluodi);
         sk.transform.position = suijipos;
 
         bool ishuodimian = false;
@@ -792,7 +792,7 @@ public class Boss1_2Manager : MonoBehaviour
         // damage; cancelling a fire patch deals 0.5 to 0.8 times instead.
         if (!ishuodimian)
         {
-            dm = (Boss1_2DimianEffect)MonoBehaviour.Instantiate(bingdm);
+            dm = MonoBehaviour.Instantiate(bingdm);
             dm.transform.position = suijipos;
             dm.ma = this;
             bingdimianList.Add(dm);
@@ -817,7 +817,7 @@ public class Boss1_2Manager : MonoBehaviour
         {
             return;
         }
-        sk = (SkillEffect)MonoBehaviour.Instantiate(baozha);
+        sk = MonoBehaviour.Instantiate(baozha);
         sk.transform.position = this.transform.position;
 
         hero1_zs.BeiAttack((int)UnityEngine.Random.Range(dbdamager * 1.5f, dbdamager * 2f));

@@ -368,7 +368,7 @@ public class Boss1_3Manager : MonoBehaviour {
 
         //显示前蓄力提示
         xt.MofaShow(false, 5f, YuYanChange.Instanc.Y_Monster[60008]);
-        sk = Instantiate(xuli) as SkillEffect;
+        sk = Instantiate(xuli);
         sk.transform.position = mo.effectpos.transform.position;
         sk.transform.SetParent(transform);
         sk.deleteTime = 5f;
@@ -393,7 +393,7 @@ public class Boss1_3Manager : MonoBehaviour {
 
 	//吸血小爪  大精灵伤害
     private void Xiaozhizhu_Lv(){
-        xzz = Instantiate(hpxiaozhizhu) as Boss1_3_XiaozhizhuHuixue;
+        xzz = Instantiate(hpxiaozhizhu);
         xzz.boss = this;
         // The healing minion restores 30% of the boss's maximum HP if it reaches the boss.
         xzz.Hpnumber = (int)(mo.db.HP * 0.3f);
@@ -402,7 +402,7 @@ public class Boss1_3Manager : MonoBehaviour {
     }
     public void Xiaozhizhu_Lv_Damager(PlayerMove mo)
     {
-        sk = Instantiate(lvsebaozha) as SkillEffect;
+        sk = Instantiate(lvsebaozha);
         sk.transform.position = mo.transform.position;
         // A healing minion that touches a hero heals that hero by the boss's current damage.
         mo.HuifuHp(damager, false);
@@ -413,7 +413,7 @@ public class Boss1_3Manager : MonoBehaviour {
 	//爆炸小爪
     private void Xiaozhizhu_hong(){
         Skilltarget();
-        xzz = Instantiate(zhaxiaozhizhu)as Boss1_3_XiaozhizhuHuixue;
+        xzz = Instantiate(zhaxiaozhizhu);
         xzz.ismubiao = true;
         xzz.boss = this;
         xzz.pm = skilltarget;
@@ -422,7 +422,7 @@ public class Boss1_3Manager : MonoBehaviour {
 		// Above normal difficulty the marked hero gets a warning circle for up to 20 s, removed
 		// when the explosion lands.
 		if(nanduType != KillBossData.KillBossType.Putong){
-			jinggaoeffect = Instantiate (jinggao) as SkillEffect;
+			jinggaoeffect = Instantiate (jinggao);
 			jinggaoeffect.transform.SetParent (skilltarget.transform);
 			jinggaoeffect.transform.localPosition = new Vector3(0,0.03f,0);
 			jinggaoeffect.transform.localScale = new Vector3 (2, 2, 2);
@@ -466,7 +466,7 @@ public class Boss1_3Manager : MonoBehaviour {
         Buff buff;
         GameText.Instance.BuffDict.TryGetValue(50013, out buff);
         bool isd = BuffManager.Instance.BuffToPlater(mo, buff);
-        sk = Instantiate(hongsebaozha) as SkillEffect;
+        sk = Instantiate(hongsebaozha);
         sk.transform.position = mo.transform.position;
         if (isd)
         {
@@ -504,7 +504,7 @@ public class Boss1_3Manager : MonoBehaviour {
         if(xiaoguaiboshu<6){
             for (int i = 0; i < zuandicishu; i++)
             {
-                xmo = Instantiate(xiaozhizhu) as MonsterMove;
+                xmo = Instantiate(xiaozhizhu);
 				if(nanduType == KillBossData.KillBossType.Putong){
 					// Minion stats use ID, ID+1 or ID+2 by difficulty, so those entries must exist
 					// in MonsterDict.
