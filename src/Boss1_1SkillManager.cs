@@ -590,16 +590,16 @@ public class Boss1_1SkillManager : MonoBehaviour {
         
     }
 
-    public void Skill6_Dingshen(PlayerMove  mo)
+    public void Skill6_Dingshen(PlayerMove  pm)
     {
         if (this.mo.target == null || this.mo.target.starttype == PlayerMove.StartType.Die || this.mo.statType == MonsterMove.MonsterStat.Die)
         {
             return;
         }
-        if(mo!=null)
+        if(pm!=null)
         {
             sk = Instantiate(kunshitou);
-            sk.transform.position = mo.transform.position;
+            sk.transform.position = pm.transform.position;
 
            
 
@@ -609,16 +609,16 @@ public class Boss1_1SkillManager : MonoBehaviour {
             if (nanduType != KillBossType.Diyu)//困难难度5秒钟
             {
                 sk.deleteTime = 5;//持续5秒钟
-                mo.Jiansu(5, 0);
+                pm.Jiansu(5, 0);
                 // This uses the int overload of Random.Range, so the upper bound is excluded: 100
                 // gives 100..199.
-                mo.BeiAttack(Random.Range(dbdamager, dbdamager * 2));
+                pm.BeiAttack(Random.Range(dbdamager, dbdamager * 2));
             }
             else//地狱难度只有3秒
             {
                 sk.deleteTime = 3;
-                mo.Jiansu(3, 0);
-                mo.BeiAttack((int)Random.Range(dbdamager * 0.5f, dbdamager * 0.7f));
+                pm.Jiansu(3, 0);
+                pm.BeiAttack((int)Random.Range(dbdamager * 0.5f, dbdamager * 0.7f));
             }
 
         }
@@ -668,7 +668,7 @@ public class Boss1_1SkillManager : MonoBehaviour {
     /// <summary>
     /// 女武神技能伤害
     /// </summary>
-    public void GunShiDamager(PlayerMove  mo)
+    public void GunShiDamager(PlayerMove  pm)
     {
         if (this.mo.target == null || this.mo.target.starttype == PlayerMove.StartType.Die || this.mo.statType == MonsterMove.MonsterStat.Die)
         {
@@ -684,7 +684,7 @@ public class Boss1_1SkillManager : MonoBehaviour {
             PlayerMove man = null;
             // Neighbours are only counted when the struck hero is Jingling or Shuangnu. For any
             // other hero the count stays 0, and the full 4x to 5x hit applies.
-            if (mo.heronameType==Hero.HeroNameEnum.Jingling)
+            if (pm.heronameType==Hero.HeroNameEnum.Jingling)
             {
                 if(Vector3.Distance(hero3_jl.transform.position,hero1_zs.transform.position)<2)
                 {
@@ -700,7 +700,7 @@ public class Boss1_1SkillManager : MonoBehaviour {
                 }
 
             }
-            else if(mo.heronameType==Hero.HeroNameEnum.Shuangnu)
+            else if(pm.heronameType==Hero.HeroNameEnum.Shuangnu)
             {
                 if (Vector3.Distance(hero2_sn.transform.position, hero1_zs.transform.position) < 2)
                 {
@@ -719,10 +719,10 @@ public class Boss1_1SkillManager : MonoBehaviour {
             {
                 case 0:
                     // Int overload again: dbdamager = 100 gives 400..499.
-                    mo.BeiAttack(Random.Range(dbdamager * 4, dbdamager * 5));
+                    pm.BeiAttack(Random.Range(dbdamager * 4, dbdamager * 5));
                     break;
                 case 1:
-                    mo.BeiAttack((int)Random.Range(dbdamager * 1, dbdamager * 1.5f));
+                    pm.BeiAttack((int)Random.Range(dbdamager * 1, dbdamager * 1.5f));
                     if(man!=null)
                     {
                         man.BeiAttack((int)Random.Range(dbdamager * 1, dbdamager * 1.5f));

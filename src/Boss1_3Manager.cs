@@ -400,12 +400,12 @@ public class Boss1_3Manager : MonoBehaviour {
         xzz.mo = mo;
 		xzz.transform.position = suijipos[Random.Range(0,4)];
     }
-    public void Xiaozhizhu_Lv_Damager(PlayerMove mo)
+    public void Xiaozhizhu_Lv_Damager(PlayerMove pm)
     {
         sk = Instantiate(lvsebaozha);
-        sk.transform.position = mo.transform.position;
+        sk.transform.position = pm.transform.position;
         // A healing minion that touches a hero heals that hero by the boss's current damage.
-        mo.HuifuHp(damager, false);
+        pm.HuifuHp(damager, false);
     }
 
 
@@ -434,21 +434,21 @@ public class Boss1_3Manager : MonoBehaviour {
     }
 
 
-    public void Xiaozhizhu_Hong_Damger(PlayerMove mo)
+    public void Xiaozhizhu_Hong_Damger(PlayerMove pm)
     {
 		
-        Hong_DmagerByHero(mo);
+        Hong_DmagerByHero(pm);
 
 		if(nanduType != KillBossData.KillBossType.Putong){
 			// Above normal difficulty the blast also hits any other hero within 2 units of the one
 			// struck.
-			if (Vector3.Distance (mo.transform.position, hero1_tk.transform.position) < 2 && mo != hero1_tk) {
+			if (Vector3.Distance (pm.transform.position, hero1_tk.transform.position) < 2 && pm != hero1_tk) {
 				Hong_DmagerByHero (hero1_tk);
 			}
-			if (Vector3.Distance (mo.transform.position, hero2_dps.transform.position) < 2 && mo != hero2_dps) {
+			if (Vector3.Distance (pm.transform.position, hero2_dps.transform.position) < 2 && pm != hero2_dps) {
 				Hong_DmagerByHero (hero2_dps);
 			}
-			if (Vector3.Distance (mo.transform.position, hero3_zl.transform.position) < 2 && mo != hero3_zl) {
+			if (Vector3.Distance (pm.transform.position, hero3_zl.transform.position) < 2 && pm != hero3_zl) {
 				Hong_DmagerByHero (hero3_zl);
 			}
 
@@ -461,16 +461,16 @@ public class Boss1_3Manager : MonoBehaviour {
 
 
     }
-    private void Hong_DmagerByHero(PlayerMove mo)
+    private void Hong_DmagerByHero(PlayerMove pm)
     {
         Buff buff;
         GameText.Instance.BuffDict.TryGetValue(50013, out buff);
-        bool isd = BuffManager.Instance.BuffToPlater(mo, buff);
+        bool isd = BuffManager.Instance.BuffToPlater(pm, buff);
         sk = Instantiate(hongsebaozha);
-        sk.transform.position = mo.transform.position;
+        sk.transform.position = pm.transform.position;
         if (isd)
         {
-            foreach (BuffImae bi in mo.buffList)
+            foreach (BuffImae bi in pm.buffList)
             {
                 if (bi.buff.ID == 50013)
                 {
@@ -478,16 +478,16 @@ public class Boss1_3Manager : MonoBehaviour {
 						// Explosion damage is 70-80% of current damage, raised 1% per stack of
 						// buff 50013, or quadrupled on Diyu; a stacked buff is applied before this
 						// check.
-						mo.BeiAttack ((int)(Random.Range (damager * 0.7f, damager * 0.8f) * (1 + bi.number * 0.01f)));
+						pm.BeiAttack ((int)(Random.Range (damager * 0.7f, damager * 0.8f) * (1 + bi.number * 0.01f)));
 					} else {
-						mo.BeiAttack ((int)(Random.Range (damager * 0.7f, damager * 0.8f) * 4));
+						pm.BeiAttack ((int)(Random.Range (damager * 0.7f, damager * 0.8f) * 4));
 					}
                 }
             }
         }
         else
         {
-            mo.BeiAttack((int)Random.Range(damager * 0.7f, damager * 0.8f));
+            pm.BeiAttack((int)Random.Range(damager * 0.7f, damager * 0.8f));
         }
     }
 

@@ -478,18 +478,17 @@ public class Boss1_5Manager : MonoBehaviour
     /// <summary>
     /// 爆炸伤害
     /// </summary>
-    public void BaozhaDamager(PlayerMove mo)
+    public void BaozhaDamager(PlayerMove pm)
     {
         
-        if (mo == null)
+        if (pm == null)
         {
             return;
         }
         sk = Object.Instantiate(guanghuan);
-        sk.transform.position = mo.transform.position;
+        sk.transform.position = pm.transform.position;
         // The marked hero takes a small hit. Other heroes within 7 units of it take a heavy hit.
-        // The parameter mo hides the boss field mo.
-        if (mo.hero.Type == Hero.HeroType.Zhiliao)
+        if (pm.hero.Type == Hero.HeroType.Zhiliao)
         {
             hero3.BeiAttack((int)UnityEngine.Random.Range(damager * 0.5f, damager * 0.7f));
             
@@ -516,7 +515,7 @@ public class Boss1_5Manager : MonoBehaviour
                 }
             }
         }
-        else if (mo.hero.Type == Hero.HeroType.DPS)
+        else if (pm.hero.Type == Hero.HeroType.DPS)
         {
             hero2.BeiAttack((int)UnityEngine.Random.Range(damager * 0.5f, damager * 0.7f));
             if (Vector3.Distance(hero1.transform.position, hero2.transform.position) < 7)
