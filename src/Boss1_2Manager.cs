@@ -358,10 +358,10 @@ public class Boss1_2Manager : MonoBehaviour
 
         if (UnityEngine.Random.Range(0,2)==0)
         {
-            Assets.Scripts.Model_Scripts.Buff bb;
-            // The buff is passed on even when TryGetValue finds nothing and bb is null.
-            GameText.Instance.BuffDict.TryGetValue(50009, out bb);
-            BuffManager.Instance.BuffToPlater(mo.target, bb);
+            Assets.Scripts.Model_Scripts.Buff buff;
+            // The buff is passed on even when TryGetValue finds nothing and buff is null.
+            GameText.Instance.BuffDict.TryGetValue(50009, out buff);
+            BuffManager.Instance.BuffToPlater(mo.target, buff);
         }
 
         // Damage is applied only when the target already carries buff 50009, as number percent
@@ -407,9 +407,9 @@ public class Boss1_2Manager : MonoBehaviour
 
         if (UnityEngine.Random.Range(0, 2) == 0)
         {
-            Assets.Scripts.Model_Scripts.Buff bb;
-            GameText.Instance.BuffDict.TryGetValue(50010, out bb);
-            BuffManager.Instance.BuffToPlater(mo.target, bb);
+            Assets.Scripts.Model_Scripts.Buff buff;
+            GameText.Instance.BuffDict.TryGetValue(50010, out buff);
+            BuffManager.Instance.BuffToPlater(mo.target, buff);
         }
 
         switch (mo.target.heronameType)
@@ -453,9 +453,9 @@ public class Boss1_2Manager : MonoBehaviour
 
         if (UnityEngine.Random.Range(0, 2) == 0)
         {
-            Assets.Scripts.Model_Scripts.Buff bb;
-            GameText.Instance.BuffDict.TryGetValue(50011, out bb);
-            BuffManager.Instance.BuffToPlater(mo.target, bb);
+            Assets.Scripts.Model_Scripts.Buff buff;
+            GameText.Instance.BuffDict.TryGetValue(50011, out buff);
+            BuffManager.Instance.BuffToPlater(mo.target, buff);
         }
 
         bool isbuff = false;
@@ -690,15 +690,15 @@ public class Boss1_2Manager : MonoBehaviour
         sk = MonoBehaviour.Instantiate(duhuan);
         sk.transform.position = this.transform.position;
 
-        Assets.Scripts.Model_Scripts.Buff bb;
-        GameText.Instance.BuffDict.TryGetValue(50012, out bb);
+        Assets.Scripts.Model_Scripts.Buff buff;
+        GameText.Instance.BuffDict.TryGetValue(50012, out buff);
         // The buff's UserNumber is 12% of base Damager, e.g. 100 gives 12; it ignores the enrage
         // multiplier. The same Buff object from BuffDict is changed and passed to all three
         // heroes.
-        bb.UserNumber = (int)(mo.db.Damager * 0.12f);
-        BuffManager.Instance.BuffToPlater(hero1_zs, bb);
-        BuffManager.Instance.BuffToPlater(hero2_sn, bb);
-        BuffManager.Instance.BuffToPlater(hero3_jl, bb);
+        buff.UserNumber = (int)(mo.db.Damager * 0.12f);
+        BuffManager.Instance.BuffToPlater(hero1_zs, buff);
+        BuffManager.Instance.BuffToPlater(hero2_sn, buff);
+        BuffManager.Instance.BuffToPlater(hero3_jl, buff);
     }
     #endregion
 
