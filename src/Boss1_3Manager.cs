@@ -465,10 +465,10 @@ public class Boss1_3Manager : MonoBehaviour {
     {
         Buff buff;
         GameText.Instance.BuffDict.TryGetValue(50013, out buff);
-        bool isd = BuffManager.Instance.BuffToPlater(pm, buff);
+        bool isHave = BuffManager.Instance.BuffToPlater(pm, buff);
         sk = Instantiate(hongsebaozha);
         sk.transform.position = pm.transform.position;
-        if (isd)
+        if (isHave)
         {
             foreach (BuffImae bi in pm.buffList)
             {
