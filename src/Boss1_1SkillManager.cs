@@ -558,16 +558,16 @@ public class Boss1_1SkillManager : MonoBehaviour {
         int i = 0;
         for (int j = 0; j < 10; j++)
         {
-            Vector3 renge = new Vector3(Random.Range(3f, 16f), 0, Random.Range(-4f, 9f));
+            Vector3 fuwenpos = new Vector3(Random.Range(3f, 16f), 0, Random.Range(-4f, 9f));
             // A rune point is rejected if it falls within 1.5 units of any hero, so a rune never
             // lands directly under a hero.
-            if (Vector3.Distance(renge, this.hero1_zs.transform.position) < 1.5f || Vector3.Distance(renge, this.hero2_sn.transform.position) < 1.5f || Vector3.Distance(renge, this.hero3_jl.transform.position) < 1.5f)
+            if (Vector3.Distance(fuwenpos, this.hero1_zs.transform.position) < 1.5f || Vector3.Distance(fuwenpos, this.hero2_sn.transform.position) < 1.5f || Vector3.Distance(fuwenpos, this.hero3_jl.transform.position) < 1.5f)
             {
                 continue;
             }
             i++;
             sk = Instantiate(dimianfuwen);
-            sk.transform.position = renge;
+            sk.transform.position = fuwenpos;
             if (nanduType==KillBossType.Kuannan)//困难难度的地面符文持续100秒
             {
                 sk.deleteTime = 100;
