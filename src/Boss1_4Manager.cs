@@ -365,9 +365,9 @@ public class Boss1_4Manager : MonoBehaviour {
     private void Skill2_Feng(bool iszuo =true) {
         // One of four slots is left empty as the gap the hero escapes through. Slots are 2.5 units
         // apart, starting 5.5 units from the pivot.
-        int num = Random.Range(0, 4);  //缺口位置
+        int quekou = Random.Range(0, 4);  //缺口位置
         for (int i = 0; i < 4; i++) {
-            if (i == num) {
+            if (i == quekou) {
                 continue;
             }
             sk = Instantiate(longjuanfeng);
@@ -438,19 +438,19 @@ public class Boss1_4Manager : MonoBehaviour {
 
         // A non-null dianqiu1 means an orb is still live, so a second orb in the same tick uses
         // skill4pos2 and its own Invoke. This keeps the positions from overwriting each other.
-        Vector2 v2 = suijipos[Random.Range(0, suijipos.Length)];
-        bool isskill2 = false;
+        Vector2 dianqiupos = suijipos[Random.Range(0, suijipos.Length)];
+        bool isdianqiu2 = false;
         if (dianqiu1 == null) {
-            isskill2 = false;
-            skill4pos1 = new Vector3(v2.x, 0, v2.y);
+            isdianqiu2 = false;
+            skill4pos1 = new Vector3(dianqiupos.x, 0, dianqiupos.y);
         }
         else {
-            isskill2 = true;
-            skill4pos2 = new Vector3(v2.x, 0, v2.y);
+            isdianqiu2 = true;
+            skill4pos2 = new Vector3(dianqiupos.x, 0, dianqiupos.y);
         }
         dianqiu1 = Instantiate(dianqiu);
 
-        if (!isskill2) {
+        if (!isdianqiu2) {
             dianqiu1.postarte = skill4pos1;
             dianqiu1.transform.position = skill4pos1 + new Vector3(0, 5, 0);
 
