@@ -50,16 +50,16 @@ public class BossDiaoluoShow : MonoBehaviour
 
        
 
-        var ss = id.Split(',');
+        var ids = id.Split(',');
 
 
         // The first and last comma-separated entries are skipped, and each middle entry is a
         // 1-based index into diaoluoList. Example: "a,3,5,b" shows prefabs 3 and 5 in slots 0 and
         // 1. diaoluoParentList needs at least that many slots.
-        for (int i = 0; i < ss.Length - 2; i++)
+        for (int i = 0; i < ids.Length - 2; i++)
         {
-            int dd = int.Parse(ss[i + 1]);
-            dl = Instantiate(diaoluoList[dd - 1]);
+            int index = int.Parse(ids[i + 1]);
+            dl = Instantiate(diaoluoList[index - 1]);
             dl.transform.SetParent(diaoluoParentList[i].transform);
             dl.transform.localPosition = Vector3.zero;
             dl.transform.localScale=Vector3.one;
