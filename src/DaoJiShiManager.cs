@@ -26,12 +26,12 @@ public class DaoJiShiManager : MonoBehaviour
     /// Ignored while a countdown is already running, so repeated calls do not restart or stack the
     /// timer.
     /// </summary>
-    public void Jishikaishi(int i)
+    public void Jishikaishi(int miao)
     {
         if (!isjishi)
         {
             daojishi.gameObject.SetActive(true);
-            jishi = i;
+            jishi = miao;
             InvokeRepeating("Jishi", 0, 1);
             isjishi = true;
         }
