@@ -436,7 +436,7 @@ public class Boss1_1SkillManager : MonoBehaviour {
     public void Skill5_Quanping()
     {
         transform.LookAt(target.transform);
-        sk = Instantiate(quanping) as SkillEffect;
+        sk = Instantiate(quanping);
         sk.damager = (int)(mo.db.Damager*1.2f);
         sk.transform.position = transform.position + new Vector3(0, 0.6f, 0);
     }
@@ -452,7 +452,7 @@ public class Boss1_1SkillManager : MonoBehaviour {
             return;
         }
         HeroManager.Instance.dangqiancame.Zhengpeng();
-        sk = Instantiate(skill1_zadiprefab) as SkillEffect;
+        sk = Instantiate(skill1_zadiprefab);
         sk.transform.position = zadipos.transform.position;
         Invoke("HuidaoAttackZhuangtai", 0.5f);
 
@@ -524,7 +524,7 @@ public class Boss1_1SkillManager : MonoBehaviour {
         this.jiancinumber++;
         if (jiancinumber >= 2)
         {
-            sk = Instantiate(jiancishitou) as SkillEffect;
+            sk = Instantiate(jiancishitou);
             sk.transform.position = this.jiancipos.transform.position + new Vector3(0, 1.08f, 0);
             sk.transform.rotation = jiancipos.transform.rotation;
             sk.damager = (int)Random.Range(dbdamager * 1.8f, dbdamager * 2.2f);
@@ -558,16 +558,16 @@ public class Boss1_1SkillManager : MonoBehaviour {
         int i = 0;
         for (int j = 0; j < 10; j++)
         {
-            Vector3 renge = new Vector3(Random.Range(3f, 16f), 0, Random.Range(-4f, 9f));
+            Vector3 fuwenpos = new Vector3(Random.Range(3f, 16f), 0, Random.Range(-4f, 9f));
             // A rune point is rejected if it falls within 1.5 units of any hero, so a rune never
             // lands directly under a hero.
-            if (Vector3.Distance(renge, this.hero1_zs.transform.position) < 1.5f || Vector3.Distance(renge, this.hero2_sn.transform.position) < 1.5f || Vector3.Distance(renge, this.hero3_jl.transform.position) < 1.5f)
+            if (Vector3.Distance(fuwenpos, this.hero1_zs.transform.position) < 1.5f || Vector3.Distance(fuwenpos, this.hero2_sn.transform.position) < 1.5f || Vector3.Distance(fuwenpos, this.hero3_jl.transform.position) < 1.5f)
             {
                 continue;
             }
             i++;
-            sk = Instantiate(dimianfuwen) as SkillEffect;
-            sk.transform.position = renge;
+            sk = Instantiate(dimianfuwen);
+            sk.transform.position = fuwenpos;
             if (nanduType==KillBossType.Kuannan)//困难难度的地面符文持续100秒
             {
                 sk.deleteTime = 100;
@@ -590,16 +590,16 @@ public class Boss1_1SkillManager : MonoBehaviour {
         
     }
 
-    public void Skill6_Dingshen(PlayerMove  mo)
+    public void Skill6_Dingshen(PlayerMove  pm)
     {
         if (this.mo.target == null || this.mo.target.starttype == PlayerMove.StartType.Die || this.mo.statType == MonsterMove.MonsterStat.Die)
         {
             return;
         }
-        if(mo!=null)
+        if(pm!=null)
         {
-            sk = Instantiate(kunshitou) as SkillEffect;
-            sk.transform.position = mo.transform.position;
+            sk = Instantiate(kunshitou);
+            sk.transform.position = pm.transform.position;
 
            
 
@@ -609,16 +609,16 @@ public class Boss1_1SkillManager : MonoBehaviour {
             if (nanduType != KillBossType.Diyu)//困难难度5秒钟
             {
                 sk.deleteTime = 5;//持续5秒钟
-                mo.Jiansu(5, 0);
+                pm.Jiansu(5, 0);
                 // This uses the int overload of Random.Range, so the upper bound is excluded: 100
                 // gives 100..199.
-                mo.BeiAttack(Random.Range(dbdamager, dbdamager * 2));
+                pm.BeiAttack(Random.Range(dbdamager, dbdamager * 2));
             }
             else//地狱难度只有3秒
             {
                 sk.deleteTime = 3;
-                mo.Jiansu(3, 0);
-                mo.BeiAttack((int)Random.Range(dbdamager * 0.5f, dbdamager * 0.7f));
+                pm.Jiansu(3, 0);
+                pm.BeiAttack((int)Random.Range(dbdamager * 0.5f, dbdamager * 0.7f));
             }
 
         }
@@ -639,7 +639,7 @@ public class Boss1_1SkillManager : MonoBehaviour {
     /// </summary>
     void Skill4_Gunshi()
     {
-        sk = Instantiate(shiqiu) as SkillEffect;
+        sk = Instantiate(shiqiu);
         sk.transform.position = transform.position;
         sk.deleteTime = 50;
         sk.movespeed = 2f;
@@ -668,7 +668,7 @@ public class Boss1_1SkillManager : MonoBehaviour {
     /// <summary>
     /// 女武神技能伤害
     /// </summary>
-    public void GunShiDamager(PlayerMove  mo)
+    public void GunShiDamager(PlayerMove  pm)
     {
         if (this.mo.target == null || this.mo.target.starttype == PlayerMove.StartType.Die || this.mo.statType == MonsterMove.MonsterStat.Die)
         {
@@ -684,7 +684,7 @@ public class Boss1_1SkillManager : MonoBehaviour {
             PlayerMove man = null;
             // Neighbours are only counted when the struck hero is Jingling or Shuangnu. For any
             // other hero the count stays 0, and the full 4x to 5x hit applies.
-            if (mo.heronameType==Hero.HeroNameEnum.Jingling)
+            if (pm.heronameType==Hero.HeroNameEnum.Jingling)
             {
                 if(Vector3.Distance(hero3_jl.transform.position,hero1_zs.transform.position)<2)
                 {
@@ -700,7 +700,7 @@ public class Boss1_1SkillManager : MonoBehaviour {
                 }
 
             }
-            else if(mo.heronameType==Hero.HeroNameEnum.Shuangnu)
+            else if(pm.heronameType==Hero.HeroNameEnum.Shuangnu)
             {
                 if (Vector3.Distance(hero2_sn.transform.position, hero1_zs.transform.position) < 2)
                 {
@@ -719,10 +719,10 @@ public class Boss1_1SkillManager : MonoBehaviour {
             {
                 case 0:
                     // Int overload again: dbdamager = 100 gives 400..499.
-                    mo.BeiAttack(Random.Range(dbdamager * 4, dbdamager * 5));
+                    pm.BeiAttack(Random.Range(dbdamager * 4, dbdamager * 5));
                     break;
                 case 1:
-                    mo.BeiAttack((int)Random.Range(dbdamager * 1, dbdamager * 1.5f));
+                    pm.BeiAttack((int)Random.Range(dbdamager * 1, dbdamager * 1.5f));
                     if(man!=null)
                     {
                         man.BeiAttack((int)Random.Range(dbdamager * 1, dbdamager * 1.5f));
@@ -771,46 +771,4 @@ public class Boss1_1SkillManager : MonoBehaviour {
         this.hero1_zs.target = null;
         this.hero2_sn.target = null;
     }
-}
-
-/// <summary>
-/// This is a ground effect that, from 2 s after spawning, damages each hero within 4 units once per
-/// second for 0.5x to 0.8x of its manager's base damage.
-/// </summary>
-public class Boss1_2DimianEffect : MonoBehaviour
-{
-    public bool ishuo;
-
-    public Boss1_2Manager ma;
-
-	// Use this for initialization
-	void Start () {
-        InvokeRepeating("Damager", 2f, 1.0f);
-	}
-
-    /// <summary>
-    /// 对人物造成伤害
-    /// </summary>
-    void Damager()
-    {
-        if (Vector3.Distance(ma.hero1_zs.transform.position, transform.position) < 4)
-        {
-            ma.hero1_zs.BeiAttack((int)Random.Range(ma.mo.db.Damager * 0.5f, ma.mo.db.Damager * 0.8f));
-        }
-        if (Vector3.Distance(ma.hero2_sn.transform.position, transform.position) < 4)
-        {
-            ma.hero2_sn.BeiAttack((int)Random.Range(ma.mo.db.Damager * 0.5f, ma.mo.db.Damager * 0.8f));
-        }
-        if (Vector3.Distance(ma.hero3_jl.transform.position, transform.position) < 4)
-        {
-            ma.hero3_jl.BeiAttack((int)Random.Range(ma.mo.db.Damager * 0.5f, ma.mo.db.Damager * 0.8f));
-        }
-        // The boss death check runs after that tick's damage, so one last tick can still land when
-        // the boss dies.
-        if(ma.mo.statType==MonsterMove.MonsterStat.Die)
-        {
-            Destroy(this.gameObject);
-        }
-    }
-
 }
