@@ -154,7 +154,7 @@ public class DuanzaoShowManager : MonoBehaviour {
         {
             if (GameText.Instance.duanZaoList[i].Type == type||type ==EquipType.All)
             {
-                liebiao = Instantiate(duanZaoText) as DuanzaoEquipLiebiao;
+                liebiao = Instantiate(duanZaoText);
                 liebiao.transform.SetParent(eqLiebiao.transform);
                 // Rows are spaced 27 units apart, e.g. the fourth row (co = 3) sits at y = -20 -
                 // 81 = -101.

@@ -10,7 +10,7 @@ public class HelpUIManager : MonoBehaviour {
 
     public void Open()
     {
-        go = Instantiate(helpUI) as GameObject;
+        go = Instantiate(helpUI);
         // Resetting position and scale after parenting keeps the panel centred and at its authored
         // size.
         go.transform.SetParent(transform);

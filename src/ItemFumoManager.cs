@@ -85,7 +85,7 @@ public class ItemFumoManager : MonoBehaviour
 
     public void GetFumoShuxingPrafab(ItemShuxing shuxing,bool isItem=true)
     {
-        FumoShuxingPrefabs fumoshuxingpre = (FumoShuxingPrefabs)Instantiate(fumoshuxingPrefbs);
+        FumoShuxingPrefabs fumoshuxingpre = Instantiate(fumoshuxingPrefbs);
         if (shuxing.ShuxigID == 10007)
         {
             fumoshuxingpre.fumoShuxing.text = YuYanChange.Instanc.Y_shuxingDict[shuxing.ShuxigID]+": + " + shuxing.ShuxingZhi + "%";

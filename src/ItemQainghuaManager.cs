@@ -34,7 +34,7 @@ public class ItemQainghuaManager : MonoBehaviour
         }
         xuanzeUI.gameObject.SetActive(false);
         fanhuiButton.SetActive(true);
-      instantiateUI=  ((DuanzaoShowManager)(Instantiate(duanzaoUI))).gameObject;
+      instantiateUI=  Instantiate(duanzaoUI).gameObject;
         instantiateUI.transform.SetParent(this.transform);
         instantiateUI.transform.localPosition = Vector3.zero;
         instantiateUI.transform.localScale = Vector3.one;
@@ -52,7 +52,7 @@ public class ItemQainghuaManager : MonoBehaviour
         }
         xuanzeUI.gameObject.SetActive(false);
         fanhuiButton.SetActive(true);
-        instantiateUI = ((ShengjiZhuanyi)(Instantiate(zhuanyiUI))).gameObject;
+        instantiateUI = Instantiate(zhuanyiUI).gameObject;
         instantiateUI.transform.SetParent(this.transform);
         instantiateUI.transform.localPosition = Vector3.zero;
         instantiateUI.transform.localScale = Vector3.one;
