@@ -109,7 +109,7 @@ public class CailiaoCaseMin : MonoBehaviour
         {
             // Reference comparison excludes the selected item itself while keeping other items
             // with equal data.
-            if (u.UserItemList[i].Equiptype == it.Equiptype && (object)u.UserItemList[i] != (object)it && u.UserItemList[i].TypeByHero == it.TypeByHero)
+            if (u.UserItemList[i].Equiptype == it.Equiptype && u.UserItemList[i] != it && u.UserItemList[i].TypeByHero == it.TypeByHero)
             {
                 count++;
                 CailiaoCase cc = Instantiate(cailiaocase);
