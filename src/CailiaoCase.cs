@@ -65,8 +65,8 @@ public class CailiaoCase : MonoBehaviour {
 					transform.parent.parent.parent.parent.GetComponent<XunbaoXianLuManager>().XuanzeChutou(item);
                     break;
 				case CailiaoCaseMin.CailiaocaseShowType.Null:
-                    // In Null mode only materials or items of enum value 0 open the detail view.
-                    if(item.Type == GameEunm.ItemType.Cailiao ||(int)item.Type==0)
+                    // In Null mode only materials or Daoju items open the detail view.
+                    if(item.Type == GameEunm.ItemType.Cailiao ||item.Type == GameEunm.ItemType.Daoju)
                         ItemShowManager.Inctanse.ShowItem(item, ItemShowManager.ItemShowUItype.Null, true);
                     break;
                 case CailiaoCaseMin.CailiaocaseShowType.Show:
