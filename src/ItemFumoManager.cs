@@ -179,14 +179,14 @@ public class ItemFumoManager : MonoBehaviour
                 {
                     shuxingbili = 0.6f;
                     UserManager.Instance.AddMoney(-1000);
-                    // a is 0..10. A 10 gives 3 stats (1 in 11), 6 to 9 give 2 (4 in 11), and 0 to
+                    // suiji is 0..10. A 10 gives 3 stats (1 in 11), 6 to 9 give 2 (4 in 11), and 0 to
                     // 5 give 1 (6 in 11).
-                    int a = UnityEngine.Random.Range(0,11);
-                    if (a>9)
+                    int suiji = UnityEngine.Random.Range(0,11);
+                    if (suiji>9)
                     {
                         shuxingCount = 3;
                     }
-                    else if (a > 5)
+                    else if (suiji > 5)
                     {
                         shuxingCount = 2;
                     }
@@ -359,13 +359,13 @@ public class ItemFumoManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Fill ratio for a stat bar, where i is the value and j is the stat ID. Each top roll maps to
+    /// Fill ratio for a stat bar, where zhi is the value and shuxingID is the stat ID. Each top roll maps to
     /// 1. For example, (30+10)/40, (248+10)/258 and (3+1)/4 all give 1. An ID not listed gives 0.
     /// </summary>
-    public float ShuxingBili(int i,int j)
+    public float ShuxingBili(int zhi,int shuxingID)
     {
         float bili = 0;
-        switch (j)
+        switch (shuxingID)
         {
             case 10002:
         
@@ -375,37 +375,37 @@ public class ItemFumoManager : MonoBehaviour
     
             case 10006:
             {
-                            bili = (float) (i + 10)/40;
+                            bili = (float) (zhi + 10)/40;
                 break;
             }
             case 10007:
             {
-                bili = (float)(i + 1) / 4;
+                bili = (float)(zhi + 1) / 4;
                 break;
             }
             case 10008:
             {
-                bili = ((float) (i + 3))/18;
+                bili = ((float) (zhi + 3))/18;
                 break;
             }
             case 10223:
             {
-                bili = (float) (i + 10)/258;
+                bili = (float) (zhi + 10)/258;
                 break;
             }
             case 10011:
             {
-                bili = (float) (i + 10)/40;
+                bili = (float) (zhi + 10)/40;
                 break;
             }
             case 10009:
             {
-                bili = ((float) (i + 3))/10;
+                bili = ((float) (zhi + 3))/10;
                 break;
             }
             case 10174:
             {
-                bili = (float) (i + 3)/28;
+                bili = (float) (zhi + 3)/28;
                 break;
             }
         }
