@@ -669,35 +669,35 @@ public class ItemShowManager : MonoBehaviour
 
     public void QuedingFenjieByUI(Item it)
     {
-        int i = 0;
-        // t ranges over 0 to 10: 0 to 4 gives 1 material, 5 to 8 gives 2, 9 to 10 gives 3.
-        int t = Random.Range(0, 11);
-        if (t > 8)
+        int count = 0;
+        // suiji ranges over 0 to 10: 0 to 4 gives 1 material, 5 to 8 gives 2, 9 to 10 gives 3.
+        int suiji = Random.Range(0, 11);
+        if (suiji > 8)
         {
-            i = 3;
+            count = 3;
         }
-        else if (t > 4)
+        else if (suiji > 4)
         {
-            i = 2;
+            count = 2;
         }
         else
         {
-            i = 1;
+            count = 1;
 
         }
         switch (it.Pingzhi)
         {
             case ItemPingzhi.Baise:
-                itemcasemanager.AddNewItem(itemcasemanager.GetItem(1010078, i));
+                itemcasemanager.AddNewItem(itemcasemanager.GetItem(1010078, count));
                 break;
             case ItemPingzhi.Lanse:
-                itemcasemanager.AddNewItem(itemcasemanager.GetItem(1010079, i));
+                itemcasemanager.AddNewItem(itemcasemanager.GetItem(1010079, count));
                 break;
             case ItemPingzhi.Zise:
-                itemcasemanager.AddNewItem(itemcasemanager.GetItem(1010080, i));
+                itemcasemanager.AddNewItem(itemcasemanager.GetItem(1010080, count));
                 break;
             case ItemPingzhi.Chengse:
-                itemcasemanager.AddNewItem(itemcasemanager.GetItem(1010081, i));
+                itemcasemanager.AddNewItem(itemcasemanager.GetItem(1010081, count));
                 break;
             // Lvse quality yields no salvage material.
             case ItemPingzhi.Lvse:
@@ -705,16 +705,16 @@ public class ItemShowManager : MonoBehaviour
             default:
                 break;
         }
-        i = 0;
+        count = 0;
         if (it.Level > 0)
         {
             // Sums TilianshiCountDict[0..Level-1] and returns half, rounded down; e.g. entries 2
             // and 3 for level 2 give 5/2 = 2.
             for (int j = 0; j < it.Level; j++)
             {
-                i += GameText.Instance.TilianshiCountDict[j];
+                count += GameText.Instance.TilianshiCountDict[j];
             }
-            itemcasemanager.AddNewItem(itemcasemanager.GetItem(1010105, i / 2));
+            itemcasemanager.AddNewItem(itemcasemanager.GetItem(1010105, count / 2));
         }
         ItemCaseManager.Inctanse.DeleteItem(it);
         ClosedUI();
