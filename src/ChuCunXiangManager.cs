@@ -31,14 +31,14 @@ public class ChuCunXiangManager : MonoBehaviour {
         // Equipment never stacks and always takes its own slot.
         if (it.Type != ItemType.Equip)
         {
-            foreach (ItemCase item in chucunxiangList)
+            foreach (ItemCase caseitem in chucunxiangList)
             {
                 // A stack under 9999 accepts the whole incoming count, so the total can exceed
                 // 9999.
-                if (item.item!=null&&item.item.ID == it.ID && item.item.Count < 9999)
+                if (caseitem.item!=null&&caseitem.item.ID == it.ID && caseitem.item.Count < 9999)
                 {
-                    item.item.Count += it.Count;
-                    item.Show();
+                    caseitem.item.Count += it.Count;
+                    caseitem.Show();
                     isHave = true;
 
                     ItemCaseManager.Inctanse.DeleteItem(it);
