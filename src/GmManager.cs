@@ -15,7 +15,7 @@ public class GmManager : MonoBehaviour {
     /// Guards the "ca" grant so it runs only once per lifetime of this component. Later "ca"
     /// entries do nothing until the object is recreated.
     /// </summary>
-    bool iso = true;
+    bool isFirstCa = true;
 
     public void Clike()
     {
@@ -23,7 +23,7 @@ public class GmManager : MonoBehaviour {
         // rather than prefix-matching one another.
         if(text.text == "ca")
         {
-            if(iso)
+            if(isFirstCa)
             {
                 // Grants the consecutive ids 1010078 to 1010097, which is twenty items, with a
                 // count of 8888 each.
@@ -47,7 +47,7 @@ public class GmManager : MonoBehaviour {
                 ItemCaseManager.Inctanse.AddNewItem(ItemCaseManager.Inctanse.GetItem(1010095, 8888));
                 ItemCaseManager.Inctanse.AddNewItem(ItemCaseManager.Inctanse.GetItem(1010096, 8888));
                 ItemCaseManager.Inctanse.AddNewItem(ItemCaseManager.Inctanse.GetItem(1010097, 8888));
-                iso = false;
+                isFirstCa = false;
             }
             
         }
@@ -103,10 +103,10 @@ public class GmManager : MonoBehaviour {
             int id, count;
             if(text.text.Length > 7)
             {
-                string[] t = text.text.Split(' ');
+                string[] parts = text.text.Split(' ');
                 // Only ids present in the item table are granted, so an unknown id, or a text that
                 // is not a number, adds nothing.
-                if (int.TryParse(t[0], out id) && GameText.Instance.itemTextDict.ContainsKey(id) && int.TryParse(t[1], out count))
+                if (int.TryParse(parts[0], out id) && GameText.Instance.itemTextDict.ContainsKey(id) && int.TryParse(parts[1], out count))
                 {
                     ItemCaseManager.Inctanse.AddNewItem(ItemCaseManager.Inctanse.GetItem(id, count));
                 }
