@@ -136,8 +136,8 @@ public class HeroSkillUImanager : MonoBehaviour
         {
             if (u.Gold >= xuanzeSkill.UpMoney)
             {
-                TishiKuangUI t1 = UI_Manager.Instanc.GetTishiKuang(YuYanChange.Instanc.Y_Other[30001] + xuanzeSkill.UpMoney + YuYanChange.Instanc.Y_Other[30002]);
-                t1.queding1.onClick.AddListener(UpSkillLevel);
+                TishiKuangUI tishi = UI_Manager.Instanc.GetTishiKuang(YuYanChange.Instanc.Y_Other[30001] + xuanzeSkill.UpMoney + YuYanChange.Instanc.Y_Other[30002]);
+                tishi.queding1.onClick.AddListener(UpSkillLevel);
 
             }
             else
