@@ -103,15 +103,15 @@ public class HeroXuanzeUi : MonoBehaviour {
         Unjihuo(ref dps);
         Jihuo(ref zhiliao);
     }
-    void Jihuo(ref Image oo)
+    void Jihuo(ref Image icon)
     {
-        oo.color = new Color32(255, 255, 255, 255);
-        oo.transform.localScale = jihuo;
+        icon.color = new Color32(255, 255, 255, 255);
+        icon.transform.localScale = jihuo;
     }
-    void Unjihuo(ref Image bb)
+    void Unjihuo(ref Image icon)
     {
         // 145 out of 255 alpha, about 57% opacity, marks the roles that are not selected.
-        bb.color = new Color32(255, 255, 255, 145);
-        bb.transform.localScale = unjihuo;
+        icon.color = new Color32(255, 255, 255, 145);
+        icon.transform.localScale = unjihuo;
     }
 }
