@@ -21,12 +21,12 @@ public class ToggleBymeList : MonoBehaviour {
     /// An index outside 0..Count-1 matches no entry, so every toggle ends up deselected without any
     /// error.
     /// </summary>
-    public void ClikeButton(int jj)
+    public void ClikeButton(int index)
     {
         //遍历里面的每个按钮
         for (int i = 0; i < ToggleList.Count; i++) {
 
-            if (i == jj) {
+            if (i == index) {
                 //激活按钮
                 ToggleList[i].Xuaanze();
             }
