@@ -93,7 +93,7 @@ public class DuanzaoShowManager : MonoBehaviour {
     /// <summary>
     /// 初始化
     /// </summary>
-    public void InitDuanzaoShow(int j)
+    public void InitDuanzaoShow(int leixing)
     {
         // Resets the highlight bar to the top row and hides the detail panel, since the previous
         // selection is gone after the rebuild.
@@ -114,37 +114,37 @@ public class DuanzaoShowManager : MonoBehaviour {
         xialacaidan.SetActive(false);
         // Base height fits the first rows; it only grows once the list passes eight entries.
         liebiaore.sizeDelta = new Vector2(150, 243);
-        if (j == 6)
+        if (leixing == 6)
         {
             type = EquipType.All;
             xialaText.text = YuYanChange.Instanc.Y_Other[10022];
         }
-        else if (j==0)
+        else if (leixing==0)
         {
             type = EquipType.Wuqi;
             xialaText.text = YuYanChange.Instanc.Y_Other[10023];
         }
-        else if (j == 1)
+        else if (leixing == 1)
         {
             type = EquipType.Fushou;
             xialaText.text = YuYanChange.Instanc.Y_Other[10024];
         }
-        else if (j == 2)
+        else if (leixing == 2)
         {
             type = EquipType.Yifu;
             xialaText.text = YuYanChange.Instanc.Y_Other[10025];
         }
-        else if (j == 3)
+        else if (leixing == 3)
         {
             type = EquipType.Xianglian;
             xialaText.text = YuYanChange.Instanc.Y_Other[10026];
         }
-        else if (j == 4)
+        else if (leixing == 4)
         {
             type = EquipType.Jiezhi;
             xialaText.text = YuYanChange.Instanc.Y_Other[10027];
         }
-        else if (j == 5)
+        else if (leixing == 5)
         {
             type = EquipType.Toukui;
             xialaText.text = YuYanChange.Instanc.Y_Other[10028];
