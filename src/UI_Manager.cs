@@ -91,9 +91,9 @@ public class UI_Manager : MonoBehaviour
             Destroy(kupaoui.gameObject);
         }
 
-        if (wd != null)
+        if (worldMapUI != null)
         {
-            Destroy(wd.gameObject);
+            Destroy(worldMapUI.gameObject);
         }
 
         if (chucunUI != null)
@@ -251,14 +251,14 @@ public class UI_Manager : MonoBehaviour
             heroskillui.transform.localPosition = Vector3.zero;
             heroskillui.transform.localScale = Vector3.one;
         }
-        else if (heropos.x < 24.5 && heropos.x > 23.2f && heropos.z < 4.23f && heropos.z > 0.34f && wd == null)
+        else if (heropos.x < 24.5 && heropos.x > 23.2f && heropos.z < 4.23f && heropos.z > 0.34f && worldMapUI == null)
         {
             //世界地图
             UI_Show();
-            wd = Instantiate(worldMapUIprefab);
-            wd.transform.SetParent(uiparant.transform);
-            wd.transform.localPosition = Vector3.zero;
-            wd.transform.localScale = Vector3.one;
+            worldMapUI = Instantiate(worldMapUIprefab);
+            worldMapUI.transform.SetParent(uiparant.transform);
+            worldMapUI.transform.localPosition = Vector3.zero;
+            worldMapUI.transform.localScale = Vector3.one;
 
         }
     }
@@ -268,7 +268,7 @@ public class UI_Manager : MonoBehaviour
 
     //打开强化面板
     public WordMapMnager worldMapUIprefab;
-    WordMapMnager wd;
+    WordMapMnager worldMapUI;
     public ItemQainghuaManager itemqianghuaparfab;
     [HideInInspector]
     public ItemQainghuaManager itemqianghuaUI;
