@@ -43,7 +43,7 @@ public class ItemCaseManager : MonoBehaviour
     public bool AddNewItem(Item it)
     {
         bool OK = false;
-        bool isRuess = false;
+        bool isStacked = false;
         // Equipment never stacks. Each piece always takes its own slot.
         if (it.Type != GameEunm.ItemType.Equip)
         {
@@ -56,13 +56,13 @@ public class ItemCaseManager : MonoBehaviour
                     OK = true;
                     ItemCaseList[i].item.Count += it.Count;
                     ItemCaseList[i].Show();
-                    isRuess = true;
+                    isStacked = true;
                     GetAddItemTishiXinxi(it);
                     break;
                 }
             }
         }
-        if (!isRuess)
+        if (!isStacked)
         {
             // The bag holds at most 20 distinct entries, whatever the number of slot objects.
             if (u.UserItemList.Count < 20)
