@@ -26,8 +26,8 @@ public class ItemDuibiShow : MonoBehaviour
         itemName.text = YuYanChange.Instanc.Y_Item[it.ID]+(it.Level>0?"  +"+it.Level+"":string.Empty);
         // PingzhiColor is "r,g,b" with each part from 0 to 255. For example, "0,255,255" gives
         // cyan.
-        string[] x = it.PingzhiColor.Split(',');
-        itemName.color = new Color32(byte.Parse(x[0]), byte.Parse(x[1]), byte.Parse(x[2]), 255);
+        string[] rgb = it.PingzhiColor.Split(',');
+        itemName.color = new Color32(byte.Parse(rgb[0]), byte.Parse(rgb[1]), byte.Parse(rgb[2]), 255);
         ItemShowManager.Inctanse.ItemLeixingTextShow(it.TypeByHero, ref leixing);
 
 
