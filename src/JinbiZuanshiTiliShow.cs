@@ -13,11 +13,11 @@ public class JinbiZuanshiTiliShow : MonoBehaviour
     public Text tili;
     public Text tiliTimeshow;
     private User u;
-   private TimeSpan time1;
-   private TimeSpan time2;
+   private TimeSpan startTime;
+   private TimeSpan nowTime;
     private bool ishuifu;
     private int jiangetimeby;
-    private int jiangetaimeby2;
+    private int jiangetimeYushu;
     private int jiangetime;
 
     // Use this for initialization
@@ -27,7 +27,7 @@ public class JinbiZuanshiTiliShow : MonoBehaviour
         Show();
         if (u.Tili<30)
         {
-            time1 = new TimeSpan(u.TiliStartTime.Ticks);
+            startTime = new TimeSpan(u.TiliStartTime.Ticks);
                 ishuifu = true;
             InvokeRepeating("InitTiliHuifu", 0, 1);
         }
@@ -48,8 +48,8 @@ public class JinbiZuanshiTiliShow : MonoBehaviour
         // Using stamina restarts the 180-second interval from now, without the carried seconds,
         // and starts the once-a-second tick if it is not already running.
         u.TiliStartTime = DateTime.Now;
-            time1 = new TimeSpan(u.TiliStartTime.Ticks);
-            jiangetaimeby2 = 0;
+            startTime = new TimeSpan(u.TiliStartTime.Ticks);
+            jiangetimeYushu = 0;
 
             if (!ishuifu)
             {
@@ -73,8 +73,8 @@ public class JinbiZuanshiTiliShow : MonoBehaviour
         // No stamina is gained while TiliStartTime lies in the future.
         if (DateTime.Compare(u.TiliStartTime, DateTime.Now) <= 0)
         {
-            time2 = new TimeSpan(DateTime.Now.Ticks);
-            TimeSpan d = time1.Subtract(time2).Duration();
+            nowTime = new TimeSpan(DateTime.Now.Ticks);
+            TimeSpan d = startTime.Subtract(nowTime).Duration();
             // After two hours or more, stamina is simply filled to 30.
             if (d.Days >= 1 || d.Hours >=2)
             {
@@ -89,13 +89,13 @@ public class JinbiZuanshiTiliShow : MonoBehaviour
                  jiangetime = d.Hours * 3600 + d.Minutes * 60 + d.Seconds;
                 // The leftover seconds carry to the next interval, e.g. 200 s gives +1 and keeps
                 // 20.
-                jiangetimeby = jiangetaimeby2 + jiangetime;
+                jiangetimeby = jiangetimeYushu + jiangetime;
                 if (jiangetimeby>=180)
                 {
                     u.TiliStartTime = DateTime.Now;
-                    time1= new TimeSpan(u.TiliStartTime.Ticks);
+                    startTime= new TimeSpan(u.TiliStartTime.Ticks);
                     u.Tili += jiangetimeby / 180;
-                    jiangetaimeby2 = jiangetimeby % 180;
+                    jiangetimeYushu = jiangetimeby % 180;
 
                     if (u.Tili>=30)
                     {
@@ -112,23 +112,23 @@ public class JinbiZuanshiTiliShow : MonoBehaviour
     }
     private void TimeShow()
     {
-        int e;
+        int shengyu;
        // Seconds left in the current interval, shown as m:ss, e.g. 125 becomes "2:05".
-       e= 180 - jiangetimeby % 180;
-        if (e%60>=10)
+       shengyu= 180 - jiangetimeby % 180;
+        if (shengyu%60>=10)
         {
-        tiliTimeshow.text =(e / 60)+":"+(e % 60);
+        tiliTimeshow.text =(shengyu / 60)+":"+(shengyu % 60);
         }
         else
         {
-            tiliTimeshow.text = (e / 60) + ":0" + (e % 60);
+            tiliTimeshow.text = (shengyu / 60) + ":0" + (shengyu % 60);
         }
         if (u.Tili>=30)
         {
             tiliTimeshow.text = "00:00";
 
             jiangetimeby = 0;
-            jiangetaimeby2 = 0;
+            jiangetimeYushu = 0;
         }
     }
 
