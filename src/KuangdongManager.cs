@@ -240,33 +240,33 @@ public class KuangdongManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Fills db from the player's chosen skill IDs. Each TryGetValue miss leaves a3 null, and the
+    /// Fills db from the player's chosen skill IDs. Each TryGetValue miss leaves skillText null, and the
     /// next line reads from it.
     /// </summary>
     private void InitXinxi()
     {
         
-        KuangDongDB b = UserManager.Instance.U.KuangDongData;
+        KuangDongDB kuangdongData = UserManager.Instance.U.KuangDongData;
         db = new KuangDongSkillDB();//赋值技能
 
-        KuangDongSkillTextDB a3;
-        GameText.Instance.KuangdongskilldbDict.TryGetValue(b.Skill1ID_Jinbi, out a3);
-        db.JinbiBeishu = a3.Number;
+        KuangDongSkillTextDB skillText;
+        GameText.Instance.KuangdongskilldbDict.TryGetValue(kuangdongData.Skill1ID_Jinbi, out skillText);
+        db.JinbiBeishu = skillText.Number;
 
-        GameText.Instance.KuangdongskilldbDict.TryGetValue(b.Skill2ID_Speed, out a3);
-        db.MoveSpeed_KD = a3.Number;
+        GameText.Instance.KuangdongskilldbDict.TryGetValue(kuangdongData.Skill2ID_Speed, out skillText);
+        db.MoveSpeed_KD = skillText.Number;
 
-        GameText.Instance.KuangdongskilldbDict.TryGetValue(b.Skill3ID_XuanyunTime, out a3);
-        db.XuanyunTime = a3.Number;
+        GameText.Instance.KuangdongskilldbDict.TryGetValue(kuangdongData.Skill3ID_XuanyunTime, out skillText);
+        db.XuanyunTime = skillText.Number;
 
-        GameText.Instance.KuangdongskilldbDict.TryGetValue(b.Skill4ID_FujiaTili, out a3);
-        db.FujiaTili = a3.Number;
+        GameText.Instance.KuangdongskilldbDict.TryGetValue(kuangdongData.Skill4ID_FujiaTili, out skillText);
+        db.FujiaTili = skillText.Number;
 
-        GameText.Instance.KuangdongskilldbDict.TryGetValue(b.Skill5ID_SkillTime, out a3);
-        db.SkillTimeLevel = a3.Number;
+        GameText.Instance.KuangdongskilldbDict.TryGetValue(kuangdongData.Skill5ID_SkillTime, out skillText);
+        db.SkillTimeLevel = skillText.Number;
 
-        GameText.Instance.KuangdongskilldbDict.TryGetValue(b.Skill6ID_MeciTili, out a3);
-        db.MeiciZengjiaTili = a3.Number;
+        GameText.Instance.KuangdongskilldbDict.TryGetValue(kuangdongData.Skill6ID_MeciTili, out skillText);
+        db.MeiciZengjiaTili = skillText.Number;
     }
 
     #region 健康值
