@@ -377,14 +377,14 @@ public class KuangdongManager : MonoBehaviour
     private void InstShuqiu(KuangdongZhangAi qiu)
     {
         // Choose one of three lanes: offset +1.9 on z, centre, or -1.9.
-        int a = UnityEngine.Random.Range(0, 3);
+        int lane = UnityEngine.Random.Range(0, 3);
         // Speed is random over a range 10 wide that moves up 0.5 per difficulty step, e.g. step 2
         // gives 4 to 14.
         float speed = UnityEngine.Random.Range(3f + moveSpeedUp / 2f, 13f + moveSpeedUp / 2f);
         shiqiu = GameObject.Instantiate(qiu);
         shiqiu.moveSpeed = speed;
         shiqiu.manager = this;
-        switch (a)
+        switch (lane)
         {
             case 0:
                 shiqiu.transform.position = transform.position + shengchengpos;
@@ -482,11 +482,11 @@ public class KuangdongManager : MonoBehaviour
         //---金币
         if (shengchengjinbijuli < qianjinJuli)
         {
-            int ran1 = UnityEngine.Random.Range(0, 3);
+            int lane = UnityEngine.Random.Range(0, 3);
             shengchengjinbijuli = shengchengjinbijuli + 12;
             KuangdongJinbiList jinbi = GameObject.Instantiate(jinbiprefab);
 
-            switch (ran1)
+            switch (lane)
             {
                 case 0:
                     jinbi.transform.position = new Vector3(transform.position.x, jinbi.transform.position.y, 3f);
