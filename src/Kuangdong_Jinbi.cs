@@ -7,12 +7,12 @@ using UnityEngine;
 public class Kuangdong_Jinbi : MonoBehaviour {
 
     bool isFind;
-    GameObject go;
+    GameObject hero;
     Vector3 targetpos;
-    bool iffand2;
+    bool isGensui;
     // Use this for initialization
     void Start () {
-        go = HeroManager.Instance.xuanzehero.gameObject;
+        hero = HeroManager.Instance.xuanzehero.gameObject;
 	}
 	
 	// Update is called once per frame
@@ -27,22 +27,22 @@ public class Kuangdong_Jinbi : MonoBehaviour {
         }
         if (isFind && Vector3.Distance(transform.position, HeroManager.Instance.xuanzehero.transform.position) < 5)
         {
-            // Once set, iffand2 never resets. A coin that has started homing keeps following the
+            // Once set, isGensui never resets. A coin that has started homing keeps following the
             // hero after attraction ends or distance grows.
-            iffand2 = true;
-            targetpos.x = go.transform.position.x;
+            isGensui = true;
+            targetpos.x = hero.transform.position.x;
             // Aims 0.3 above the hero's pivot. It moves 8 units a second.
-            targetpos.y = go.transform.position.y + 0.3f;
-            targetpos.z = go.transform.position.z;
+            targetpos.y = hero.transform.position.y + 0.3f;
+            targetpos.z = hero.transform.position.z;
              transform.LookAt(targetpos);
             transform.Translate(Vector3.forward * Time.deltaTime * 8);
         }
-        else if (iffand2)
+        else if (isGensui)
         {
-            iffand2 = true;
-            targetpos.x = go.transform.position.x;
-            targetpos.y = go.transform.position.y + 0.3f;
-            targetpos.z = go.transform.position.z;
+            isGensui = true;
+            targetpos.x = hero.transform.position.x;
+            targetpos.y = hero.transform.position.y + 0.3f;
+            targetpos.z = hero.transform.position.z;
             transform.LookAt(targetpos);
             transform.Translate(Vector3.forward * Time.deltaTime * 8);
         }
