@@ -25,9 +25,9 @@ public class KupaoSkillUiShow : MonoBehaviour
         // in the skill dictionary.
         if (db.Level < 4)
         {
-            KuangDongSkillTextDB k1;
-            GameText.Instance.KuangdongskilldbDict.TryGetValue(db.ID + 1, out k1);
-            xiayijishuoming.text = YuYanChange.Instanc.Y_Other[10053] + ": " + YuYanChange.Instanc.Y_Skill[k1.ID];
+            KuangDongSkillTextDB xiayijidb;
+            GameText.Instance.KuangdongskilldbDict.TryGetValue(db.ID + 1, out xiayijidb);
+            xiayijishuoming.text = YuYanChange.Instanc.Y_Other[10053] + ": " + YuYanChange.Instanc.Y_Skill[xiayijidb.ID];
             money.text = db.UpJinbi + "";
         }
         else
