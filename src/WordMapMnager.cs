@@ -534,19 +534,19 @@ public class WordMapMnager : MonoBehaviour
             case KillBossData.KillBossType.Putong:
                 if (mo_jiandan != null)
                 {
-                    jlList = GetJiangliDict(mo_jiandan);
+                    jlList = GetJiangliList(mo_jiandan);
                 }
                 break;
             case KillBossData.KillBossType.Kuannan:
                 if (mo_kunnan != null)
                 {
-                    jlList = GetJiangliDict(mo_kunnan);
+                    jlList = GetJiangliList(mo_kunnan);
                 }
                 break;
             case KillBossData.KillBossType.Diyu:
                 if (mo_diyu != null)
                 {
-                    jlList = GetJiangliDict(mo_diyu);
+                    jlList = GetJiangliList(mo_diyu);
                 }
                 break;
         }
@@ -557,7 +557,7 @@ public class WordMapMnager : MonoBehaviour
     /// Rolls the rewards for saodangCishu sweeps of one boss and returns every item won. Gold is
     /// added to getjinbi as a side effect.
     /// </summary>
-    List<Item> GetJiangliDict(MonsterDB mo)
+    List<Item> GetJiangliList(MonsterDB mo)
     {
         List<Item> jiangliList = new List<Item>();
         
