@@ -39,7 +39,7 @@ public class KDXuanbaoXianlu : MonoBehaviour
     public Text tishiText;
     public Text btText;
     private User u;
-    private TimeSpan time1, time2;
+    private TimeSpan startTime, nowTime;
     private Int32 timeJiange;
     /// <summary>
     /// The repeating timer is restarted here because a route that was running when the scene closed
@@ -103,9 +103,9 @@ public class KDXuanbaoXianlu : MonoBehaviour
     private void InitXianlu()
     {
         chutou = ItemCaseManager.Inctanse.GetItem(xianlu.ChutouID, 1);
-        // time1 holds the start moment as ticks so the elapsed time can be taken against
+        // startTime holds the start moment as ticks so the elapsed time can be taken against
         // DateTime.Now on every tick.
-        time1 = new TimeSpan(xianlu.StratTime.Ticks);
+        startTime = new TimeSpan(xianlu.StratTime.Ticks);
         XunBaoChutouShow();
         // A zero item ID marks an empty reward slot, so only filled slots are drawn.
         if (xianlu.Item1ID != 0)
@@ -144,19 +144,19 @@ public class KDXuanbaoXianlu : MonoBehaviour
             cailiaoUI.SetActive(true);
             // Only the last matching stack of each of the three tool IDs is kept; a missing tool
             // leaves its field null and shows a count of 0.
-            foreach (Item item1 in UserManager.Instance.U.UserItemList)
+            foreach (Item item in UserManager.Instance.U.UserItemList)
             {
-                if (item1.ID == 1010102)
+                if (item.ID == 1010102)
                 {
-                    chutou1 = item1;
+                    chutou1 = item;
                 }
-                else if (item1.ID == 1010103)
+                else if (item.ID == 1010103)
                 {
-                    chutou2 = item1;
+                    chutou2 = item;
                 }
-                else if (item1.ID == 1010104)
+                else if (item.ID == 1010104)
                 {
-                    chutou3 = item1;
+                    chutou3 = item;
                 }
             }
             if (chutou1 != null)
@@ -260,11 +260,11 @@ public class KDXuanbaoXianlu : MonoBehaviour
         tishiText.gameObject.SetActive(false);
         daojishiText.text = xianlu.Time + "";
         btText.text = YuYanChange.Instanc.Y_Other[40042];
-        time1 = new TimeSpan(xianlu.StratTime.Ticks);
+        startTime = new TimeSpan(xianlu.StratTime.Ticks);
         // Rewards are rolled once at start and stored on the route, so collecting later pays
         // exactly what was shown.
         jiangliDict = JiangliManager.GetJiangli_ButongByCount(chutou.UserNumber, 0);
-        Int32 id = 0;
+        Int32 index = 0;
         for (int i = 0; i < ItemCaseManager.Inctanse.ItemCaseList.Count; i++)
         {
             if (ItemCaseManager.Inctanse.ItemCaseList[i].item == chutou)
@@ -309,8 +309,8 @@ public class KDXuanbaoXianlu : MonoBehaviour
         // Only the first five reward entries fit the five slots; any further entries are ignored.
         foreach (KeyValuePair<int, int> kvp in jiangliDict)
         {
-            id++;
-            if (id == 1)
+            index++;
+            if (index == 1)
             {
                 xianlu.Item1ID = kvp.Key;
                 xianlu.Item1Count = kvp.Value;
@@ -319,7 +319,7 @@ public class KDXuanbaoXianlu : MonoBehaviour
             }
             else
             {
-                if (id == 2)
+                if (index == 2)
                 {
                     xianlu.Item2ID = kvp.Key;
                     xianlu.Item2Count = kvp.Value;
@@ -328,7 +328,7 @@ public class KDXuanbaoXianlu : MonoBehaviour
                 }
                 else
                 {
-                    if (id == 3)
+                    if (index == 3)
                     {
                         xianlu.Item3ID = kvp.Key;
                         xianlu.Item3Count = kvp.Value;
@@ -337,7 +337,7 @@ public class KDXuanbaoXianlu : MonoBehaviour
                     }
                     else
                     {
-                        if (id == 4)
+                        if (index == 4)
                         {
                             xianlu.Item4ID = kvp.Key;
                             xianlu.Item4Count = kvp.Value;
@@ -346,7 +346,7 @@ public class KDXuanbaoXianlu : MonoBehaviour
                         }
                         else
                         {
-                            if (id == 5)
+                            if (index == 5)
                             {
                                 xianlu.Item5ID = kvp.Key;
                                 xianlu.Item5Count = kvp.Value;
@@ -449,10 +449,10 @@ public class KDXuanbaoXianlu : MonoBehaviour
         // A start time later than now leaves the display untouched.
         if (DateTime.Compare(xianlu.StratTime, DateTime.Now) <= 0)//游戏未退出
         {
-            time2 = new TimeSpan(DateTime.Now.Ticks);
+            nowTime = new TimeSpan(DateTime.Now.Ticks);
             // Duration() makes the difference positive. For example, a start 25 minutes 10 seconds
             // ago gives timeJiange 1510 and 2090 seconds left.
-            TimeSpan ts = time1.Subtract(time2).Duration();
+            TimeSpan ts = startTime.Subtract(nowTime).Duration();
             // Minutes and Seconds wrap each hour, so a gap of an hour or more has to be caught
             // here before the sum below.
             if (ts.Days >= 1 || ts.Hours >= 1)
