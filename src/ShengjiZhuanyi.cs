@@ -157,7 +157,7 @@ public class ShengjiZhuanyi : MonoBehaviour
         }
     }
     /// <summary>
-    /// Sets bei and builds its preview, as GetBeiItem does, so ZhuanYi applies this pair's.
+    /// Sets bei and builds its preview, as GetBeiItem does, so ZhuanYi applies this pair's bonuses.
     /// </summary>
     public void XuanzeBeiShengjiItem(Assets.Scripts.Model_Scripts.Item it)
     {
