@@ -240,8 +240,8 @@ public class KuangdongManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Fills db from the player's chosen skill IDs. Each TryGetValue miss leaves skillText null, and the
-    /// next line reads from it.
+    /// Fills db from the player's chosen skill IDs. Each TryGetValue miss leaves skillText null, and
+    /// the next line reads from it.
     /// </summary>
     private void InitXinxi()
     {
